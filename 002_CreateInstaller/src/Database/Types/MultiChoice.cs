@@ -1,0 +1,7 @@
+namespace CreateInstaller.Database.Types {
+  /// <summary>
+  /// Empty marker type; only its name matters when reading column values.
+  /// </summary>
+  class MultiChoice {
+  }
+}

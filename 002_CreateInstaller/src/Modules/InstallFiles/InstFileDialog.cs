@@ -1,0 +1,377 @@
+using System;
+using System.IO;
+using DevExpress.XtraEditors.Controls;
+using CI_Build.Common.Exceptions;
+using CI_Build.Modules.InstallFiles;
+using CreateInstaller.Evaluate.Destination;
+using CreateInstaller.Common;
+
+namespace CreateInstaller.Modules.InstallFiles {
+    public class InstFileDialog : DevExpress.XtraEditors.XtraForm {
+        //***************************Fields***************************
+        private readonly InstFile m_InstFile;
+        private System.ComponentModel.IContainer components;
+        private DevExpress.XtraEditors.LabelControl lblError;
+        private DevExpress.XtraEditors.SimpleButton btnCancel;
+        private DevExpress.XtraEditors.SimpleButton btnOK;
+        private DevExpress.XtraEditors.ComboBoxEdit lstError;
+        private DevExpress.XtraBars.BarManager barManagerPopupMenu;
+        private DevExpress.XtraBars.BarDockControl barDockControlTop;
+        private DevExpress.XtraBars.BarDockControl barDockControlBottom;
+        private DevExpress.XtraBars.BarDockControl barDockControlLeft;
+        private DevExpress.XtraBars.BarDockControl barDockControlRight;
+        private CreateInstaller.Controls.Formula txtDestination1;
+        private DevExpress.XtraEditors.LabelControl lblDestination1;
+        private DevExpress.XtraEditors.ComboBoxEdit txtSource;
+        private DevExpress.XtraEditors.LabelControl lblSource;
+        private DevExpress.Utils.ToolTipController toolTipControllerPopupMenu;
+        private DevExpress.XtraEditors.CheckEdit chkOdbcDsn;
+
+        //***************************Constructors***************************
+        public InstFileDialog(InstFile file) {
+            m_InstFile = file;
+            InitializeComponent();
+            txtSource.Properties.Items.AddRange(new object[] {
+                Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
+                @"C:\DorreNia", @"C:\DorreNia\Express\FolderScan",
+                Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory),
+                Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), @"DorreNia"), @"C:\DropBox\Installers",
+                Environment.GetFolderPath(Environment.SpecialFolder.Personal),
+                Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), @"Galtarix\Galtarix Express\bin"),
+                Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"Galtarix\Galtarix Express"),
+                Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles),
+            });
+            // The evaluator resolves destination formulas against the current user and computer
+            // names for preview.
+            txtDestination1.Evaluator = new EvaluateDestination(null, EvaluateText.Syntax.WindowsPath);
+            ((EvaluateDestination)txtDestination1.Evaluator).Evaluate(CI_Build.Common.Utilities.UserName, CI_Build.Common.Utilities.ComputerName);
+            txtSource.Text = file.Source;
+            txtDestination1.Value = file.Destination1;
+            // The error mode maps by position onto the two entries "Replace target" and
+            // "Continue", so the enum order must match that list.
+            lstError.SelectedIndex = (int)file.Error;
+            chkOdbcDsn.Checked = file.OdbcDsn;
+        }
+
+        //***************************Event Handlers***************************
+#pragma warning disable IDE1006 // Naming Styles
+        private void InstFileDialog_Load(object sender, EventArgs e) {
+#pragma warning restore IDE1006 // Naming Styles
+            // The width may grow to the screen width but the height stays fixed at its designed
+            // size.
+            MinimumClientSize = ClientSize;
+            MaximumClientSize = new System.Drawing.Size(System.Windows.Forms.Screen.FromControl(this).Bounds.Width, ClientSize.Height);
+        }
+
+#pragma warning disable IDE1006 // Naming Styles
+        private void txtSource_ButtonClick(object sender, ButtonPressedEventArgs e) {
+#pragma warning restore IDE1006 // Naming Styles
+            // Button 0 is the drop-down arrow; only button 1, the ellipsis, opens the file
+            // browser.
+            if(1 == e.Button.Index) {
+                BrowseFile(txtSource);
+            }
+        }
+
+        private static void BrowseFile(DevExpress.XtraEditors.ComboBoxEdit txtSource) {
+            using(var browser = new System.Windows.Forms.OpenFileDialog()) {
+                try {
+                    string folder = txtSource.Text;
+                    // Walks up to the nearest existing folder but stops at 3 characters, so a
+                    // drive root such as "C:\" is kept rather than reduced to null.
+                    while(3 < folder.Length && !Directory.Exists(folder)) {
+                        folder = Path.GetDirectoryName(folder);
+                    }
+                    browser.InitialDirectory = folder;
+                    // Any trailing backslash is dropped so the file part starts one character
+                    // after the folder; for "C:\a\b.txt" with folder "C:\a" that yields "b.txt".
+                    folder = folder.TrimEnd('\\');
+                    if(folder.Length + 1 < txtSource.Text.Length) {
+                        browser.FileName = txtSource.Text.Substring(folder.Length + 1);
+                    }
+                } catch(Exception) {
+                    browser.FileName = txtSource.Text;
+                }
+                if(System.Windows.Forms.DialogResult.OK == browser.ShowDialog()) {
+                    txtSource.Text = browser.FileName;
+                }
+            }
+        }
+
+#pragma warning disable IDE1006 // Naming Styles
+        private void txtSource_EditValueChanged(object sender, EventArgs e) {
+#pragma warning restore IDE1006 // Naming Styles
+            try {
+                // Each edit of the source overwrites the target folder with the source's own
+                // folder, so a source change after the target is set discards the typed target.
+                txtDestination1.Text = Path.GetDirectoryName(txtSource.Text);
+            } catch(Exception) {
+                //do nothing
+            }
+
+            try {
+                // Extensions are lowercased so ".MDB" and ".mdb" both enable the data source
+                // option; an unparsable path disables it.
+                string extension = Path.GetExtension(txtSource.Text).ToLower();
+                if(".accdb" == extension || ".mdb" == extension || ".sqlite" == extension || ".xls" == extension || ".xlsx" == extension) {
+                    chkOdbcDsn.Enabled = true;
+                } else {
+                    chkOdbcDsn.Enabled = false;
+                }
+            } catch(Exception) {
+                chkOdbcDsn.Enabled = false;
+            }
+        }
+
+#pragma warning disable IDE1006 // Naming Styles
+        private void btnOK_Click(object sender, EventArgs e) {
+#pragma warning restore IDE1006 // Naming Styles
+            // Resetting to None keeps the form open on any validation failure; only the end of a
+            // successful pass sets OK and closes it.
+            DialogResult = System.Windows.Forms.DialogResult.None;
+            try {
+                var name = txtSource.Text.Trim();
+                if(!File.Exists(name)) {
+                    txtSource.Focus();
+                    throw new System.IO.FileNotFoundException("File not found: " + name);
+                }
+                // A data source name is capped at 32 characters, so a base name of 35 characters
+                // reports 3 too long; the extension and folder do not count.
+                int remaining = Path.GetFileNameWithoutExtension(name).Length - 32;
+                if(chkOdbcDsn.Checked && 0 < remaining) {
+                    txtSource.Focus();
+                    throw new NoMoreException(string.Format("The file name is an invalid data source name. It is {0} {1} too long.", remaining, 1 == remaining ? "character" : "characters"));
+                }
+                name = txtDestination1.Text.Trim();
+                if(0 == name.Length) {
+                    txtDestination1.Focus();
+                    throw new NoMoreException("Invalid destination.");
+                }
+                int index = name.IndexOfAny(Path.GetInvalidPathChars());
+                if(-1 != index) {
+                    txtDestination1.Focus();
+                    throw new NoMoreException(string.Format("{0} may not be used in the name.", name[index]));
+                }
+                // The form keeps the untrimmed source text, although the trimmed text was checked
+                // for existence.
+                m_InstFile.Source = txtSource.Text;
+                m_InstFile.Destination1 = txtDestination1.Value;
+                m_InstFile.Error = (InstFile.ErrorMode)lstError.SelectedIndex;
+                // A checked box is only saved while the extension allows a data source, so a value
+                // loaded from an older file with another extension is dropped.
+                m_InstFile.OdbcDsn = chkOdbcDsn.Enabled && chkOdbcDsn.Checked;
+                DialogResult = System.Windows.Forms.DialogResult.OK;
+            } catch(CI_Build.Common.Exceptions.NoMoreException nex) {
+                // Validation messages are shown plainly; any other exception goes to the detailed
+                // message box.
+                DevExpress.XtraEditors.XtraMessageBox.Show(nex.Message, Text);
+            } catch(Exception ex) {
+                RalritorMessageBox.Show(ex, Text);
+            }
+        }
+
+        //***************************Methods***************************
+        protected override void Dispose(bool disposing) {
+            if(disposing && components != null) {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent() {
+            var superToolTip1 = new DevExpress.Utils.SuperToolTip();
+            var toolTipItem2 = new DevExpress.Utils.ToolTipItem();
+            var serializableAppearanceObject1 = new DevExpress.Utils.SerializableAppearanceObject();
+            lblError = new DevExpress.XtraEditors.LabelControl();
+            btnCancel = new DevExpress.XtraEditors.SimpleButton();
+            btnOK = new DevExpress.XtraEditors.SimpleButton();
+            lstError = new DevExpress.XtraEditors.ComboBoxEdit();
+            barManagerPopupMenu = new DevExpress.XtraBars.BarManager();
+            barDockControlTop = new DevExpress.XtraBars.BarDockControl();
+            barDockControlBottom = new DevExpress.XtraBars.BarDockControl();
+            barDockControlLeft = new DevExpress.XtraBars.BarDockControl();
+            barDockControlRight = new DevExpress.XtraBars.BarDockControl();
+            toolTipControllerPopupMenu = new DevExpress.Utils.ToolTipController();
+            txtDestination1 = new CreateInstaller.Controls.Formula();
+            txtSource = new DevExpress.XtraEditors.ComboBoxEdit();
+            lblDestination1 = new DevExpress.XtraEditors.LabelControl();
+            lblSource = new DevExpress.XtraEditors.LabelControl();
+            chkOdbcDsn = new DevExpress.XtraEditors.CheckEdit();
+            ((System.ComponentModel.ISupportInitialize)lstError.Properties).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)barManagerPopupMenu).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)txtSource.Properties).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)chkOdbcDsn.Properties).BeginInit();
+            SuspendLayout();
+            // 
+            // lblError
+            // 
+            lblError.Location = new System.Drawing.Point(12, 114);
+            lblError.Name = "lblError";
+            lblError.Size = new System.Drawing.Size(96, 13);
+            lblError.TabIndex = 5;
+            lblError.Text = "When target exists:";
+            // 
+            // btnCancel
+            // 
+            btnCancel.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+            btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            btnCancel.Location = new System.Drawing.Point(647, 143);
+            btnCancel.Name = "btnCancel";
+            btnCancel.Size = new System.Drawing.Size(75, 23);
+            btnCancel.TabIndex = 8;
+            btnCancel.Text = "Cancel";
+            // 
+            // btnOK
+            // 
+            btnOK.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+            btnOK.Location = new System.Drawing.Point(558, 143);
+            btnOK.Name = "btnOK";
+            btnOK.Size = new System.Drawing.Size(75, 23);
+            btnOK.TabIndex = 7;
+            btnOK.Text = "OK";
+            btnOK.Click += new EventHandler(btnOK_Click);
+            // 
+            // lstError
+            // 
+            lstError.Location = new System.Drawing.Point(142, 111);
+            lstError.MenuManager = barManagerPopupMenu;
+            lstError.Name = "lstError";
+            lstError.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo) });
+            lstError.Properties.Items.AddRange(new object[] { "Replace target", "Continue" });
+            lstError.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
+            lstError.Size = new System.Drawing.Size(175, 20);
+            lstError.TabIndex = 6;
+            // 
+            // barManagerPopupMenu
+            // 
+            barManagerPopupMenu.DockControls.Add(barDockControlTop);
+            barManagerPopupMenu.DockControls.Add(barDockControlBottom);
+            barManagerPopupMenu.DockControls.Add(barDockControlLeft);
+            barManagerPopupMenu.DockControls.Add(barDockControlRight);
+            barManagerPopupMenu.Form = this;
+            barManagerPopupMenu.MaxItemId = 37;
+            barManagerPopupMenu.ToolTipController = toolTipControllerPopupMenu;
+            // 
+            // barDockControlTop
+            // 
+            barDockControlTop.CausesValidation = false;
+            barDockControlTop.Dock = System.Windows.Forms.DockStyle.Top;
+            barDockControlTop.Location = new System.Drawing.Point(0, 0);
+            barDockControlTop.Size = new System.Drawing.Size(734, 0);
+            // 
+            // barDockControlBottom
+            // 
+            barDockControlBottom.CausesValidation = false;
+            barDockControlBottom.Dock = System.Windows.Forms.DockStyle.Bottom;
+            barDockControlBottom.Location = new System.Drawing.Point(0, 178);
+            barDockControlBottom.Size = new System.Drawing.Size(734, 0);
+            // 
+            // barDockControlLeft
+            // 
+            barDockControlLeft.CausesValidation = false;
+            barDockControlLeft.Dock = System.Windows.Forms.DockStyle.Left;
+            barDockControlLeft.Location = new System.Drawing.Point(0, 0);
+            barDockControlLeft.Size = new System.Drawing.Size(0, 178);
+            // 
+            // barDockControlRight
+            // 
+            barDockControlRight.CausesValidation = false;
+            barDockControlRight.Dock = System.Windows.Forms.DockStyle.Right;
+            barDockControlRight.Location = new System.Drawing.Point(734, 0);
+            barDockControlRight.Size = new System.Drawing.Size(0, 178);
+            // 
+            // toolTipControllerPopupMenu
+            // 
+            toolTipControllerPopupMenu.AutoPopDelay = 60000;
+            // 
+            // txtDestination1
+            // 
+            txtDestination1.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            txtDestination1.Appearance.BackColor = System.Drawing.Color.Transparent;
+            txtDestination1.Appearance.Options.UseBackColor = true;
+            txtDestination1.Location = new System.Drawing.Point(142, 38);
+            txtDestination1.Manager = barManagerPopupMenu;
+            txtDestination1.Name = "txtDestination1";
+            txtDestination1.PreviewPrefix = "";
+            txtDestination1.Size = new System.Drawing.Size(580, 41);
+            txtDestination1.Syntax = Common.EvaluateText.Syntax.WindowsPath;
+            txtDestination1.TabIndex = 3;
+            txtDestination1.Value = new string[0];
+            // 
+            // txtSource
+            // 
+            txtSource.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            txtSource.Location = new System.Drawing.Point(142, 12);
+            txtSource.Name = "txtSource";
+            toolTipItem2.Text = "Browse";
+            superToolTip1.Items.Add(toolTipItem2);
+            txtSource.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo), new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Ellipsis, "", -1, true, true, false, DevExpress.XtraEditors.ImageLocation.MiddleCenter, null, new DevExpress.Utils.KeyShortcut(System.Windows.Forms.Keys.None), serializableAppearanceObject1, "", null, superToolTip1, true) });
+            txtSource.Properties.DropDownRows = 15;
+            txtSource.Size = new System.Drawing.Size(580, 20);
+            txtSource.TabIndex = 1;
+            txtSource.ButtonClick += new ButtonPressedEventHandler(txtSource_ButtonClick);
+            txtSource.EditValueChanged += new EventHandler(txtSource_EditValueChanged);
+            // 
+            // lblDestination1
+            // 
+            lblDestination1.Location = new System.Drawing.Point(12, 41);
+            lblDestination1.Name = "lblDestination1";
+            lblDestination1.Size = new System.Drawing.Size(67, 13);
+            lblDestination1.TabIndex = 2;
+            lblDestination1.Text = "Target folder:";
+            // 
+            // lblSource
+            // 
+            lblSource.Location = new System.Drawing.Point(12, 15);
+            lblSource.Name = "lblSource";
+            lblSource.Size = new System.Drawing.Size(54, 13);
+            lblSource.TabIndex = 0;
+            lblSource.Text = "Source file:";
+            // 
+            // chkOdbcDsn
+            // 
+            chkOdbcDsn.Enabled = false;
+            chkOdbcDsn.Location = new System.Drawing.Point(141, 85);
+            chkOdbcDsn.MenuManager = barManagerPopupMenu;
+            chkOdbcDsn.Name = "chkOdbcDsn";
+            chkOdbcDsn.Properties.Caption = "Create ODBC data source name";
+            chkOdbcDsn.Size = new System.Drawing.Size(208, 19);
+            chkOdbcDsn.TabIndex = 4;
+            // 
+            // InstFileDialog
+            // 
+            AcceptButton = btnOK;
+            AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            CancelButton = btnCancel;
+            ClientSize = new System.Drawing.Size(734, 178);
+            Controls.Add(chkOdbcDsn);
+            Controls.Add(txtDestination1);
+            Controls.Add(lblDestination1);
+            Controls.Add(lstError);
+            Controls.Add(lblError);
+            Controls.Add(btnCancel);
+            Controls.Add(btnOK);
+            Controls.Add(txtSource);
+            Controls.Add(lblSource);
+            Controls.Add(barDockControlLeft);
+            Controls.Add(barDockControlRight);
+            Controls.Add(barDockControlBottom);
+            Controls.Add(barDockControlTop);
+            MaximizeBox = false;
+            MinimizeBox = false;
+            Name = "InstFileDialog";
+            ShowIcon = false;
+            ShowInTaskbar = false;
+            StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            Text = "File - Setup";
+            Load += new EventHandler(InstFileDialog_Load);
+            ((System.ComponentModel.ISupportInitialize)lstError.Properties).EndInit();
+            ((System.ComponentModel.ISupportInitialize)barManagerPopupMenu).EndInit();
+            ((System.ComponentModel.ISupportInitialize)txtSource.Properties).EndInit();
+            ((System.ComponentModel.ISupportInitialize)chkOdbcDsn.Properties).EndInit();
+            ResumeLayout(false);
+            PerformLayout();
+        }
+    }
+}

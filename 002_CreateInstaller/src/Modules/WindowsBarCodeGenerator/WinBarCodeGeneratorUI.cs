@@ -1,0 +1,97 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using CI_Build.Common;
+using CI_Build.Common.Exceptions;
+using Module = CI_Build.Modules.WindowsBarCodeGenerator.WinBarCodeGenerator;
+
+namespace CreateInstaller.Modules.WindowsBarCodeGenerator
+{
+    /// <summary>
+    /// Setup handler that opens a settings dialog and copies the module's named profiles into an
+    /// offline settings file.
+    /// </summary>
+    public class WinBarCodeGeneratorUI : IModuleUI
+    {
+        public Guid ModuleTypeId
+        {
+            get
+            {
+                Module module = new Module();
+                return module.TypeId;
+            }
+        }
+
+        public bool Setup( string profileName, Guid profileId, bool create, string offlineFolder, CI_Build.Modules.IModule module )
+        {
+            if ( null == Module.ProductInfo() )
+            {
+                throw new NoMoreException( module.Description[0][0] + " is not installed on your system.");
+            }
+            using ( WinBarCodeGeneratorDialog setupDialog = new WinBarCodeGeneratorDialog( (Module) module, profileName, profileId, create, offlineFolder ) )
+            {
+                // Only an OK close counts as success; Cancel or closing the window returns false.
+                return DialogResult.OK == setupDialog.ShowDialog();
+            }
+        }
+
+        public void MakeOffline( string expressBin, string expressDb, string offlineFolder, CI_Build.Modules.IModule module )
+        {
+            var productInfo = Module.ProductInfo();
+            if ( null == productInfo )
+            {
+                throw new NoMoreException( module.Description[0][0] + " is not installed on your system." );
+            }
+
+            // Both paths are built from the product's StringId, so the offline copy sits under a
+            // folder of that name inside offlineFolder.
+            var linkFile = Path.Combine( Utilities.GetSpecialName( Utilities.SpecialName.CommonUserProgramData, productInfo.StringId ), productInfo.StringId + "Settings.xml" );
+            var linkFileOffline = Path.Combine(Path.Combine(offlineFolder, productInfo.StringId), productInfo.StringId + "Settings.xml");
+
+            XmlDocument linkDoc = new XmlDocument();
+            linkDoc.Load( linkFile );
+            if ( "BarCodeGeneratorSettings" != linkDoc.DocumentElement.Name )
+            {
+                throw new NoMoreException( "Bar Code Generator Settings.xml: Invalid format." );
+            }
+            XmlNodeList linkIds = linkDoc.SelectNodes( "//BarCodeGeneratorSettings/Profiles/I/Name" );
+            // A missing offline file is seeded with an empty Profiles element so the root check
+            // and the append below always find their nodes.
+            if ( !File.Exists( linkFileOffline ) )
+            {
+                Utilities.CreateDirectory( Path.GetDirectoryName( linkFileOffline ) );
+                File.WriteAllLines( linkFileOffline, new string[] { "<BarCodeGeneratorSettings>", "  <Version>0</Version>", "  <Profiles />", "</BarCodeGeneratorSettings>" } );
+            }
+            XmlDocument linkDocOffline = new XmlDocument();
+            linkDocOffline.Load( linkFileOffline );
+            if ( "BarCodeGeneratorSettings" != linkDocOffline.DocumentElement.Name )
+            {
+                throw new NoMoreException( $"Bar Code Generator Settings.xml: Invalid format." );
+            }
+            bool save = false;
+            // Profiles are matched by the exact text of Name; a name missing from the local file
+            // is skipped.
+            foreach ( var profileName in ( (Module) module ).ProfileNames )
+            {
+                // The offline list is queried again on each pass so that a profile added earlier
+                // counts as present and is not added twice.
+                XmlNodeList linkIdsOffline = linkDocOffline.SelectNodes( "//BarCodeGeneratorSettings/Profiles/I/Name" );
+                var xmlNodeOnline = linkIds.Cast<XmlNode>().FirstOrDefault( xmlNode => profileName == xmlNode.InnerText );
+                var xmlNodeOffline = linkIdsOffline.Cast<XmlNode>().FirstOrDefault( xmlNode => profileName == xmlNode.InnerText );
+                if ( xmlNodeOnline != null && xmlNodeOffline == null )
+                {
+                    linkDocOffline.DocumentElement.SelectSingleNode( "Profiles" ).AppendChild( linkDocOffline.ImportNode( xmlNodeOnline.ParentNode, true ) );
+                    save = true;
+                }
+            }
+            // The file is written only when at least one profile was added, so an offline file
+            // that is already up to date is left as it is.
+            if ( save )
+            {
+                linkDocOffline.Save( linkFileOffline );
+            }
+        }
+    }
+}
