@@ -86,7 +86,7 @@ namespace CreateInstaller
             SignProgramOnline = signProgramOnline;
             // The bool only picks between the two certificate kinds; other enum values come only
             // from version 7 and later files.
-            SignPfxCertificate = signPfxOnDisk ? Utilities.Certificate.DiskPfx : Utilities.Certificate.UsbToken;
+            SignPfxCertificate = signPfxOnDisk ? Utilities.Certificate.Disk : Utilities.Certificate.Usb;
             SignPfxFileName = signPfxFileName;
             SignPfxPassword = signPfxPassword;
             SignCommandLineUsb = signCommandLineUsb ?? new string[0];

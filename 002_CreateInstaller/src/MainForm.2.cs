@@ -640,7 +640,7 @@ namespace CreateInstaller
         private string[] CreateDownloadPage(string installerFileName, DateTime expiredOn)
         {
             var fileList = new List<string>();
-            var templateDir = Path.Combine(Path.Combine(CI_Build.Common.Utilities.GetSpecialName(CI_Build.Common.Utilities.SpecialName.Program, "CreateInstaller"), "HTML Templates"), "Standard");
+            var templateDir = Path.Combine(Path.Combine(CI_Build.Common.Utilities.GetSpecialName(CI_Build.Common.Utilities.SpecialName.ModuleDataDataDirectory, "CreateInstaller"), "HTML Templates"), "Standard");
             foreach (var templateFile in Directory.GetFiles(templateDir, "*.*", SearchOption.TopDirectoryOnly))
             {
                 if (string.Compare("index.html", Path.GetFileName(templateFile), StringComparison.CurrentCultureIgnoreCase) == 0)

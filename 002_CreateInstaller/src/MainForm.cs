@@ -10,13 +10,13 @@ using CI_Build;
 using CI_Build.Common;
 using CI_Build.Common.Exceptions;
 using CI_Build.Modules;
+using ExpressAutoBites = CI_Build.Modules.ExpressAutoBites;
+using WindowsBarCodeGenerator = CI_Build.Modules.WindowsBarCodeGenerator;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList.Nodes;
-using CI_Build.Link;
 using CreateInstaller.Common;
 using CreateInstaller.Dialogs;
 using CreateInstaller.Destination;
-using CreateInstaller.Link;
 using CreateInstaller.Properties;
 
 namespace CreateInstaller
@@ -159,7 +159,7 @@ namespace CreateInstaller
                         // This resolves the profiles folder under application data independently
                         // of m_ProfilesFolder. The .CBCIProfile file is deleted from both
                         // locations.
-                        var profilesFolder = Path.Combine(Utilities.GetSpecialName(Utilities.SpecialName.ApplicationData, "CreateInstaller"), "Profiles");
+                        var profilesFolder = Path.Combine(Utilities.GetSpecialName(Utilities.SpecialName.ModuleDataDirectory, "CreateInstaller"), "Profiles");
                         // The extra argument is the only difference from the other DeleteFile
                         // calls here; it applies to the profile file itself.
                         Utilities.DeleteFile(Path.Combine(profilesFolder, profileName + ".CBCIProfile"), true);
@@ -656,7 +656,7 @@ namespace CreateInstaller
         // ----------------------------------------------------------------------------------------------------
         private void btnExploreDownloadFolder_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            Utilities.Explore(Utilities.GetSpecialName(Utilities.SpecialName.Personal, "DorreNia"));
+            Utilities.Explore(Utilities.GetSpecialName(Utilities.SpecialName.MyDownloads, "DorreNia"));
         }
 
         // ----------------------------------------------------------------------------------------------------
@@ -734,7 +734,7 @@ namespace CreateInstaller
                 throw new NoMoreException(WindowsBarCodeGenerator.WinBarCodeGenerator.DisplayName + " is not installed on your system.");
             }
 
-            Utilities.Explore(Utilities.GetSpecialName(Utilities.SpecialName.ProgramData, productInfo.StringId));
+            Utilities.Explore(Utilities.GetSpecialName(Utilities.SpecialName.ModuleDataDirectory, productInfo.StringId));
         }
 
         // ----------------------------------------------------------------------------------------------------

@@ -1,5 +1,4 @@
 using CreateInstaller.Common.Exceptions;
-using CreateInstaller.Common.LicensingOWL;
 using CreateInstaller.Properties;
 using System;
 using System.Collections.Generic;

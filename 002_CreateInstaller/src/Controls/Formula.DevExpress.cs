@@ -179,6 +179,14 @@ namespace CreateInstaller.Controls
                 e.Menu.Items.Add(m_PopupMenuRightClick);
             }
         }
+        private void txtValue_Properties_ButtonClick(object sender, ButtonPressedEventArgs e)
+        {
+            // The plus button (index 1) opens the option menu under the editor; the menu is built
+            // on first use, when Manager has been set.
+            if (1 != e.Button.Index) return;
+            if (m_PopupMenu is null) CreatePopupMenu();
+            m_PopupMenu?.ShowPopup(txtValue.PointToScreen(new Point(0, txtValue.Height)));
+        }
     }
 
     public class FormulaControl : XtraUserControl

@@ -18,7 +18,7 @@ using CreateInstaller.Evaluate.MasterFilename;
 using CreateInstaller.Database;
 using DevExpress.Utils.Menu;
 using CreateInstaller.Properties;
-using CreateInstaller.Common.EvaluateText;
+using static CreateInstaller.Common.EvaluateText;
 
 namespace CreateInstaller.Dialogs
 {

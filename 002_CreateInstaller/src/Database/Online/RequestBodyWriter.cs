@@ -1,7 +1,7 @@
 using System;
 using System.ServiceModel.Channels;
 using System.Xml;
-using Microsoft.IdentityModel.Protocols.WSTrust;
+using System.IdentityModel.Protocols.WSTrust;
 
 
 namespace CreateInstaller.Database.Online {

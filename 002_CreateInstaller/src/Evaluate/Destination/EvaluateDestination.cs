@@ -3,7 +3,6 @@ using CreateInstaller.Common.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.IO;
-using static CreateInstaller.Common.Constants;
 
 namespace CreateInstaller.Evaluate.Destination
 {

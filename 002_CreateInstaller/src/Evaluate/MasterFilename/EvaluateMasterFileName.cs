@@ -4,7 +4,6 @@ using CreateInstaller.Common.Exceptions;
 using CreateInstaller.Controls;
 using System;
 using System.Collections.Generic;
-using static CreateInstaller.Common.Constants;
 
 namespace CreateInstaller.Evaluate.MasterFilename
 {

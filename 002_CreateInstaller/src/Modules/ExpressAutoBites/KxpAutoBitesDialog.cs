@@ -12,7 +12,6 @@ using DevExpress.XtraTreeList.Nodes;
 using CI_Build;
 using CI_Build.Common;
 using CI_Build.Common.Exceptions;
-using CI_Build.Common.Installations.CB_Express;
 using CI_Build.Modules.ExpressAutoBites;
 
 using CreateInstaller.Common;

@@ -17,7 +17,6 @@ using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Columns;
 using CI_Build.Common;
 using CI_Build.Common.Exceptions;
-using CI_Build.Modules.Base;
 using CI_Build.Modules.ExpressJobsBatches;
 using CreateInstaller.Common;
 using CreateInstaller.Properties;

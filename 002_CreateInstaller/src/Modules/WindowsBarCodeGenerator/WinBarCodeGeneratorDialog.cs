@@ -57,7 +57,7 @@ namespace CreateInstaller.Modules.WindowsBarCodeGenerator {
             chkApplication.Checked = m_BarCodeGenerator.IncludeApplication;
             // Both paths are built from the product's StringId, and SetProfile and the Explore
             // items need them set here before use.
-            m_OnlineFileName = Path.Combine(Utilities.GetSpecialName(Utilities.SpecialName.AppData, productInfo.StringId), productInfo.StringId + "Settings.xml");
+            m_OnlineFileName = Path.Combine(Utilities.GetSpecialName(Utilities.SpecialName.ModuleDataDirectory, productInfo.StringId), productInfo.StringId + "Settings.xml");
             m_OfflineFileName = Path.Combine(Path.Combine(m_OfflineFolder, productInfo.StringId), productInfo.StringId + "Settings.xml");
             // Live profiles are added first, so a name found in both files keeps its live row with
             // source "" and is then marked "B".

@@ -47,7 +47,7 @@ namespace CreateInstaller.Modules.WindowsBarCodeGenerator
 
             // Both paths are built from the product's StringId, so the offline copy sits under a
             // folder of that name inside offlineFolder.
-            var linkFile = Path.Combine( Utilities.GetSpecialName( Utilities.SpecialName.CommonUserProgramData, productInfo.StringId ), productInfo.StringId + "Settings.xml" );
+            var linkFile = Path.Combine( Utilities.GetSpecialName( Utilities.SpecialName.ModuleDataDirectory, productInfo.StringId ), productInfo.StringId + "Settings.xml" );
             var linkFileOffline = Path.Combine(Path.Combine(offlineFolder, productInfo.StringId), productInfo.StringId + "Settings.xml");
 
             XmlDocument linkDoc = new XmlDocument();

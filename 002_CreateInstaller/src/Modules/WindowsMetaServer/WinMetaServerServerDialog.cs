@@ -312,7 +312,7 @@ namespace CreateInstaller.Modules.WindowsMetaServer
                             // Only items that are missing there get copied.
                             if (!File.Exists(destinationPath))
                             {
-                                Utilities.CopyFile(sourcePath, destinationPath, Utilities.CopyMode.Newer, true);
+                                Utilities.CopyFile(sourcePath, destinationPath, Utilities.CopyMode.CopyIfNewer, true);
                             }
                         }
                     }
@@ -347,7 +347,7 @@ namespace CreateInstaller.Modules.WindowsMetaServer
 
                             if (!File.Exists(destinationPath))
                             {
-                                Utilities.CopyFile(sourcePath, destinationPath, Utilities.CopyMode.Newer, true);
+                                Utilities.CopyFile(sourcePath, destinationPath, Utilities.CopyMode.CopyIfNewer, true);
                             }
                         }
                     }
@@ -370,7 +370,7 @@ namespace CreateInstaller.Modules.WindowsMetaServer
 
                             if (!File.Exists(destinationPath))
                             {
-                                Utilities.CopyFile(sourcePath, destinationPath, Utilities.CopyMode.Newer, true);
+                                Utilities.CopyFile(sourcePath, destinationPath, Utilities.CopyMode.CopyIfNewer, true);
                             }
                         }
                     }
@@ -471,7 +471,7 @@ namespace CreateInstaller.Modules.WindowsMetaServer
 
                 if (File.Exists(sourcePath))
                 {
-                    Utilities.CopyFile(sourcePath, destinationPath, Utilities.CopyMode.Newer, true);
+                    Utilities.CopyFile(sourcePath, destinationPath, Utilities.CopyMode.CopyIfNewer, true);
                     node[colWfInTwoSources] = "B";
                     XtraMessageBox.Show(this, "Workflow '" + workflowName + "' has been successfully copied to the Offline folder.", this.Text);
                 }
@@ -533,7 +533,7 @@ namespace CreateInstaller.Modules.WindowsMetaServer
 
                 if (File.Exists(sourcePath))
                 {
-                    Utilities.CopyFile(sourcePath, destinationPath, Utilities.CopyMode.Newer, true);
+                    Utilities.CopyFile(sourcePath, destinationPath, Utilities.CopyMode.CopyIfNewer, true);
                     node[colDbInTwoSources] = "B";
                     XtraMessageBox.Show(this, "Database '" + databaseName + "' has been successfully copied to the Offline folder.", this.Text);
                 }
@@ -594,7 +594,7 @@ namespace CreateInstaller.Modules.WindowsMetaServer
 
                 if (File.Exists(sourcePath))
                 {
-                    Utilities.CopyFile(sourcePath, destinationPath, Utilities.CopyMode.Newer, true);
+                    Utilities.CopyFile(sourcePath, destinationPath, Utilities.CopyMode.CopyIfNewer, true);
                     node[colTaskInTwoSources] = "B";
                     XtraMessageBox.Show(this, "Task '" + taskName + "' has been successfully copied to the Offline folder.", this.Text);
                 }

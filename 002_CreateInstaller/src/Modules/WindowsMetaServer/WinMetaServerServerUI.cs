@@ -66,7 +66,7 @@ namespace CreateInstaller.Modules.WindowsMetaServer
                 // Workflows missing locally are skipped without error.
                 if (!File.Exists(offlineFile) && File.Exists(localFile))
                 {
-                    Utilities.CopyFile(localFile, offlineFile, Utilities.CopyMode.IfNewer, true);
+                    Utilities.CopyFile(localFile, offlineFile, Utilities.CopyMode.CopyIfNewer, true);
                 }
             }
         }
