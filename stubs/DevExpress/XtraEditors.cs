@@ -28,6 +28,22 @@ namespace DevExpress.XtraEditors
         public Size MinimumClientSize { get { return ToClientSize(MinimumSize); } set { MinimumSize = value.IsEmpty ? value : SizeFromClientSize(value); } }
         public Size MaximumClientSize { get { return ToClientSize(MaximumSize); } set { MaximumSize = value.IsEmpty ? value : SizeFromClientSize(value); } }
         private Size ToClientSize(Size size) => size.IsEmpty ? size : size - SizeFromClientSize(Size.Empty);
+
+        /// <summary>
+        /// Mono closes a modal form the moment DialogResult is set; as on Windows, the close waits
+        /// here until the handler that set it has returned.
+        /// </summary>
+        public new DialogResult DialogResult
+        {
+            get { return base.DialogResult; }
+            set
+            {
+                if (Modal && IsHandleCreated && DialogResult.None != value)
+                    BeginInvoke((Action)(() => base.DialogResult = value));
+                else
+                    base.DialogResult = value;
+            }
+        }
     }
 
     public class FormIconOptions

@@ -21,8 +21,9 @@ namespace CreateInstaller.Dialogs
             Text = "Publish - " + description;
 
             // A packed profile has no product info: only its installers are listed.
-            var product = productInfo == null ? new string[0] : new[] { "Product:\t" + productInfo.Name, "Version:\t" + productInfo.Version, "Category:\t" + productInfo.Category, "Targets:\t" + string.Join(", ", productInfo.Targets), "" };
-            txtSummary.Lines = product.Concat(new[] { "Installers:" }).Concat(publishedInstallers.Select(installer => "\t" + installer)).ToArray();
+            var product = productInfo == null ? new string[0] : new[] { "Product: " + productInfo.Name, "Version: " + productInfo.Version, "Category: " + productInfo.Category, "Targets: " + string.Join(", ", productInfo.Targets), "" };
+            txtSummary.Lines = product.Concat(new[] { "Installers:" }).Concat(publishedInstallers).ToArray();
+            ActiveControl = btnPublish;
         }
 
         private void InitializeComponent()

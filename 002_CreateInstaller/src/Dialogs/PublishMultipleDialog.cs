@@ -61,8 +61,8 @@ namespace CreateInstaller.Dialogs
         private bool Build(ProfileDefinition profileDefinition, string[] paths, bool baseInstaller)
         {
             // The same signing choice as the main window's Build; the temporary build folder is
-            // not kept.
-            using (var dlg = new WaitBuildDialog(profileDefinition, baseInstaller ? paths[2] : paths[0], true, m_OfflineFolder, baseInstaller, paths, Publish.ProductInfo(profileDefinition),
+            // not kept. Only offline profiles take their data from the offline folder.
+            using (var dlg = new WaitBuildDialog(profileDefinition, baseInstaller ? paths[2] : paths[0], true, profileDefinition.Offline ? m_OfflineFolder : string.Empty, baseInstaller, paths, Publish.ProductInfo(profileDefinition),
                 m_Settings.MasterUser ? new[] { m_Settings.SignProgramDisk, m_Settings.SignProgramUsb, m_Settings.SignProgramOnline }[(int)m_Settings.SignPfxCertificate] : string.Empty,
                 m_Settings.SignPfxCertificate, m_Settings.SignPfxFileName, m_Settings.SignPfxPassword,
                 Utilities.Certificate.Usb == m_Settings.SignPfxCertificate ? m_Settings.SignCommandLineUsb : m_Settings.SignCommandLineOnline,

@@ -73,6 +73,7 @@ namespace CreateInstaller.Dialogs
         {
             timerLoad.Stop();
 
+            var result = DialogResult.Cancel;
             try
             {
                 // Progress is created on the UI thread, so the build's messages reach the label there.
@@ -84,23 +85,21 @@ namespace CreateInstaller.Dialogs
                 });
 
                 // No message on success: Publish Multiple Products runs several builds in a row.
-                DialogResult = DialogResult.OK;
+                result = DialogResult.OK;
             }
             catch (NoMoreException ex)
             {
                 XtraMessageBox.Show(ex.Message, MainForm.ProgramInfo.Name);
-
-                DialogResult = DialogResult.Cancel;
             }
             catch (Exception ex)
             {
                 RalritorMessageBox.Show(ex, MainForm.ProgramInfo.Name);
-
-                DialogResult = DialogResult.Cancel;
             }
 
-            // Closing is refused until the build ends, whether it succeeded or failed.
+            // Closing is refused until the build ends. Allowed first, since Mono raises
+            // FormClosing as soon as DialogResult is set on a modal form.
             m_CancelAllowed = true;
+            DialogResult = result;
         }
 
         /// <summary>

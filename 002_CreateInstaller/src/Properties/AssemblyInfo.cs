@@ -1,5 +1,5 @@
 using System.Runtime.InteropServices;
 
-// The product id: the registry key of the installed program and its CB.Id product info. The SDK
-// generates the other assembly attributes.
-[assembly: Guid("2e305698-cac6-48e3-ab89-8bad4b8f45d4")]
+// The product id (CI_Build's WinCreateInstaller ApplicationId): the registry key of the installed
+// program and its CB.Id product info. The SDK generates the other assembly attributes.
+[assembly: Guid("ae43f3f1-0a37-4cbe-bd30-40f0db243411")]
