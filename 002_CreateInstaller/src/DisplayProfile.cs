@@ -25,6 +25,6 @@ namespace CreateInstaller
         /// The file lives under the app data Profiles folder and is named after the profile, so two
         /// profiles with the same name share one file.
         /// </summary>
-        public string FileName => Path.Combine(Path.Combine(Utilities.GetSpecialName(Utilities.SpecialName.ModuleDataDirectory, "CreateInstaller"), "Profiles"), Name + ".CBCIProfile");
+        public string FileName => Path.Combine(Path.Combine(Utilities.GetSpecialName(Utilities.SpecialName.ApplicationData, "CreateInstaller"), "Profiles"), Name + ".CBCIProfile");
     }
 }

@@ -29,11 +29,11 @@ namespace CreateInstaller
         private readonly bool m_Restart;
 
         /// <summary>
-        /// Profiles, their download link files and the settings file share the program data
+        /// Profiles, their download link files and the settings file share the application data
         /// folder that DisplayProfile.FileName uses.
         /// </summary>
-        private readonly string m_ProfilesFolder = Path.Combine(Utilities.GetSpecialName(Utilities.SpecialName.ModuleDataDirectory, "CreateInstaller"), "Profiles");
-        private readonly string m_SettingsFile = Path.Combine(Utilities.GetSpecialName(Utilities.SpecialName.ModuleDataDirectory, "CreateInstaller"), "CreateInstaller.CBCISettings");
+        private readonly string m_ProfilesFolder = Path.Combine(Utilities.GetSpecialName(Utilities.SpecialName.ApplicationData, "CreateInstaller"), "Profiles");
+        private readonly string m_SettingsFile = Path.Combine(Utilities.GetSpecialName(Utilities.SpecialName.ApplicationData, "CreateInstaller"), "CreateInstaller.CBCISettings");
         private AppSettings m_Settings = new AppSettings();
 
         /// <summary>

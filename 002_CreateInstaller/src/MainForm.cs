@@ -159,7 +159,7 @@ namespace CreateInstaller
                         // This resolves the profiles folder under application data independently
                         // of m_ProfilesFolder. The .CBCIProfile file is deleted from both
                         // locations.
-                        var profilesFolder = Path.Combine(Utilities.GetSpecialName(Utilities.SpecialName.ModuleDataDirectory, "CreateInstaller"), "Profiles");
+                        var profilesFolder = Path.Combine(Utilities.GetSpecialName(Utilities.SpecialName.ApplicationData, "CreateInstaller"), "Profiles");
                         // The extra argument is the only difference from the other DeleteFile
                         // calls here; it applies to the profile file itself.
                         Utilities.DeleteFile(Path.Combine(profilesFolder, profileName + ".CBCIProfile"), true);

@@ -19,7 +19,7 @@ namespace CreateInstaller.Tests
     /// </summary>
     public sealed class Window : IDisposable
     {
-        public static readonly string ProfilesFolder = Path.Combine(Utilities.GetSpecialName(Utilities.SpecialName.ModuleDataDirectory, "CreateInstaller"), "Profiles");
+        public static readonly string ProfilesFolder = Path.Combine(Utilities.GetSpecialName(Utilities.SpecialName.ApplicationData, "CreateInstaller"), "Profiles");
         public readonly MainForm Form;
 
         public Window()

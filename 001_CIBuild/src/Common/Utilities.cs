@@ -32,7 +32,7 @@ namespace CI_Build.Common {
             public static readonly Guid Downloads = new Guid("374DE290-123F-4565-9164-39C4925E467B");
         }
 
-        public enum SpecialName { ExpressConnectorsDirectory, ModuleDataDirectory, ModuleDataDataDirectory, MyDownloads }
+        public enum SpecialName { ExpressConnectorsDirectory, ModuleDataDirectory, ModuleDataDataDirectory, MyDownloads, ApplicationData }
         /// <summary>
         /// param is the subfolder name for the module data folders and MyDownloads.
         /// ExpressConnectorsDirectory ignores it.
@@ -64,6 +64,9 @@ namespace CI_Build.Common {
                 }
                 CreateDirectory(folderPath);
                 return folderPath;
+            case SpecialName.ApplicationData:
+                // The user's application data folder plus param.
+                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), param);
             default:
                 throw new ArgumentException("GetSpecialName " + folder.ToString() + ".");
             }
