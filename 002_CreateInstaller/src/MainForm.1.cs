@@ -216,6 +216,7 @@ namespace CreateInstaller
             }
 
             profiles.Sort((profile1, profile2) => string.Compare(profile1.Name, profile2.Name, StringComparison.CurrentCultureIgnoreCase));
+            var selectedIndex = lstProfile.SelectedIndex;
             lstProfile.Properties.Items.Clear();
             foreach (var profile in profiles)
             {
@@ -231,14 +232,12 @@ namespace CreateInstaller
             {
                 index = 0;
             }
-            // The same index raises no change, so the profile is shown here.
-            if (index == lstProfile.SelectedIndex)
+            // The same index raises no change, even with another profile at it now (as after a
+            // rename or a delete), so the profile is shown here.
+            lstProfile.SelectedIndex = index;
+            if (index == selectedIndex)
             {
                 lstProfile_SelectedIndexChanged(lstProfile, EventArgs.Empty);
-            }
-            else
-            {
-                lstProfile.SelectedIndex = index;
             }
         }
 

@@ -475,10 +475,9 @@ namespace CreateInstaller
                 }
 
                 var productInfo = ProductInfo(m_ProfileDefinition.Description);
-                // A null base path means this profile has no base installer, so only the standard
-                // installer is published. Note that line 377 also treats an empty string as "no
-                // base", but this check tests only for null.
-                var publishedInstallers = paths[2] == null ? new[] { paths[1] } : new[] { paths[1], paths[2] };
+                // An empty base path means this profile has no base installer, so only the
+                // standard installer is published.
+                var publishedInstallers = string.IsNullOrEmpty(paths[2]) ? new[] { paths[1] } : new[] { paths[1], paths[2] };
 
                 using (var dlg = new PublishDialog(m_ProfileDefinition.Description, productInfo, publishedInstallers))
                 {
@@ -746,15 +745,14 @@ namespace CreateInstaller
         // ----------------------------------------------------------------------------------------------------
         private void btnExploreWorkflowsOnline_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            var productInfo = WindowsBarCodeGenerator.WinBarCodeGenerator.ProductInfo();
+            var productInfo = CI_Build.Modules.WindowsMetaServer.WinMetaServerServer.ProductInfo();
             if (productInfo == null)
             {
-                throw new NoMoreException(WindowsBarCodeGenerator.WinBarCodeGenerator.DisplayName + " is not installed on your system.");
+                throw new NoMoreException(CI_Build.Modules.WindowsMetaServer.WinMetaServerServer.DisplayName + " is not installed on your system.");
             }
 
             // The fixed local folder is preferred when it exists; otherwise the data folder under
-            // common application data is used. The availability check is made against the bar code
-            // generator product.
+            // common application data is used.
             string msDataFolder = @"C:\DorreNia\MsData";
             if (!Directory.Exists(msDataFolder))
             {

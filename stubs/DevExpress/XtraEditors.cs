@@ -31,7 +31,8 @@ namespace DevExpress.XtraEditors
 
         /// <summary>
         /// Mono closes a modal form the moment DialogResult is set; as on Windows, the close waits
-        /// here until the handler that set it has returned.
+        /// here until the handler that set it has returned, and until a modal form opened above
+        /// this one (a message box the handler shows next) has closed.
         /// </summary>
         public new DialogResult DialogResult
         {
@@ -39,10 +40,20 @@ namespace DevExpress.XtraEditors
             set
             {
                 if (Modal && IsHandleCreated && DialogResult.None != value)
-                    BeginInvoke((Action)(() => base.DialogResult = value));
+                    BeginInvoke((Action)(() => CloseWith(value)));
                 else
                     base.DialogResult = value;
             }
+        }
+
+        private void CloseWith(DialogResult value)
+        {
+            var above = Application.OpenForms.Cast<Form>().SkipWhile(form => form != this).Skip(1).LastOrDefault(form => form.Modal && form.Visible);
+            if (above == null)
+                base.DialogResult = value;
+            else
+                // Mono's loop of the form above still runs after FormClosed, until the handle goes.
+                above.HandleDestroyed += (sender, e) => BeginInvoke((Action)(() => CloseWith(value)));
         }
     }
 
@@ -151,7 +162,11 @@ namespace DevExpress.XtraEditors
         public override string Text { get { return m_Box.Text; } set { SetValue(value, true); } }
         public int SelectionStart { get { return m_Box.SelectionStart; } set { m_Box.SelectionStart = value; } }
         public int SelectionLength { get { return m_Box.SelectionLength; } set { m_Box.SelectionLength = value; } }
-        public string SelectedText { get { return m_Box.SelectedText; } set { m_Box.SelectedText = value; } }
+        /// <summary>
+        /// The caret is set again after the insertion: Mono moves it to the start the first time a
+        /// text box gets the focus unless a selection was set.
+        /// </summary>
+        public string SelectedText { get { return m_Box.SelectedText; } set { m_Box.SelectedText = value; m_Box.Select(m_Box.SelectionStart, 0); } }
 
         private void SetValue(object value, bool toBox)
         {

@@ -268,7 +268,7 @@ namespace CI_Build.Common {
         /// The length guard refuses roots such as "C:\" and other very short paths. The wait loop
         /// allows about 2 seconds (10 checks of 200 ms) for a delayed delete to show up.
         /// </summary>
-        public static void DeleteFile(string fileName, bool stop = true) {
+        public static void DeleteFile(string fileName, bool stop = false) {
             if (4 >= fileName.Length)
                 throw new Exception("Trying to delete a file with a very short path: " + fileName);
             if (!File.Exists(fileName)) {
@@ -643,8 +643,10 @@ namespace CI_Build.Common {
 
         /// <summary>
         /// Without displayName the version comes from the registry. With it, the version is read
-        /// from the installed file, and a missing key throws NoMoreException. The Targets value
-        /// must be present, or Split throws.
+        /// from the installed file that InstallLocation names, read through the key already open:
+        /// Mono shares one handle among keys opened on the same path, so opening and closing the
+        /// key again inside would empty this one. The Targets value must be present, or Split
+        /// throws.
         /// </summary>
         public static ProductInfo RegistryProductInfo(Guid applicationId, string displayName = null) {
             using (var cbKey = Registry.LocalMachine.OpenSubKey(CBKeyPath)) {
@@ -652,7 +654,7 @@ namespace CI_Build.Common {
                     var idString = applicationId.ToString();
                     using (var applicationKey = cbKey.OpenSubKey(idString)) {
                         if (applicationKey != null)
-                            return new ProductInfo(idString, (string)applicationKey.GetValue("DisplayName"), (string)applicationKey.GetValue("Name"), (string)applicationKey.GetValue("Category"), Path.GetFileName((string)applicationKey.GetValue("InstallLocation")), displayName == null ? (string)applicationKey.GetValue("Version") : FileVersionInfo.GetVersionInfo(ApplicationInfoInstallLocation(applicationId, displayName)).FileVersion, ((string)applicationKey.GetValue("Targets")).Split(';'));
+                            return new ProductInfo(idString, (string)applicationKey.GetValue("DisplayName"), (string)applicationKey.GetValue("Name"), (string)applicationKey.GetValue("Category"), Path.GetFileName((string)applicationKey.GetValue("InstallLocation")), displayName == null ? (string)applicationKey.GetValue("Version") : FileVersionInfo.GetVersionInfo((string)applicationKey.GetValue("InstallLocation")).FileVersion, ((string)applicationKey.GetValue("Targets")).Split(';'));
                     }
                 }
             }

@@ -121,7 +121,7 @@ namespace CreateInstaller.Database {
     }
 
     /// <summary>
-    /// Matches the visible generic list whose Title equals name exactly, and returns null when none
+    /// Matches the visible generic list whose Title equals name exactly, and throws when none
     /// matches.
     /// </summary>
     static TableName LoadTable(Lists lists, string name) {
@@ -132,7 +132,7 @@ namespace CreateInstaller.Database {
         let tableName = node.Attributes["Title"].Value
         where name == tableName
         select new TableName(node.Attributes["Name"].Value, tableName, "", true)
-      ).FirstOrDefault();
+      ).FirstOrDefault() ?? throw new Exception("List not found: " + name);
     }
 
     /// <summary>

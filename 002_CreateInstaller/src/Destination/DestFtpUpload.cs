@@ -101,7 +101,8 @@ namespace CreateInstaller.Destination
                     try
                     {
                         // Deletes both the final and the ".part" name, from the interrupted file
-                        // back to the first one.
+                        // (the last one when all had finished) back to the first one.
+                        i = Math.Min(i, fileNames.Length - 1);
                         while (0 <= i)
                         {
                             string fileName = fileNames[i];

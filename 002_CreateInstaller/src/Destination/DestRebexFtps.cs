@@ -348,9 +348,9 @@ namespace CreateInstaller.Destination
 
         public void MoveFolder(string sourceFolder, string destinationFolder, string destinationSubFolder)
         {
-            if (!m_Ftp.DirectoryExists(destinationFolder))
+            if (!m_Ftp.DirectoryExists("/installers/" + destinationFolder))
             {
-                m_Ftp.CreateDirectory(destinationFolder);
+                m_Ftp.CreateDirectory("/installers/" + destinationFolder);
             }
             // destinationFolder "archive" with destinationSubFolder "installers/app" renames to
             // "/installers/archive/app".

@@ -136,7 +136,7 @@ namespace CI_Build.Modules.ExpressScannerProfiles
 					profileFileName = Path.Combine (expressDb, "Scanners/Profiles");
 					profileFileName = Path.Combine (profileFileName, name + ".ScannerProfile");
 					if (!File.Exists (profileFileName)) {
-						throw new NoMoreException ("Export connector not found: " + name);
+						throw new NoMoreException ("Scanner profile not found: " + name);
 					}
 				}
 

@@ -91,7 +91,7 @@ namespace CI_Build.Modules.InstallFiles
 				return false;
 			}
 
-			return Files.Where ((file, index) => !file.Equals (instModule.Files[index])).Any ();
+			return !Files.Where ((file, index) => !file.Equals (instModule.Files[index])).Any ();
 		}
 
 		#endregion

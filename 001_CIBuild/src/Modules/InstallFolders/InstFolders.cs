@@ -91,7 +91,7 @@ namespace CI_Build.Modules.InstallFolders
 				return false;
 			}
 
-			return Folders.Where ((folder, index) => !folder.Equals (instModule.Folders[index])).Any ();
+			return !Folders.Where ((folder, index) => !folder.Equals (instModule.Folders[index])).Any ();
 		}
 
 		#endregion

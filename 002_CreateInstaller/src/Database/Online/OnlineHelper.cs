@@ -4,6 +4,7 @@ using System.Net;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Text;
+using System.Xml.Linq;
 
 namespace CreateInstaller.Database.Online {
   /// <summary>
@@ -35,18 +36,18 @@ namespace CreateInstaller.Database.Online {
     /// The text of the issued token, a bearer token that applies to uri.
     /// </summary>
     static string RequestToken(Uri uri, string userName, string password) {
-      var binding = new WSHttpBinding(SecurityMode.TransportWithMessageCredential);
-      binding.Security.Message.ClientCredentialType = MessageCredentialType.UserName;
-      binding.Security.Message.EstablishSecurityContext = false;
-      binding.Security.Message.NegotiateServiceCredential = false;
+      // Mono's WCF has no user name over transport security (its WSHttpBinding asks for a service
+      // certificate instead), so the request goes over plain HTTPS and carries the WS-Security
+      // user name token itself.
+      var binding = new CustomBinding(new TextMessageEncodingBindingElement(), new HttpsTransportBindingElement());
       var client = new WSTrustFeb2005ContractClient(binding, new EndpointAddress(new Uri(uri, "/extSTS.srf")));
-      client.ClientCredentials.UserName.UserName = userName;
-      client.ClientCredentials.UserName.Password = password;
+      XNamespace wsse = "http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-wssecurity-secext-1.0.xsd";
       var rst = new RequestSecurityToken(RequestTypes.Issue) {
         AppliesTo = new EndpointReference(uri.ToString()),
         KeyType = KeyTypes.Bearer
       };
       Message request = Message.CreateMessage(MessageVersion.Default, "http://schemas.xmlsoap.org/ws/2005/02/trust/RST/Issue", new RequestBodyWriter(new WSTrustFeb2005RequestSerializer(), rst));
+      request.Headers.Add(MessageHeader.CreateHeader("Security", wsse.NamespaceName, new XElement(wsse + "UsernameToken", new XElement(wsse + "Username", userName), new XElement(wsse + "Password", password))));
       Message response = client.EndIssue(client.BeginIssue(request, null, null));
       RequestSecurityTokenResponse rstr = new WSTrustFeb2005ResponseSerializer().ReadXml(response.GetReaderAtBodyContents(), new WSTrustSerializationContext());
       client.Close();

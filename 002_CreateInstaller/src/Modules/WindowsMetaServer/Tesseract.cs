@@ -17,7 +17,9 @@ namespace CreateInstaller.Modules.WindowsMetaServer
         /// </summary>
         internal static string[][] Languages()
         {
-            var tessdataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), @"DorreNia\Programs\SearchablePdf\tessdata");
+            // Made absolute: Mono has no Program Files folder, and lists a relative folder with
+            // backslashes as missing.
+            var tessdataFolder = Path.GetFullPath(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), @"DorreNia\Programs\SearchablePdf\tessdata"));
             var cultures = CultureInfo.GetCultures(CultureTypes.NeutralCultures);
             return Directory.GetFiles(tessdataFolder, "*.traineddata", SearchOption.TopDirectoryOnly)
                 .Select(Path.GetFileNameWithoutExtension)
