@@ -49,6 +49,7 @@ namespace CreateInstaller.Tests
                 foreach (var file in Directory.GetFiles(Window.ProfilesFolder, name + "*.CBCI*"))
                     File.Delete(file);
             Directory.Delete(Folder, true);
+            File.Delete(Log);
         }
 
         [Fact]
@@ -159,6 +160,7 @@ namespace CreateInstaller.Tests
         [Fact]
         public void ExploreOpensTheFolderOfEachItemAndWorkflowsOnlyWhereMetaServerIsInstalled()
         {
+            // The MetaServer without the Bar Code Generator, whose check once stood in the way.
             Installed(BarCodeGenerator);
             Installed(MetaServer, "MetaServer - Server", Product("MetaServer.exe"));
             using (var window = Open("bld Explore", "bld Explore tools", "1.2", false, false, Files()))

@@ -67,7 +67,7 @@ namespace CreateInstaller.Tests
         [Fact]
         public void ANewProfileIsFilledInSavedAndShownAgain()
         {
-            m_Profiles.Add("prof New");
+            Own("prof New");
             using (var window = new Window())
             {
                 Window.Answer<NewProfileDialog>(() => window.Field<BarButtonItem>("btnNewProfile").PerformClick(), dialog =>
@@ -108,7 +108,7 @@ namespace CreateInstaller.Tests
         [Fact]
         public void AProfileNeverBuiltIsRenamedAndDeleted()
         {
-            m_Profiles.AddRange(new[] {"prof Old", "prof Renamed"});
+            Own("prof Old", "prof Renamed");
             Window.SaveProfile("prof Old");
             using (var window = new Window())
             {
@@ -135,7 +135,7 @@ namespace CreateInstaller.Tests
         [Fact]
         public void TheMasterPanelAndThePublishableFilterNeedTheSettingAndTheOfflineFolder()
         {
-            m_Profiles.AddRange(new[] {"prof Pack", "prof Plain"});
+            Own("prof Pack", "prof Plain");
             Save(new ProfileDefinition(Guid.NewGuid(), "prof Pack", "A pack", "", false, true, new string[0], "1.0", new IModule[0], true, false));
             Window.SaveProfile("prof Plain");
             using (var window = new Window())
@@ -182,7 +182,7 @@ namespace CreateInstaller.Tests
         [Fact]
         public void AnUnsavedChangeIsOfferedForSavingBeforeItIsLeft()
         {
-            m_Profiles.AddRange(new[] {"prof Ask A", "prof Ask B"});
+            Own("prof Ask A", "prof Ask B");
             Window.SaveProfile("prof Ask A", new InstFiles(), new InstFolders());
             Window.SaveProfile("prof Ask B");
             using (var window = new Window())
@@ -214,7 +214,7 @@ namespace CreateInstaller.Tests
         [Fact]
         public void FilesAndFoldersAreAddedEditedMovedAndDeletedThroughTheirDialogs()
         {
-            m_Profiles.Add("prof Modules");
+            Own("prof Modules");
             Window.SaveProfile("prof Modules");
             var first = MakeFile("first.txt");
             var second = MakeFile("second.txt");
@@ -267,7 +267,7 @@ namespace CreateInstaller.Tests
         [Fact]
         public void MovesKeepTheModulesTheirNumbersAndTheFocus()
         {
-            m_Profiles.Add("prof Order");
+            Own("prof Order");
             var a = new InstFiles(new[] {new InstFile(MakeFile("a.txt"), new[] {"C:\\A"}, new string[0], InstFile.ErrorMode.Replace, false)});
             var b = new InstFolders();
             var c = new InstFiles();
@@ -306,7 +306,7 @@ namespace CreateInstaller.Tests
         [Fact]
         public void AnInstalledProductIsAddedThroughItsDialogAndEditedAgain()
         {
-            m_Profiles.Add("prof Server");
+            Own("prof Server");
             Window.SaveProfile("prof Server");
             Product(MetaServerKey, WinMetaServerServer.DisplayName, "MetaServer");
             Product(MailMatcherKey, "Mail Matcher", "MailMatcher");
@@ -315,7 +315,7 @@ namespace CreateInstaller.Tests
             File.WriteAllText(Path.Combine(workflows, "prof Flow.CBMSWorkflow"), "");
             Product(SearchablePdfKey, WinMetaServerSearchablePdf.DisplayName, "SearchablePdf");
             // The OCR languages are the files of the folder the Searchable PDF program installs.
-            var tessdata = Path.GetFullPath(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), "DorreNia/Programs/SearchablePdf/tessdata"));
+            var tessdata = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), "DorreNia/Programs/SearchablePdf/tessdata");
             Folder(tessdata);
             foreach (var language in new[] {"deu", "eng", "osd"})
                 File.WriteAllText(Path.Combine(tessdata, language + ".traineddata"), "");
@@ -359,7 +359,7 @@ namespace CreateInstaller.Tests
         [Fact]
         public void AModuleWhoseProductIsMissingIsNotAdded()
         {
-            m_Profiles.Add("prof Missing");
+            Own("prof Missing");
             Window.SaveProfile("prof Missing");
             Assert.Null(Registry.LocalMachine.OpenSubKey(MailMatcherKey));
             Assert.Null(Registry.LocalMachine.OpenSubKey(ExpressKey));
@@ -376,7 +376,7 @@ namespace CreateInstaller.Tests
         [Fact]
         public void ExpressJobsScannerProfilesAndConnectorsAreChosenFromWhatIsInstalled()
         {
-            m_Profiles.Add("prof Express");
+            Own("prof Express");
             Window.SaveProfile("prof Express");
             var bin = Path.Combine(m_Folder, "Express");
             var db = Path.Combine(m_Folder, "Db");
@@ -435,6 +435,15 @@ namespace CreateInstaller.Tests
         }
 
         // ----------------------------------------------------------------------------------------
+
+        /// <summary>
+        /// Takes the profile names for this test, removing what an interrupted run left of them.
+        /// </summary>
+        void Own(params string[] names)
+        {
+            foreach (var name in names) Window.DeleteProfile(name);
+            m_Profiles.AddRange(names);
+        }
 
         static T Get<T>(object owner, string name)
         {

@@ -59,11 +59,12 @@ namespace CreateInstaller.Tests
             using (var window = Open("ftp Publish", true, 1))
             {
                 var installer = Installer(window, 1);
+                var remote = Remote("/downloads", installer);
                 var messages = Run(() => window.Call("btnPublish_ItemClick", null, null), form => Click(form as PublishDialog, "btnPublish"));
 
                 Assert.Contains("ftp Publish description has been successfully published", messages);
-                Assert.Equal(File.ReadAllBytes(installer), File.ReadAllBytes(Remote("/downloads", installer)));
-                Assert.False(File.Exists(Remote("/downloads", installer) + ".part"));
+                Assert.Equal(File.ReadAllBytes(installer), File.ReadAllBytes(remote));
+                Assert.False(File.Exists(remote + ".part"));
             }
         }
 
@@ -73,6 +74,7 @@ namespace CreateInstaller.Tests
             using (var window = Open("ftp Multiple", true, 2))
             {
                 var installer = FileNames(window)[1];
+                var remote = Remote("/downloads", installer);
                 var messages = Run(() => window.Call("btnPublishMultiple_ItemClick", null, null), form =>
                 {
                     var dialog = form as PublishMultipleDialog;
@@ -85,7 +87,7 @@ namespace CreateInstaller.Tests
                 });
 
                 Assert.Contains("ftp Multiple description has been successfully published", messages);
-                Assert.Equal(File.ReadAllBytes(installer), File.ReadAllBytes(Remote("/downloads", installer)));
+                Assert.Equal(File.ReadAllBytes(installer), File.ReadAllBytes(remote));
             }
         }
 
@@ -95,6 +97,7 @@ namespace CreateInstaller.Tests
             using (var window = Open("ftp Custom", false, 0))
             {
                 var installer = Installer(window, 0);
+                var remote = Remote("/downloads", installer);
                 var messages = Run(() => window.Call("btnUploadInstaller_ItemClick", null, null), form =>
                 {
                     var dialog = form as DestinationBrowseFolderDialog;
@@ -106,34 +109,35 @@ namespace CreateInstaller.Tests
                 });
 
                 Assert.Contains(Path.GetFileName(installer) + " has been successfully uploaded", messages);
-                Assert.Equal(File.ReadAllBytes(installer), File.ReadAllBytes(Remote("/downloads", installer)));
+                Assert.Equal(File.ReadAllBytes(installer), File.ReadAllBytes(remote));
             }
         }
 
         [Fact]
         public void UploadSendsTheDownloadPageAndInstallerToANewFolderAndKeepsItsLink()
         {
-            var templates = Path.Combine(Utilities.GetSpecialName(Utilities.SpecialName.ModuleDataDataDirectory, "CreateInstaller"), "HTML Templates");
-            var standard = Path.Combine(templates, "Standard");
-            if (!Directory.Exists(templates)) Remember(templates);
-            Directory.CreateDirectory(standard);
-            File.WriteAllText(Path.Combine(standard, "index.html"), "<a href=\"{ Installer Name }\">{ Installer Name }</a> until { Expiration Date }");
-            File.WriteAllText(Path.Combine(standard, "style.css"), "a {}");
-            Remember(Path.Combine(standard, "index.html"));
-            Remember(Path.Combine(standard, "style.css"));
+            var standard = Path.Combine(Utilities.GetSpecialName(Utilities.SpecialName.ModuleDataDataDirectory, "CreateInstaller"), "HTML Templates", "Standard");
+            if (!Directory.Exists(standard))
+            {
+                MakeFolder(standard);
+                File.WriteAllText(Path.Combine(standard, "index.html"), "<a href=\"{ Installer Name }\">{ Installer Name }</a> until { Expiration Date }");
+                File.WriteAllText(Path.Combine(standard, "style.css"), "a {}");
+            }
             var before = Directory.GetDirectories(Root + "/installers");
 
             using (var window = Open("ftp Upload", false, 2))
             {
                 var installer = Installer(window, 0);
+                Remember(@"C:\DorreNia\I\ftp Upload");
                 var messages = Run(() => window.Call("btnUpload_Click", null, null));
 
+                var added = Directory.GetDirectories(Root + "/installers").Except(before).ToArray();
+                m_Made.AddRange(added);
                 Assert.Contains("The installer has been successfully uploaded.", messages);
-                var folder = Assert.Single(Directory.GetDirectories(Root + "/installers").Except(before));
-                Remember(folder);
+                var folder = Assert.Single(added);
+                Assert.Equal(Directory.GetFiles(standard).Select(Path.GetFileName).Concat(new[] { Path.GetFileName(installer) }).OrderBy(name => name), Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(name => name));
                 Assert.Equal(File.ReadAllBytes(installer), File.ReadAllBytes(Path.Combine(folder, Path.GetFileName(installer))));
-                Assert.Equal("a {}", File.ReadAllText(Path.Combine(folder, "style.css")));
-                Assert.StartsWith("<a href=\"" + Path.GetFileName(installer) + "\">", File.ReadAllText(Path.Combine(folder, "index.html")));
+                Assert.Contains(Path.GetFileName(installer), File.ReadAllText(Path.Combine(folder, "index.html")));
 
                 var link = window.Field<TextEdit>("txtDownloadLink").Text;
                 Assert.Equal("https://www.dorrenia.example/installers" + folder.Substring(Root.Length), link);
@@ -178,12 +182,15 @@ namespace CreateInstaller.Tests
                 var installer = FileNames(window)[2];
                 Directory.CreateDirectory(Path.GetDirectoryName(installer));
                 File.Copy("SignTool.exe", installer);
+                var remote = Remote("/downloads_beta", installer);
                 var messages = Run(() => window.Call("btnUploadBeta_ItemClick", null, null));
 
                 Assert.Equal(new[] { Path.GetFileName(installer) + " has been successfully uploaded" }, messages);
-                Assert.Equal(File.ReadAllBytes(installer), File.ReadAllBytes(Remote("/downloads_beta", installer)));
+                Assert.Equal(File.ReadAllBytes(installer), File.ReadAllBytes(remote));
 
-                var downloaded = Path.Combine(Utilities.GetSpecialName(Utilities.SpecialName.MyDownloads, "DorreNia"), Path.GetFileName(installer));
+                var downloads = Utilities.GetSpecialName(Utilities.SpecialName.MyDownloads, "DorreNia");
+                if (!Directory.EnumerateFileSystemEntries(downloads).Any()) Remember(downloads);
+                var downloaded = Path.Combine(downloads, Path.GetFileName(installer));
                 Remember(downloaded);
                 InstallBetaDialog dialog = null;
                 messages = Run(() => window.Call("btnInstallBeta_ItemClick", null, null), form =>
@@ -221,12 +228,15 @@ namespace CreateInstaller.Tests
                 Assert.False(Directory.Exists(Root + "/missing"));
 
                 using (var upload = new WaitUploadDialog("", Host, FtpPort, User, Password, 1, "/missing", new[] { installer }, ""))
+                {
                     messages = Run(() => upload.ShowDialog());
-                Assert.Single(messages);
+                    Assert.Equal(DialogResult.Cancel, upload.DialogResult);
+                }
+                Assert.StartsWith("Error while uploading", Assert.Single(messages));
             }
         }
 
-        // The servers' folder that holds what was uploaded to folder under the local file's name.
+        // Where the servers keep a file uploaded to the folder under the local file's name.
         string Remote(string folder, string localFile)
         {
             var remote = Root + folder + "/" + Path.GetFileName(localFile);
@@ -240,18 +250,25 @@ namespace CreateInstaller.Tests
         }
 
         /// <summary>
+        /// Creates the folder, to be removed from its first missing parent on.
+        /// </summary>
+        void MakeFolder(string folder)
+        {
+            var missing = folder;
+            while (!Directory.Exists(Path.GetDirectoryName(missing)))
+                missing = Path.GetDirectoryName(missing);
+            if (!Directory.Exists(missing)) Remember(missing);
+            Directory.CreateDirectory(folder);
+        }
+
+        /// <summary>
         /// Opens the window on a new profile of the name, its FTP settings pointed at the server of
         /// the security (0 FTP, 1 FTPS, 2 SFTP), as a master user (whose offline folder it needs),
         /// its folders below Local. A Commander profile's product is seeded as installed.
         /// </summary>
         Window Open(string name, bool pack, int security, bool commander = false)
         {
-            var offline = (string)typeof(MainForm).GetField("OfflinePath", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-            if (!Directory.Exists(offline))
-            {
-                Directory.CreateDirectory(offline);
-                Remember(offline);
-            }
+            MakeFolder((string)typeof(MainForm).GetField("OfflinePath", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null));
             var profile = new ProfileDefinition(Guid.NewGuid(), name, commander ? "Commander" : name + " description", "", false, pack, new[] { "1.0 first" }, "1.0", new IModule[] { commander ? (IModule)new KxpCommander() : new InstFiles() }, true, false);
             Directory.CreateDirectory(Window.ProfilesFolder);
             using (var writer = new TextSerializer(File.Create(Path.Combine(Window.ProfilesFolder, name + ".CBCIProfile"))))
@@ -318,17 +335,25 @@ namespace CreateInstaller.Tests
         /// <summary>
         /// Runs the action, answering the modal forms it opens: each message box is read into the
         /// list returned and closed with its first answer (OK, Yes; an error without details), any
-        /// other form by answer once that returns true.
+        /// other form by answer once that returns true. After a minute the forms are closed by
+        /// force, and the test fails.
         /// </summary>
         static List<string> Run(Action action, Func<Form, bool> answer = null)
         {
             var messages = new List<string>();
             var answered = new HashSet<Form>();
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            string stuck = null;
             EventHandler idle = (sender, e) =>
             {
-                var form = Application.OpenForms.Cast<Form>().LastOrDefault(open => open.Modal && open.Visible && !answered.Contains(open));
+                var form = Application.OpenForms.Cast<Form>().LastOrDefault(open => open.Modal && open.Visible && (!answered.Contains(open) || 60 < watch.Elapsed.TotalSeconds));
                 if (form == null) return;
-                if (form.GetType() == typeof(Form))
+                if (60 < watch.Elapsed.TotalSeconds)
+                {
+                    stuck = form.Text;
+                    form.Dispose();
+                }
+                else if (form.GetType() == typeof(Form))
                 {
                     answered.Add(form);
                     messages.Add(string.Join(" ", Labels(form)));
@@ -352,6 +377,7 @@ namespace CreateInstaller.Tests
             {
                 Application.Idle -= idle;
             }
+            Assert.True(stuck == null, "Closed by force: " + stuck);
             return messages;
         }
 
