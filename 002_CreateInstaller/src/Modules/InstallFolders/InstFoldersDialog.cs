@@ -1,266 +1,39 @@
 using System;
-using System.Collections.Generic;
 using CI_Build.Modules.InstallFolders;
+using CreateInstaller.Modules.InstallFiles;
 
 namespace CreateInstaller.Modules.InstallFolders {
     /// <summary>
     /// Edits the list of folders of an InstFolders module; each folder is set up in InstFolderDialog.
     /// The module changes only when OK is pressed.
     /// </summary>
-    public class InstFoldersDialog : DevExpress.XtraEditors.XtraForm {
+    public class InstFoldersDialog : InstItemsDialog<InstFolder> {
         //***************************Fields***************************
         private readonly InstFolders m_Module;
-        private readonly List<InstFolder> m_Folders;
-        private DevExpress.XtraTreeList.TreeList lstFolders;
-        private DevExpress.XtraTreeList.Columns.TreeListColumn colSource;
-        private DevExpress.XtraEditors.SimpleButton btnAdd;
-        private DevExpress.XtraEditors.SimpleButton btnEdit;
-        private DevExpress.XtraEditors.SimpleButton btnRemove;
-        private DevExpress.XtraEditors.SimpleButton btnMoveUp;
-        private DevExpress.XtraEditors.SimpleButton btnMoveDown;
-        private DevExpress.XtraEditors.SimpleButton btnOK;
-        private DevExpress.XtraEditors.SimpleButton btnCancel;
 
         //***************************Constructors***************************
-        public InstFoldersDialog(InstFolders module, string profileName, Guid profileId, bool create, string offlineFolder) {
+        public InstFoldersDialog(InstFolders module, string profileName, Guid profileId, bool create, string offlineFolder)
+            : base(module.Folders, "InstFoldersDialog", "Folders - Setup", "lstFolders", "Source folder") {
             m_Module = module;
-            m_Folders = new List<InstFolder>(module.Folders);
-            InitializeComponent();
-            FillList(0);
-        }
-
-        //***************************Event Handlers***************************
-#pragma warning disable IDE1006 // Naming Styles
-        private void btnAdd_Click(object sender, EventArgs e) {
-#pragma warning restore IDE1006 // Naming Styles
-            var folder = new InstFolder();
-            using(var dialog = new InstFolderDialog(folder)) {
-                if(System.Windows.Forms.DialogResult.OK == dialog.ShowDialog()) {
-                    // The new folder goes after the focused one, or at the end when none is
-                    // focused.
-                    int index = null == lstFolders.FocusedNode ? m_Folders.Count : 1 + lstFolders.Nodes.IndexOf(lstFolders.FocusedNode);
-                    m_Folders.Insert(index, folder);
-                    FillList(index);
-                }
-            }
-        }
-
-#pragma warning disable IDE1006 // Naming Styles
-        private void btnEdit_Click(object sender, EventArgs e) {
-#pragma warning restore IDE1006 // Naming Styles
-            int index = FocusedIndex();
-            if(-1 == index) {
-                return;
-            }
-            // A copy is edited so that Cancel in either dialog leaves the module as it was.
-            var old = m_Folders[index];
-            var folder = new InstFolder(old.Source, old.Destination1, old.Destination2, old.Error);
-            using(var dialog = new InstFolderDialog(folder)) {
-                if(System.Windows.Forms.DialogResult.OK == dialog.ShowDialog()) {
-                    m_Folders[index] = folder;
-                    FillList(index);
-                }
-            }
-        }
-
-#pragma warning disable IDE1006 // Naming Styles
-        private void btnRemove_Click(object sender, EventArgs e) {
-#pragma warning restore IDE1006 // Naming Styles
-            int index = FocusedIndex();
-            if(-1 != index) {
-                m_Folders.RemoveAt(index);
-                FillList(Math.Min(index, m_Folders.Count - 1));
-            }
-        }
-
-#pragma warning disable IDE1006 // Naming Styles
-        private void btnMoveUp_Click(object sender, EventArgs e) {
-#pragma warning restore IDE1006 // Naming Styles
-            Move(-1);
-        }
-
-#pragma warning disable IDE1006 // Naming Styles
-        private void btnMoveDown_Click(object sender, EventArgs e) {
-#pragma warning restore IDE1006 // Naming Styles
-            Move(1);
-        }
-
-#pragma warning disable IDE1006 // Naming Styles
-        private void lstFolders_MouseDoubleClick(object sender, System.Windows.Forms.MouseEventArgs e) {
-#pragma warning restore IDE1006 // Naming Styles
-            btnEdit.PerformClick();
-        }
-
-#pragma warning disable IDE1006 // Naming Styles
-        private void btnOK_Click(object sender, EventArgs e) {
-#pragma warning restore IDE1006 // Naming Styles
-            m_Module.Folders = m_Folders.ToArray();
         }
 
         //***************************Methods***************************
-        private int FocusedIndex() {
-            return null == lstFolders.FocusedNode ? -1 : lstFolders.Nodes.IndexOf(lstFolders.FocusedNode);
-        }
-
-        private void Move(int offset) {
-            // Swaps the focused folder with its neighbour; nothing moves past either end.
-            int index = FocusedIndex();
-            if(-1 == index || index + offset < 0 || index + offset >= m_Folders.Count) {
-                return;
-            }
-            var folder = m_Folders[index];
-            m_Folders[index] = m_Folders[index + offset];
-            m_Folders[index + offset] = folder;
-            FillList(index + offset);
-        }
-
-        private void FillList(int focus) {
-            lstFolders.Nodes.Clear();
-            foreach(var folder in m_Folders) {
-                lstFolders.AppendNode(new object[] { folder.Source }, -1);
-            }
-            if(0 <= focus && focus < lstFolders.Nodes.Count) {
-                lstFolders.FocusedNode = lstFolders.Nodes[focus];
+        protected override bool Edit(InstFolder folder) {
+            using(var dialog = new InstFolderDialog(folder)) {
+                return System.Windows.Forms.DialogResult.OK == dialog.ShowDialog();
             }
         }
 
-        private void InitializeComponent() {
-            lstFolders = new DevExpress.XtraTreeList.TreeList();
-            colSource = new DevExpress.XtraTreeList.Columns.TreeListColumn();
-            btnAdd = new DevExpress.XtraEditors.SimpleButton();
-            btnEdit = new DevExpress.XtraEditors.SimpleButton();
-            btnRemove = new DevExpress.XtraEditors.SimpleButton();
-            btnMoveUp = new DevExpress.XtraEditors.SimpleButton();
-            btnMoveDown = new DevExpress.XtraEditors.SimpleButton();
-            btnOK = new DevExpress.XtraEditors.SimpleButton();
-            btnCancel = new DevExpress.XtraEditors.SimpleButton();
-            ((System.ComponentModel.ISupportInitialize)lstFolders).BeginInit();
-            SuspendLayout();
-            // 
-            // lstFolders
-            // 
-            lstFolders.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-            lstFolders.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] { colSource });
-            lstFolders.Location = new System.Drawing.Point(12, 12);
-            lstFolders.Name = "lstFolders";
-            lstFolders.OptionsSelection.EnableAppearanceFocusedCell = false;
-            lstFolders.OptionsView.FocusRectStyle = DevExpress.XtraTreeList.DrawFocusRectStyle.None;
-            lstFolders.OptionsView.ShowColumns = false;
-            lstFolders.OptionsView.ShowHorzLines = false;
-            lstFolders.OptionsView.ShowIndicator = false;
-            lstFolders.OptionsView.ShowRoot = false;
-            lstFolders.OptionsView.ShowVertLines = false;
-            lstFolders.Size = new System.Drawing.Size(515, 247);
-            lstFolders.TabIndex = 0;
-            lstFolders.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(lstFolders_MouseDoubleClick);
-            // 
-            // colSource
-            // 
-            colSource.Caption = "Source folder";
-            colSource.FieldName = "Source";
-            colSource.Name = "colSource";
-            colSource.OptionsColumn.AllowFocus = false;
-            colSource.OptionsColumn.AllowSort = false;
-            colSource.OptionsColumn.ReadOnly = true;
-            colSource.OptionsFilter.AllowFilter = false;
-            colSource.Visible = true;
-            colSource.VisibleIndex = 0;
-            // 
-            // btnAdd
-            // 
-            btnAdd.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
-            btnAdd.Location = new System.Drawing.Point(533, 12);
-            btnAdd.Name = "btnAdd";
-            btnAdd.Size = new System.Drawing.Size(75, 23);
-            btnAdd.TabIndex = 1;
-            btnAdd.Text = "Add";
-            btnAdd.Click += new EventHandler(btnAdd_Click);
-            // 
-            // btnEdit
-            // 
-            btnEdit.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
-            btnEdit.Location = new System.Drawing.Point(533, 41);
-            btnEdit.Name = "btnEdit";
-            btnEdit.Size = new System.Drawing.Size(75, 23);
-            btnEdit.TabIndex = 2;
-            btnEdit.Text = "Edit";
-            btnEdit.Click += new EventHandler(btnEdit_Click);
-            // 
-            // btnRemove
-            // 
-            btnRemove.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
-            btnRemove.Location = new System.Drawing.Point(533, 70);
-            btnRemove.Name = "btnRemove";
-            btnRemove.Size = new System.Drawing.Size(75, 23);
-            btnRemove.TabIndex = 3;
-            btnRemove.Text = "Remove";
-            btnRemove.Click += new EventHandler(btnRemove_Click);
-            // 
-            // btnMoveUp
-            // 
-            btnMoveUp.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
-            btnMoveUp.Location = new System.Drawing.Point(533, 111);
-            btnMoveUp.Name = "btnMoveUp";
-            btnMoveUp.Size = new System.Drawing.Size(75, 23);
-            btnMoveUp.TabIndex = 4;
-            btnMoveUp.Text = "Move Up";
-            btnMoveUp.Click += new EventHandler(btnMoveUp_Click);
-            // 
-            // btnMoveDown
-            // 
-            btnMoveDown.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
-            btnMoveDown.Location = new System.Drawing.Point(533, 140);
-            btnMoveDown.Name = "btnMoveDown";
-            btnMoveDown.Size = new System.Drawing.Size(75, 23);
-            btnMoveDown.TabIndex = 5;
-            btnMoveDown.Text = "Move Down";
-            btnMoveDown.Click += new EventHandler(btnMoveDown_Click);
-            // 
-            // btnOK
-            // 
-            btnOK.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-            btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
-            btnOK.Location = new System.Drawing.Point(444, 265);
-            btnOK.Name = "btnOK";
-            btnOK.Size = new System.Drawing.Size(75, 23);
-            btnOK.TabIndex = 6;
-            btnOK.Text = "OK";
-            btnOK.Click += new EventHandler(btnOK_Click);
-            // 
-            // btnCancel
-            // 
-            btnCancel.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-            btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            btnCancel.Location = new System.Drawing.Point(533, 265);
-            btnCancel.Name = "btnCancel";
-            btnCancel.Size = new System.Drawing.Size(75, 23);
-            btnCancel.TabIndex = 7;
-            btnCancel.Text = "Cancel";
-            // 
-            // InstFoldersDialog
-            // 
-            AcceptButton = btnOK;
-            AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            CancelButton = btnCancel;
-            ClientSize = new System.Drawing.Size(620, 300);
-            Controls.Add(lstFolders);
-            Controls.Add(btnAdd);
-            Controls.Add(btnEdit);
-            Controls.Add(btnRemove);
-            Controls.Add(btnMoveUp);
-            Controls.Add(btnMoveDown);
-            Controls.Add(btnOK);
-            Controls.Add(btnCancel);
-            MaximizeBox = false;
-            MinimizeBox = false;
-            Name = "InstFoldersDialog";
-            ShowIcon = false;
-            ShowInTaskbar = false;
-            StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            Text = "Folders - Setup";
-            ((System.ComponentModel.ISupportInitialize)lstFolders).EndInit();
-            ResumeLayout(false);
+        protected override InstFolder Copy(InstFolder old) {
+            return new InstFolder(old.Source, old.Destination1, old.Destination2, old.Error);
+        }
+
+        protected override string Source(InstFolder folder) {
+            return folder.Source;
+        }
+
+        protected override void Apply(InstFolder[] folders) {
+            m_Module.Folders = folders;
         }
     }
 }
