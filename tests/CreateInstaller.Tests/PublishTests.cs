@@ -45,7 +45,8 @@ namespace CreateInstaller.Tests
             foreach (var name in m_Profiles)
             {
                 Window.DeleteProfile(name);
-                File.Delete(Path.Combine(Window.ProfilesFolder, name + ".CBCILinkInfo"));
+                foreach (var extension in new[] { ".CBCILinkInfo", ".CBCIBuild", ".CBCIBuildHeader" })
+                    File.Delete(Path.Combine(Window.ProfilesFolder, name + extension));
             }
             foreach (var path in Enumerable.Reverse(m_Made))
                 if (Directory.Exists(path)) Directory.Delete(path, true);
@@ -120,8 +121,7 @@ namespace CreateInstaller.Tests
             if (!Directory.Exists(standard))
             {
                 MakeFolder(standard);
-                File.WriteAllText(Path.Combine(standard, "index.html"), "<a href=\"{ Installer Name }\">{ Installer Name }</a> until { Expiration Date }");
-                File.WriteAllText(Path.Combine(standard, "style.css"), "a {}");
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "HTML Templates", "Standard", "index.html"), Path.Combine(standard, "index.html"));
             }
             var before = Directory.GetDirectories(Root + "/installers");
 
