@@ -1,7 +1,7 @@
 namespace CreateInstaller.Destination
 {
     /// <summary>
-    /// A destination whose folders and files can be listed, moved and deleted.
+    /// A destination whose folders and files can be listed, moved, downloaded and deleted.
     /// </summary>
     public interface IDestinationWithFolders : IDestination
     {
@@ -10,5 +10,6 @@ namespace CreateInstaller.Destination
         DestFile[] GetFiles(string subFolder);
         void MoveFolder(string sourceFolder, string destinationFolder, string destinationSubFolder);
         void DeleteFile(string fileName);
+        void DownloadFile(string sourceFileName, string destinationFolder);
     }
 }

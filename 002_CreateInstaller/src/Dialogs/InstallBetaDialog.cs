@@ -71,10 +71,7 @@ namespace CreateInstaller.Dialogs
             var started = await Run("Downloading " + installer.Name, destination =>
             {
                 var folder = Utilities.GetSpecialName(Utilities.SpecialName.MyDownloads, "DorreNia");
-                if (destination is DestRebexSftp sftp)
-                    sftp.DownloadFile(BetaFolder + "/" + installer.Name, folder);
-                else
-                    ((DestRebexFtps)destination).DownloadFile(BetaFolder + "/" + installer.Name, folder);
+                destination.DownloadFile(BetaFolder + "/" + installer.Name, folder);
                 Process.Start(Path.Combine(folder, installer.Name));
                 return true;
             });
