@@ -1,8 +1,4 @@
 using System;
-using DevExpress.XtraBars;
-using DevExpress.XtraEditors;
-using Galtarix.VRS.UI.Common.NetObjects;
-using Toolkit;
 namespace Galtarix.Eclipse.EclipseTools
 {
 	#region Help Enums
@@ -25,7 +21,12 @@ namespace Galtarix.Eclipse.EclipseTools
 		tabJobSetup,
 		tabBarCodes,
 		tabIndexSetup,
-        tabHelp
+        tabHelp,
+		/// <summary>
+		/// Tabs named by the viewers' state, after tabHelp so no earlier value changes.
+		/// </summary>
+		BatchManager,
+		ImageViewer
 	}
     /// <summary>
     /// Enum that maps the group names to group IDs
@@ -665,6 +666,15 @@ namespace Galtarix.Eclipse.EclipseTools
 		/// marker runs.
 		/// </summary>
 		rgbiSkins,
+		/// <summary>
+		/// IDs that the main form and its menus name, added before End so that no earlier value
+		/// changes. EMC_PageThumbnailStamp to EMC_DocThumbnailSaveAsIndexed stay one run.
+		/// </summary>
+		MT_File_Exit, MT_File_Open, MT_Batch_Refresh, MT_Tool_Scan, MT_Tool_New, MT_Tool_Redo, MT_Tool_Undo, MT_Tools_DataEntry, MT_Tools_Analyze, MT_Tool_About, MT_General_PreRelVal, MT_Page_Delete, MT_Document_Delete, MT_Document_Merge, MT_Document_Split, MT_Page_Insert, MT_Page_MoveLeft, MT_Page_MoveRight, MT_General_CopyMoveImageBatch, MT_General_ReportGallery, MT_General_Debug,
+		EMC_PageThumbnailStamp, EMC_DocThumbnailRevisions, EMC_DocThumbnailSaveAsIndexed, EMC_NewScanProfile, EMC_SaveScanProfile, EMC_SaveScanProfileAs,
+		ExtractionEditor, KeysBarExtrationEditor, ExtractXYZone, KeysBarExtractXYZones, ReExtractAll, KeysBarReExtractAllZones, RemarkFields, KeysBarRemarkIndexFields, ExcludePattern, KeysBarExcludePattern, RecognitionPass, KeysBarRecognitionPass, ReExtract, KeysBarReExtract, RemarkSelected, KeysBarRemarkSelected, XYZoneSelection, KeysBarXYZoneSelection, IndexRecognitionSetup, KeysBarIndexRecognitionSetup, ScanProcess, ExportProcess, ExportSettings, FieldPositioningModeButton, PositioningMode, PositioningModeUp, OpenOCRSettings, OCRSetupUp, MRUMenu,
+		reserved_8, reserved_165, reserved_423, reserved_426,
+		barButtonItemAdvancedClarity, barButtonItemAdvancedClarity_ScanSettings, barButtonItemFirefliesConnected, barButtonItemGetScanProfileList, barButtonItemNewTemplatetoScanProfile, barButtonItemSaveScanProfileToFireflies, barButtonItemScanProfileCreateNewJob, barButtonItemScanSettingsEdgeFill, barButtonItemTemplateToScanProfile, barButtonItemTemplateToScanProfileUpdate, barButtonItemTmpValidationScriptAsScanProfile, barCheckItemAnalyzeColor, barCheckItemAnalyzeColor_ScanSetting, barCheckItemIgnorePictures, barCheckItemIgnorePictures_ScanSettings, barEditItemDefaultScanProfilesCombo, barEditItemIndexSetupType, barEditItemModifiedScanProfilesCombo, barEditItemScanProfilesCombo, barEditItemValidationScriptCombo, barStaticItemKeyFromImageReadOnly, barStaticItemMediaPlayer, barStaticItemSeparationIndex, barStaticItemToolTipHolder, barStaticItemVrsScanChanged, barSubItemDocumentSeparationPatchCodeSettings, barSubItemPublish, barSubItemScanSettingsTextOrientationFront, skinRibbonGalleryBarItemMain,
 		/// <summary>
 		/// End is the last member. Its value is one more than rgbiSkins and grows whenever a member
 		/// is added anywhere above it.

@@ -420,50 +420,48 @@ namespace Galtarix.Eclipse.MainForm
 			// returns null, so callers must check the result.
 			switch (eclipseRibbonItemID)
 			{
-				case EclipseRibbonItemID.EclipseMainMenuIndexingDeleteScanProfileButton:
+				case EclipseRibbonItemID.barButtonItemDeleteScanProfile:
 					return this.barButtonItemDeleteScanProfile;
 
-				case EclipseRibbonItemID.EclipseMainMenuIndexingPublishScanProfileButton:
+				case EclipseRibbonItemID.barButtonItemPublishScanProfile:
 					return this.barButtonItemPublishScanProfile;
 
-				case EclipseRibbonItemID.EclipseScanningToolsMenuDriverSetupButton:
+				case EclipseRibbonItemID.barButtonItemScannerDriverSetup:
 					return this.barButtonItemScannerDriverSetup;
 
-				case EclipseRibbonItemID.EclipseMainMenuIndexingRenameScanProfileButton:
+				case EclipseRibbonItemID.barButtonItemRenameScanProfile:
 					return this.barButtonItemRenameScanProfile;
 
-				case EclipseRibbonItemID.EclipseIndexingTabIndexingDocumentNavigationButtonGroupGoToNextIncompleteIndexFieldButton:
+				case EclipseRibbonItemID.barButtonItemKFINextIncompleteIndexField:
 					return this.barButtonItemKFINextIncompleteIndexField;
 
-				case EclipseRibbonItemID.EclipseIndexingTabIndexingDocumentNavigationButtonGroupGoToFirstDocumentButton:
+				case EclipseRibbonItemID.barButtonItemKFIFirstDocument:
 					return this.barButtonItemKFIFirstDocument;
 
-				case EclipseRibbonItemID.EclipseIndexingTabIndexingDocumentNavigationButtonGroupGoToNextDocumentButton:
+				case EclipseRibbonItemID.barButtonItemKFINextDocument:
 					return this.barButtonItemKFINextDocument;
 
-				case EclipseRibbonItemID.EclipseIndexingTabIndexingDocumentNavigationButtonGroupGoToPreviousDocumentButton:
+				case EclipseRibbonItemID.barButtonItemKFIPreviousDocument:
 					return this.barButtonItemKFIPreviousDocument;
 
-				case EclipseRibbonItemID.EclipseIndexingTabIndexingDocumentNavigationButtonGroupGoToLastDocumentButton:
+				case EclipseRibbonItemID.barButtonItemKFILastDocument:
 					return this.barButtonItemKFILastDocument;
 
-				case EclipseRibbonItemID.EclipseScanningToolsMenuScanProfileButton:
+				case EclipseRibbonItemID.barEditItemCurrentScanProfile:
 					return this.barEditItemCurrentScanProfile;
 
-				case EclipseRibbonItemID.EclipseMainMenuIndexingNewScanProfileButton:
+				case EclipseRibbonItemID.barToolsButtonItemNewScanProfile:
 					return this.barToolsButtonItemNewScanProfile;
 
-				// This id maps to the Save button despite the "Disable" in its name; the pairing
-				// is used as it stands.
-				case EclipseRibbonItemID.EclipseMainMenuIndexingSaveScanProfileDisable:
+				case EclipseRibbonItemID.barToolsButtonItemSaveScanProfile:
 					return this.barToolsButtonItemSaveScanProfile;
 
-				case EclipseRibbonItemID.EclipseMainMenuIndexingSaveScanProfileAsButton:
+				case EclipseRibbonItemID.barToolsButtonItemSaveScanProfileAs:
 					return this.barToolsButtonItemSaveScanProfileAs;
 
 				// The scanner-name label is returned as a BarItem like the buttons, so callers can
 				// change its caption through this lookup.
-				case EclipseRibbonItemID.EclipseScanningDocumentProfilesScanningStatusBarEntryScanner:
+				case EclipseRibbonItemID.barStaticItemScannerName:
 					return this.barStaticItemScannerName;
 
 				default:

@@ -252,7 +252,7 @@ namespace Galtarix.Eclipse.MainForm {
 			// Start-up defaults. SaveMainFormSettings stays false until something turns it on.
 			LookAndFeelProperties = new LookAndFeelProperties();
 
-			SelectedRibbonTabID = EclipseRibbonTabID.NONE;
+			SelectedRibbonTabID = EclipseRibbonTabID.tabNone;
 		}
 
 		#region IRibbonForm Members
@@ -313,23 +313,23 @@ namespace Galtarix.Eclipse.MainForm {
 
 		public RibbonPage GetRibbonTab(EclipseRibbonTabID ribbonPageID) {
 			switch (ribbonPageID) {
-				case EclipseRibbonTabID.Home:
+				case EclipseRibbonTabID.tabHome:
 					return tabHome;
-				case EclipseRibbonTabID.ScanSettings:
+				case EclipseRibbonTabID.tabScanSettings:
 					return tabScanSettings;
-				case EclipseRibbonTabID.Rescan:
+				case EclipseRibbonTabID.tabRescan:
 					return tabRescan;
-				case EclipseRibbonTabID.Document:
+				case EclipseRibbonTabID.tabDocument:
 					return tabDocument;
-				case EclipseRibbonTabID.VrsCorrections:
+				case EclipseRibbonTabID.tabVrsCorrections:
 					return tabVrsCorrections;
-				case EclipseRibbonTabID.JobSetup:
+				case EclipseRibbonTabID.tabJobSetup:
 					return tabJobSetup;
-				case EclipseRibbonTabID.TextZoneSetup:
+				case EclipseRibbonTabID.tabBarCodes:
 					return tabBarCodes;
-				case EclipseRibbonTabID.IndexSetup:
+				case EclipseRibbonTabID.tabIndexSetup:
 					return tabIndexSetup;
-				case EclipseRibbonTabID.Help:
+				case EclipseRibbonTabID.tabHelp:
 					return tabHelp;
 				default:
 					return null;
