@@ -13,9 +13,6 @@ using Galtarix.Eclipse.Toolkit.Pages;
 using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.Toolkit;
-using Galtarix.Eclipse.Toolkit.Controls.Datagrid.Common;
-using Galtarix.VRS.UI.Common.DatabaseLookup.Common;
-using Galtarix.VRS.UI.Common.Tools.Spelling;
 using Galtarix.Eclipse.EclipseStorage.Metadata;
 
 namespace Galtarix.Eclipse.JobsManagement

@@ -1,14 +1,11 @@
 using Galtarix.Eclipse.Base;
-using Galtarix.Eclipse.CabLibCom;
 using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.DataContract;
-using Galtarix.Eclipse.EclipseModule;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.EclipseStorage.Metadata;
 using Galtarix.Eclipse.EclipseStorage.Shared;
 using Galtarix.Eclipse.EclipseTools;
-using Galtarix.Eclipse.JobsManagement.Data;
 using Galtarix.Eclipse.JobsManagement.Properties;
 using Galtarix.Eclipse.Scripting.NetScript;
 using Galtarix.Eclipse.Toolkit;

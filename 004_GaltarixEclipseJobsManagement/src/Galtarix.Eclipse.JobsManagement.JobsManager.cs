@@ -241,14 +241,6 @@ namespace Galtarix.Eclipse.JobsManagement
     }
     #endregion
 
-    #region CutDocumentsWorkItem
-    public partial class CutDocumentsWorkItem : BatchWorkItem
-    {
-      public readonly List<int> DocumentNumbers;
-      public readonly Boolean Undoable;
-    }
-    #endregion
-    
     #region SplitDocumentsAction
     
     /// <summary>

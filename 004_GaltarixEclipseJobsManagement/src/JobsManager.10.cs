@@ -3,18 +3,14 @@ using System.Threading;
 using System.Drawing;
 using System.Collections.Generic;
 using Galtarix.Eclipse.Toolkit;
-using Galtarix.Eclipse.Toolkit.BatchBuilder;
-using Galtarix.Eclipse.Toolkit.BatchClasses;
 using Galtarix.Eclipse.Toolkit.Controllers;
-using Galtarix.Eclipse.Toolkit.Legacy;
 using Galtarix.Eclipse.Toolkit.Pages;
-using Galtarix.Eclipse.Toolkit.Profiles;
 using Galtarix.Eclipse.Toolkit.ScannerSetting;
 using Galtarix.Eclipse.Tools;
 using Galtarix.Eclipse.EclipseTools;
-using Galtarix.Eclipse.EclipseCommon;
 using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.EclipseScanManagement;
+using Galtarix.VRS.UI.Common.Tools;
 
 namespace Galtarix.Eclipse.JobsManagement
 {

@@ -3,9 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Threading;
 using Galtarix.Eclipse.DataContract;
-using Galtarix.Eclipse.EclipseException;
 using Galtarix.Eclipse.EclipseTools;
-using Galtarix.Eclipse.Resources;
 using Galtarix.Eclipse.Tools;
 
 namespace Galtarix.Eclipse.JobsManagement

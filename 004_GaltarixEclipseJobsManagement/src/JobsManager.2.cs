@@ -1,7 +1,5 @@
 using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.DataContract;
-using Galtarix.Eclipse.EclipseDataContract;
-using Galtarix.Eclipse.EclipseException;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.EclipseStorage.Metadata;
@@ -9,12 +7,8 @@ using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.JobsManagement.Properties;
 using Galtarix.Eclipse.Toolkit;
 using Galtarix.Eclipse.Toolkit.Controllers;
-using Galtarix.Eclipse.Toolkit.ErrorHandling;
-using Galtarix.Eclipse.Toolkit.ExportedImageReviewer;
-using Galtarix.Eclipse.Toolkit.ImageSources;
 using Galtarix.Eclipse.Toolkit.Pages;
 using Galtarix.Eclipse.Tools;
-using Galtarix.VRS.UI.Common.TextControl;
 using Galtarix.VRS.UI.Common.Tools;
 using System;
 using System.Collections;
@@ -114,7 +108,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 return;
             }
             // With the front feeder set for rescans, a multifeed rescan is skipped.
-            if (ScannerSetting.Feeder.Front == EScanSettingsManager.RescanFeeder.Value)
+            if (Toolkit.ScannerSetting.Feeder.Front == EScanSettingsManager.RescanFeeder.Value)
             {
                 return;
             }
@@ -154,9 +148,9 @@ namespace Galtarix.Eclipse.JobsManagement
                 // With the rear feeder, the side count is the number of selected pages. In
                 // single-sided mode every side of each touched sheet is selected first, so a sheet
                 // is rescanned whole. With any other feeder the count stays 1.
-                if (ScannerSetting.Feeder.Rear == EScanSettingsManager.RescanFeeder.Value)
+                if (Toolkit.ScannerSetting.Feeder.Rear == EScanSettingsManager.RescanFeeder.Value)
                 {
-                    if (ScannerSetting.Sides.Single == EScanSettingsManager.Sides.Value)
+                    if (Toolkit.ScannerSetting.Sides.Single == EScanSettingsManager.Sides.Value)
                     {
                         SelectAllSidesOfSelectedSheets();
                         rescanSideCount = 0;
@@ -837,7 +831,7 @@ namespace Galtarix.Eclipse.JobsManagement
                                             barcode.Add(Page.Type.Starter, null);
                                             NewInsertSheet
                                                 (sheet
-                                                , ScannerSetting.SaveMasterImage.Yes
+                                                , Toolkit.ScannerSetting.SaveMasterImage.Yes
                                                 , barcode
                                                 , false);
                                         }

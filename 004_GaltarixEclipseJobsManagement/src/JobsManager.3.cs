@@ -11,26 +11,14 @@ using Galtarix.Eclipse.Base;
 using Galtarix.Eclipse.DataContract;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseStorage;
-using Galtarix.Eclipse.EclipseStorage.DOM;
-using Galtarix.Eclipse.EclipseStorage.Interfaces;
 using Galtarix.Eclipse.EclipseStorage.Metadata;
-using Galtarix.Eclipse.EclipseStorage.Utilities;
 using Galtarix.Eclipse.EclipseTools;
-using Galtarix.Eclipse.Exception;
 using Galtarix.Eclipse.JobsManagement.KCECRelease;
 using Galtarix.Eclipse.Tools;
 using Galtarix.Eclipse.Toolkit;
-using Galtarix.Eclipse.Toolkit.Bitmaps;
-using Galtarix.Eclipse.Toolkit.Exceptions;
-using Galtarix.Eclipse.Toolkit.ImageProcessing;
-using Galtarix.Eclipse.Toolkit.Jobs;
-using Galtarix.Eclipse.Toolkit.Licensing;
 using Galtarix.Eclipse.Toolkit.Pages;
-using Galtarix.Eclipse.Toolkit.ScriptingComponents;
 using Galtarix.Eclipse.Toolkit.Storage;
 using Galtarix.VRS.UI.Common.Tools;
-using Galtarix.VRS.UI.Common.Tools.Exceptions;
-using INetScript;
 
 namespace Galtarix.Eclipse.JobsManagement
 {
@@ -97,7 +85,7 @@ namespace Galtarix.Eclipse.JobsManagement
                     // first valid document number, so it is clamped to 1.
                     if (documentNumber < 1) documentNumber = 1;
 
-                    deleteDocsAction = DeleteDocuments(clipDocNumbers);
+                    deleteDocsAction = DeleteDocuments(clipDocNumbers, null, false);
 
                     // A cut can be pasted only once. Clearing the clipboard and flagging it as
                     // copied means a second paste finds nothing to delete or insert.
@@ -327,7 +315,7 @@ namespace Galtarix.Eclipse.JobsManagement
 
                     _insertScanPosition = insPos;
 
-                    deletePagesAction = DeletePages(clipPagesIDs);
+                    deletePagesAction = DeletePages(clipPagesIDs, null, false);
 
                     _clipboardManager.Set(null, true);
                 }

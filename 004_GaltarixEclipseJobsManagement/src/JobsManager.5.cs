@@ -11,9 +11,7 @@ using System.Threading;
 using System.Windows.Forms;
 
 using Galtarix.Eclipse.Base;
-using Galtarix.Eclipse.ClassExtension;
 using Galtarix.Eclipse.CommonException;
-using Galtarix.Eclipse.DataAccess;
 using Galtarix.Eclipse.DataContract;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseStorage;
@@ -22,17 +20,10 @@ using Galtarix.Eclipse.EclipseStorage.Shared;
 using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.JobsManagement.KCECRelease;
 using Galtarix.Eclipse.JobsManagement.Properties;
-using Galtarix.Eclipse.ReleaseTemplate;
-using Galtarix.Eclipse.SystemTools.FileManagement;
 using Galtarix.Eclipse.Tools;
-using Galtarix.Eclipse.EclipseTools.StatusBar;
 using Galtarix.Eclipse.Toolkit;
-using Galtarix.Eclipse.Toolkit.Commands.Indexing;
 using Galtarix.Eclipse.Toolkit.Controllers;
-using Galtarix.Eclipse.Toolkit.FileManagement;
 using Galtarix.Eclipse.Toolkit.Pages;
-using Galtarix.Eclipse.Toolkit.Panels;
-using Galtarix.VRS.UI.Common.DatabaseLookup.UX.PairsSelect.FindPairs;
 using Galtarix.VRS.UI.Common.Tools;
 
 namespace Galtarix.Eclipse.JobsManagement
@@ -127,7 +118,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 try
                 {
                     //we don't need to load all the index fields definitons and properties
-                    jobs.Add(DiskJob.Load(jobName, false, null));
+                    jobs.Add(DiskJob.Load(jobName, false, null, true));
                 }
                 catch (Exception e)
                 {
@@ -182,7 +173,7 @@ namespace Galtarix.Eclipse.JobsManagement
                     // this single job.
                     if ((diskJob == null) || !diskJob.BatchExists(batchheader.BatchName))
                     {
-                        diskJob = DiskJob.Load(item.JobName, false);
+                        diskJob = DiskJob.Load(item.JobName, false, null, true);
                         string jobBatchesPath = Paths.JobBatchesPath(diskJob.Header.JobsBatchesPath, diskJob.Name);
 
                         string batchPath = Paths.GetBatchPath(jobBatchesPath, batchheader.BatchName);
@@ -273,7 +264,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 batch.Header.State = BatchHeaderState.ReadyForExport;
                 batch.Header.ExportState = BatchExportState.NotStarted;
                 batch.Header.Status = BatchStatus.Empty;
-                GetInstance().SaveBatchHeader(batch.OfJob.Name, batch.Name, batch.Header);
+                GetInstance().SaveBatchHeader(batch.OfJob.Name, batch.Name, batch.Header, false);
 
                 // Make sure the batch does not have invalid images
                 if (batch.InvalidImageCount > 0 && !ConfirmExport(item, Galtarix.Eclipse.JobsManagement.Properties.Resources.Msg_ContainsInvalidImages))

@@ -10,24 +10,14 @@ using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.EclipseStorage.Metadata;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.Tools;
-using Galtarix.Eclipse.EclipseDataContract;
 using Galtarix.Eclipse.CommonException;
 
 using Galtarix.Eclipse.Toolkit;
-using Galtarix.Eclipse.Toolkit.Logger;
-using Galtarix.Eclipse.Toolkit.ImageProc;
 
-using Galtarix.Express.EclipseModule.Dialogs;
-using Galtarix.Express.EclipseModule.Database;
-using Galtarix.Express.EclipseModule.Database.Entities;
 using System.Collections;
-using Galtarix.Express;
-using Galtarix.Eclipse.Utils;
 using Galtarix.Eclipse.JobsManagement.KCECRelease;
 using Galtarix.VRS.UI.Common.DatabaseLookup.Entities.Data;
 using Galtarix.VRS.UI.Common.DatabaseLookup.Utils;
-using Galtarix.VRS.UI.Common.DatabaseLookup.Entities.Core;
-using NetScript.Eclipse.Data.Model;
 
 namespace Galtarix.Eclipse.JobsManagement
 {

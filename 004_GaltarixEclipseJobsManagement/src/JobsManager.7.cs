@@ -1,15 +1,10 @@
 using Galtarix.Eclipse.DataContract;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseStorage;
-using Galtarix.Eclipse.EclipseStorage.Interface;
 using Galtarix.Eclipse.EclipseStorage.Metadata;
 using Galtarix.Eclipse.EclipseTools;
-using Galtarix.Eclipse.JobsManagement.Data;
-using Galtarix.Eclipse.JobsManagement.Entities.Data;
-using Galtarix.Eclipse.JobsManagement.Entities.Metadata;
 using Galtarix.Eclipse.JobsManagement.KCECRelease;
 using Galtarix.Eclipse.JobsManagement.Properties;
-using Galtarix.Eclipse.JobsManagement.Utils;
 using Galtarix.Eclipse.Tools;
 using Galtarix.VRS.UI.Common.DatabaseLookup.Utils;
 using Galtarix.VRS.UI.Common.Tools;
@@ -21,7 +16,6 @@ using System.Windows.Forms;
 using System.Linq;
 using DataHelper = Galtarix.VRS.UI.Common.DatabaseLookup.Utils.DataHelper;
 using DataSourceObject = Galtarix.VRS.UI.Common.DatabaseLookup.Entities.Data.DataSourceObject;
-using SSC = Galtarix.Eclipse.EclipseStorage.Metadata.ScriptSettingsConstants;
 
 namespace Galtarix.Eclipse.JobsManagement
 {

@@ -3,24 +3,15 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using Galtarix.Eclipse;
-using Galtarix.Eclipse.UndoRedoManagement;
 using Galtarix.Eclipse.Tools;
-using Galtarix.Eclipse.Export;
 using Galtarix.Eclipse.Base;
 using Galtarix.Eclipse.DataContract;
 using Galtarix.Eclipse.Toolkit;
-using Galtarix.Eclipse.Toolkit.Images;
 using Galtarix.Eclipse.Toolkit.Pages;
-using Galtarix.Express;
 using Galtarix.Eclipse.CommonException;
-using Galtarix.Eclipse.Toolkit.DiskManager;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseTools;
 using Galtarix.VRS.UI.Common.Tools;
-using Galtarix.Eclipse.ModulesSettings;
-using Galtarix.Eclipse.ModulesSettings.ImportModule;
-using Galtarix.Eclipse.ModulesSettings.Content;
-using Galtarix.Eclipse.Toolkit.IndexingRules;
 
 namespace Galtarix.Eclipse.JobsManagement
 {

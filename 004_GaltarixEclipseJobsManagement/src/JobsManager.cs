@@ -8,26 +8,13 @@ using System.Threading;
 using System.Windows.Forms;
 using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.DataContract;
-using Galtarix.Eclipse.DataContract.Job;
 using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.EclipseStorage.Shared;
 using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.EclipseScanManagement;
-using Galtarix.Express.ApplicationServices.Interchange;
-using Galtarix.Express.ExportModule.PluginManager;
-using Galtarix.Express.ExportModule.PreprocessingPlugin;
-using Galtarix.Express.ImageModel;
 using Galtarix.VRS.UI.Common.Tools;
 using Galtarix.VRS.UI.Common.DatabaseLookup;
-using IOCRService = Galtarix.VRS.UI.Common.IOCR.IOCRService;
-using Galtarix.VRS.ScanningEngine;
-using Galtarix.CEBPM.BatchClassManagement;
-using Galtarix.Express.ImageModel.Publishers;
-using Galtarix.CaptureSS.Plugin.Attributes.Api;
 using Galtarix.Eclipse.JobsManagement.KCECRelease;
-using Galtarix.CaptureFlowConnector.Plugins;
-using Galtarix.CaptureFlowConnector;
-using Galtarix.Express.Reporting.PluginManager;
 using Microsoft.Win32;
 using Galtarix.Eclipse.Tools;
 using System.Security;
@@ -37,10 +24,8 @@ using Galtarix.Eclipse.JobsManagement;
 using System.Data.SqlClient;
 using System.ComponentModel;
 using System.ServiceModel;
-using Galtarix.Express.ExportModule.GaltarixIP.Jobs.TKO;
 using Galtarix.Eclipse.CommonException;
 using System.ServiceModel.Description;
-using Galtarix.Express.Interchange.ServerClient;
 
 namespace Galtarix.Eclipse.JobsManagement
 {
@@ -1182,7 +1167,7 @@ namespace Galtarix.Eclipse.JobsManagement
 			// Force the GC to run after closing the batch to de-allocate any resources used by the batch.
 			// This helps when the XDocument is de-allocated, but the underlying xerces objects haven't been
 			// cleaned up by the garbage collector.
-			this.RunGC();
+			RunGC();
 		}
 
         public void RenameBatch(string currentBatchName, string newBatchName)
@@ -1392,7 +1377,7 @@ namespace Galtarix.Eclipse.JobsManagement
 				OnCurrentBatchChanged(true);
 			}
 
-			this.RunGC();
+			RunGC();
 		}
 
 		public void RepairBatch(String batchName)

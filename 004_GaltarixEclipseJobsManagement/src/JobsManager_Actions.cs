@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
-using Galtarix.Eclipse.Settings;
 
 using Galtarix.Eclipse.Toolkit;
 using Galtarix.Eclipse.Base;

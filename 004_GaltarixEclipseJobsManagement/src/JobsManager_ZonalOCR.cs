@@ -8,12 +8,10 @@ using Galtarix.VRS.UI.Common.Tools;
 using Galtarix.VRS.UI.Common.IOCR;
 using Galtarix.Eclipse.Toolkit;
 using Galtarix.Eclipse.Toolkit.Storage;
-using Galtarix.Eclipse.Settings;
 using Galtarix.Eclipse.Base;
 using Galtarix.Eclipse.EclipseStorage.Metadata;
 using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.EclipseStorage.Shared;
-using Galtarix.Eclipse.EclipseStorage.Base;
 
 using Galtarix.Eclipse.JobsManagement.Properties;
 

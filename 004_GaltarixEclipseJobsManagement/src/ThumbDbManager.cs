@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Linq.Extensions;
 using System.Runtime.Serialization;
 using System.Threading;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.Tools;
-using Galtarix.VRS.UI.Common.JobBaseManager;
 
 namespace Galtarix.Eclipse.JobsManagement
 {

@@ -10,7 +10,6 @@ using Galtarix.Eclipse.EclipseStorage.Metadata;
 using Galtarix.Eclipse.KCEC.Adapter;
 using Galtarix.Eclipse.Toolkit;
 using Galtarix.VRS.UI.Common.Tools;
-using Galtarix.ReleaseLib;
 using Galtarix.VRS.UI.Common.DatabaseLookup;
 
 namespace Galtarix.Eclipse.JobsManagement.KCECRelease

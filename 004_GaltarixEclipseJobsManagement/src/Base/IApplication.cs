@@ -1,0 +1,4 @@
+namespace Galtarix.Eclipse.Base
+{
+    public interface IApplication { }
+}

@@ -1,0 +1,4 @@
+namespace Galtarix.Eclipse.Base
+{
+    public class ObservableList<T> : System.Collections.Generic.List<T> { }
+}

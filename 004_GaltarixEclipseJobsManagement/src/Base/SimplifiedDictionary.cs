@@ -1,0 +1,4 @@
+namespace Galtarix.Eclipse.Base
+{
+    public class SimplifiedDictionary<TKey, TValue> : System.Collections.Generic.Dictionary<TKey, TValue> { }
+}

@@ -1,0 +1,4 @@
+namespace Galtarix.Eclipse.CommonException
+{
+    public class EclipseExceptionEx : EclipseCommonException { }
+}

@@ -1,0 +1,4 @@
+namespace Galtarix.Eclipse.DataContract
+{
+    public class JobHeader { }
+}

@@ -1,0 +1,4 @@
+namespace Galtarix.Eclipse.JobsManagement
+{
+    public class DiskPage { }
+}

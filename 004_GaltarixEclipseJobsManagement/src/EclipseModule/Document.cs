@@ -1,0 +1,4 @@
+namespace Galtarix.EclipseModule
+{
+    public interface Document { string ClassName { get; } int IndexFieldCount { get; } }
+}

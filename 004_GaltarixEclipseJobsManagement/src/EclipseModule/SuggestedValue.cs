@@ -1,0 +1,4 @@
+namespace Galtarix.EclipseModule
+{
+    public interface SuggestedValue { }
+}

@@ -1,0 +1,4 @@
+namespace Galtarix.Eclipse.EclipseScanManagement
+{
+    public class EScanSettingsManager { }
+}

@@ -1,0 +1,5 @@
+namespace Galtarix.Eclipse.EclipseStorage.Metadata
+{
+    public enum PDFOptionsType { Flate }
+    public enum BarcodeTypeFlags { None }
+}

@@ -1,0 +1,4 @@
+namespace Galtarix.Eclipse.EclipseStorage.Metadata
+{
+    public interface IDocument { IPage GetPage(int pageNumber); }
+}

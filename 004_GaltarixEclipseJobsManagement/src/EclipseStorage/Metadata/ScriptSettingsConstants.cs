@@ -1,0 +1,4 @@
+namespace Galtarix.Eclipse.EclipseStorage.Metadata
+{
+    public static class ScriptSettingsConstants { }
+}

@@ -1,0 +1,4 @@
+namespace Galtarix.Eclipse.EclipseStorage.Shared
+{
+    public static class Paths { }
+}

@@ -1,0 +1,4 @@
+namespace Galtarix.Eclipse.EclipseTools
+{
+    public interface ICallbackResult { }
+}

@@ -1,0 +1,4 @@
+namespace Galtarix.Eclipse.KCEC.Adapter
+{
+    public class ReleaseSetupDataAdapter { }
+}

@@ -1,0 +1,4 @@
+namespace Galtarix.Eclipse.JobsManagement.KCECRelease
+{
+    public static class COMRegister { }
+}

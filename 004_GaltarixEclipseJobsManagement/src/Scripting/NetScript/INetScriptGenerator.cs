@@ -1,0 +1,4 @@
+namespace Galtarix.Eclipse.Scripting.NetScript
+{
+    public interface INetScriptGenerator { }
+}

@@ -1,0 +1,4 @@
+namespace Galtarix.Eclipse.Scripting.NetScript
+{
+    public class NetScriptGenerator : INetScriptGenerator { }
+}

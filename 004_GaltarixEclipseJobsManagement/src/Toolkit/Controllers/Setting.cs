@@ -1,0 +1,4 @@
+namespace Galtarix.Eclipse.Toolkit.Controllers
+{
+    public class Setting<T> { }
+}

@@ -1,0 +1,4 @@
+namespace Galtarix.Eclipse.Toolkit
+{
+    public class DeserializationVersionMismatchException : System.Exception { }
+}

@@ -1,0 +1,4 @@
+namespace Galtarix.Eclipse.Toolkit.Pages
+{
+    public class MovingPages { }
+}

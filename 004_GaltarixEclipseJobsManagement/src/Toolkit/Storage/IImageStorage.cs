@@ -1,0 +1,4 @@
+namespace Galtarix.Eclipse.Toolkit.Storage
+{
+    public interface IImageStorage { }
+}

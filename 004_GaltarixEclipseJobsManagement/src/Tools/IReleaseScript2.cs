@@ -1,0 +1,4 @@
+namespace Galtarix.Eclipse.Tools
+{
+    public interface IReleaseScript2 : IReleaseScript { }
+}

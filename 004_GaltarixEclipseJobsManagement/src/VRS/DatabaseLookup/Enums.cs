@@ -1,0 +1,4 @@
+namespace Galtarix.VRS.UI.Common.DatabaseLookup.Entities.Data
+{
+    public enum LoadTableType { Local }
+}

@@ -1,0 +1,4 @@
+namespace Galtarix.VRS.UI.Common.DatabaseLookup.Utils
+{
+    public static class DataHelper { }
+}

@@ -1,0 +1,4 @@
+namespace Galtarix.VRS.UI.Common.IOCR
+{
+    public interface IOCREngine { }
+}

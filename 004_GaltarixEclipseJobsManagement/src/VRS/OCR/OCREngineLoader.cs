@@ -1,0 +1,4 @@
+namespace Galtarix.VRS.UI.Common.OCR
+{
+    public class OCREngineLoader { }
+}

@@ -1,0 +1,4 @@
+namespace Galtarix.VRS.UI.Common.Tools
+{
+    public static class EclipseMessageBox { }
+}

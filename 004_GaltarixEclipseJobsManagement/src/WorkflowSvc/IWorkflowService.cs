@@ -1,0 +1,4 @@
+namespace Galtarix.Eclipse.JobsManagement.WorkflowSvc
+{
+    public interface IWorkflowService { }
+}
