@@ -140,7 +140,7 @@ namespace CreateInstaller.Tests
                 Assert.Contains(Path.GetFileName(installer), File.ReadAllText(Path.Combine(folder, "index.html")));
 
                 var link = window.Field<TextEdit>("txtDownloadLink").Text;
-                Assert.Equal("https://www.dorrenia.example/installers" + folder.Substring(Root.Length), link);
+                Assert.Equal("https://www.dorrenia.example/installers/" + Path.GetFileName(folder), link);
                 Assert.StartsWith("Uploaded on", window.Field<Control>("txtDownloadLinkInfo").Text);
                 Assert.True(File.Exists(Path.Combine(Window.ProfilesFolder, "ftp Upload.CBCILinkInfo")));
                 window.Call("btnCopyDownloadLink_Click", null, null);
