@@ -127,6 +127,23 @@ namespace CreateInstaller.Tests
         }
 
         [Fact]
+        public void AServerModuleBuildsWithTheWorkflowAndTaskFilesItsDialogLists()
+        {
+            Installed(MetaServer, "MetaServer - Server", Product("MetaServer.exe"));
+            var product = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "DorreNia/Programs/MetaServer");
+            if (!Directory.Exists(product)) m_Undo.Add(() => Directory.Delete(product, true));
+            foreach (var file in new[] { "Data/Workflows/bld Flow.CBMSWorkflow", "Data/Tasks/bld Task.CBMSTask" })
+            {
+                var path = Path.Combine(product, file);
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                File.WriteAllText(path, "");
+                m_Undo.Add(() => File.Delete(path));
+            }
+            using (var window = Open("bld Server", "bld Server tools", "1.2", false, false, new WinMetaServerServer(false, new[] { "bld Flow" }, new[] { "bld Task" }, new ServerDatabase[0])))
+                Assert.Empty(Answering(() => window.Call("btnBuild_Click", null, EventArgs.Empty)));
+        }
+
+        [Fact]
         public void SetupSavesTheFoldersNameFormulaAndSigningThatTheNextStartReadsBack()
         {
             KeepSettings();

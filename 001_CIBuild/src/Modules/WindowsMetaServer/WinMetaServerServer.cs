@@ -306,8 +306,8 @@ namespace CI_Build.Modules.WindowsMetaServer
                         // source
                         var sourceWk = Path.Combine(dataFolder, @"Workflows");
                         var offlineFolderWK = Path.Combine(offlineFolder, @"Workflows");
-                        var wklv = Path.Combine(sourceWk, workflowName + ".ZALSANORWorkflow");
-                        var wkl = Path.Combine(offlineFolderWK, workflowName + ".ZALSANORWorkflow");
+                        var wklv = Path.Combine(sourceWk, workflowName + ".CBMSWorkflow");
+                        var wkl = Path.Combine(offlineFolderWK, workflowName + ".CBMSWorkflow");
                         // A copy in the offline folder is preferred; the live data folder is the
                         // fallback, and a name found in neither stops the build.
                         if (false == File.Exists(wkl))
@@ -384,8 +384,8 @@ namespace CI_Build.Modules.WindowsMetaServer
                         var sourceTask = Path.Combine(dataFolder, @"Tasks");
                         var offlineFolderTask = Path.Combine(offlineFolder, @"Tasks");
 
-                        var tasklv = Path.Combine(sourceTask, taskName + ".ZALSANORTask");
-                        var taskl = Path.Combine(offlineFolderTask, taskName + ".ZALSANORTask");
+                        var tasklv = Path.Combine(sourceTask, taskName + ".CBMSTask");
+                        var taskl = Path.Combine(offlineFolderTask, taskName + ".CBMSTask");
                         if (false == File.Exists(taskl))
                         {
                             taskl = tasklv;
