@@ -144,6 +144,21 @@ namespace CreateInstaller.Tests
         }
 
         [Fact]
+        public void ASearchablePdfModuleBuildsWithTheLanguageFilesItsDialogLists()
+        {
+            Installed(WinMetaServerSearchablePdf.ApplicationId.ToString(), WinMetaServerSearchablePdf.DisplayName, Product("SearchablePdf.exe"));
+            // Mono has no Program Files folder: the dialog lists the folder below the working one.
+            var top = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DorreNia");
+            if (!Directory.Exists(top)) m_Undo.Add(() => Directory.Delete(top, true));
+            var tessdata = Path.Combine(top, "Programs/SearchablePdf/tessdata");
+            Directory.CreateDirectory(tessdata);
+            foreach (var name in new[] { "pdf.ttf", "osd.traineddata", "eng.traineddata" })
+                File.WriteAllText(Path.Combine(tessdata, name), name);
+            using (var window = Open("bld Pdf", "bld Pdf tools", "1.2", false, false, new WinMetaServerSearchablePdf(false, new[] { "eng" })))
+                Assert.Empty(Answering(() => window.Call("btnBuild_Click", null, EventArgs.Empty)));
+        }
+
+        [Fact]
         public void SetupSavesTheFoldersNameFormulaAndSigningThatTheNextStartReadsBack()
         {
             KeepSettings();

@@ -177,8 +177,9 @@ namespace CI_Build.Modules.WindowsMetaServer
             // root folder
             var languageNames2List = new List<string>();
             // The required files and languages come from a fixed Program Files path, not from the
-            // install location found above.
-            var tessdataFolder2 = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), @"DorreNia\Programs\SearchablePdf\tessdata");
+            // install location found above. Made absolute, as in the dialog's Tesseract.Languages:
+            // Mono has no Program Files folder, and misses a relative path with backslashes.
+            var tessdataFolder2 = Path.GetFullPath(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), @"DorreNia\Programs\SearchablePdf\tessdata"));
             // These two files are copied into "RQ" on every build that gets this far, even when
             // the application is not included.
             foreach (string fileName in new string[] { "pdf.ttf", "osd.traineddata" })
