@@ -99,6 +99,11 @@ namespace CreateInstaller
 			SkinManager.EnableFormSkins();
 			DevExpress.LookAndFeel.UserLookAndFeel.Default.SetSkinStyle("Office 2013");
 
+			// An exception thrown out of a window's handler, such as Explore's "... is not installed
+			// on your system.", has its message shown and the program goes on, as .NET does with its
+			// own dialog; Mono, without a handler, ends the program.
+			Application.ThreadException += (sender, e) => XtraMessageBox.Show(e.Exception.Message, "Create Installer");
+
 			Application.Run(new MainForm(online, restart));
 		}
 	}

@@ -209,6 +209,32 @@ namespace CreateInstaller.Tests
         }
 
         [Fact]
+        public void ExploreOfAProductNotInstalledTellsSoAndTheProgramGoesOn()
+        {
+            Installed(MetaServer);
+            List<string> messages = null;
+            var open = false;
+            EventHandler idle = null;
+            idle = (sender, e) =>
+            {
+                var form = Application.OpenForms.OfType<MainForm>().FirstOrDefault(window => window.Visible && !Private<Timer>(window, "timerLoad").Enabled);
+                if (form == null) return;
+                Application.Idle -= idle;
+                Private<DropDownButton>(form, "btnExplore").PerformClick();
+                var menu = Private<ContextMenuStrip>(Private<PopupMenu>(form, "popupMenuExplore"), "m_Strip");
+                var item = menu.Items.Cast<ToolStripItem>().Single(link => link.Text == "MetaServer Workflows").Bounds;
+                messages = Answering(() => Click(menu, item.X + 5, item.Y + 5));
+                open = form.Visible;
+                form.Close();
+            };
+            Application.Idle += idle;
+            // The program as Program.Main starts it, until the window closes.
+            typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "/debug", "/k" } });
+            Assert.Equal(new[] { "MetaServer - Server is not installed on your system." }, messages);
+            Assert.True(open);
+        }
+
+        [Fact]
         public void HelpOpensTheHelpPageInTheBrowser()
         {
             using (var window = new Window())
@@ -415,6 +441,20 @@ namespace CreateInstaller.Tests
             action();
             Window.Pump(() => File.Exists(Log) && File.ReadAllLines(Log).Length > before);
             return File.ReadAllLines(Log)[before];
+        }
+
+        /// <summary>
+        /// Clicks the control at the point with the mouse messages Mono's window message dispatch
+        /// hands on, as it does those of the X server: what a handler throws goes to
+        /// Application.ThreadException.
+        /// </summary>
+        static void Click(Control control, int x, int y)
+        {
+            var msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
+            var send = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("SendMessage", BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null);
+            // WM_MOUSEMOVE, WM_LBUTTONDOWN with the left button down, WM_LBUTTONUP
+            foreach (var message in new[] { 0x200, 0x201, 0x202 })
+                send.Invoke(null, new object[] { control.Handle, Enum.ToObject(msg, message), (IntPtr)(message == 0x201 ? 1 : 0), (IntPtr)(y << 16 | x) });
         }
 
         /// <summary>
