@@ -127,6 +127,38 @@ namespace CreateInstaller.Tests
         }
 
         [Fact]
+        public void AServerModuleBuildsWithTheWorkflowAndTaskFilesItsDialogLists()
+        {
+            Installed(MetaServer, "MetaServer - Server", Product("MetaServer.exe"));
+            var product = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "DorreNia/Programs/MetaServer");
+            if (!Directory.Exists(product)) m_Undo.Add(() => Directory.Delete(product, true));
+            foreach (var file in new[] { "Data/Workflows/bld Flow.CBMSWorkflow", "Data/Tasks/bld Task.CBMSTask" })
+            {
+                var path = Path.Combine(product, file);
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                File.WriteAllText(path, "");
+                m_Undo.Add(() => File.Delete(path));
+            }
+            using (var window = Open("bld Server", "bld Server tools", "1.2", false, false, new WinMetaServerServer(false, new[] { "bld Flow" }, new[] { "bld Task" }, new ServerDatabase[0])))
+                Assert.Empty(Answering(() => window.Call("btnBuild_Click", null, EventArgs.Empty)));
+        }
+
+        [Fact]
+        public void ASearchablePdfModuleBuildsWithTheLanguageFilesItsDialogLists()
+        {
+            Installed(WinMetaServerSearchablePdf.ApplicationId.ToString(), WinMetaServerSearchablePdf.DisplayName, Product("SearchablePdf.exe"));
+            // Mono has no Program Files folder: the dialog lists the folder below the working one.
+            var top = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DorreNia");
+            if (!Directory.Exists(top)) m_Undo.Add(() => Directory.Delete(top, true));
+            var tessdata = Path.Combine(top, "Programs/SearchablePdf/tessdata");
+            Directory.CreateDirectory(tessdata);
+            foreach (var name in new[] { "pdf.ttf", "osd.traineddata", "eng.traineddata" })
+                File.WriteAllText(Path.Combine(tessdata, name), name);
+            using (var window = Open("bld Pdf", "bld Pdf tools", "1.2", false, false, new WinMetaServerSearchablePdf(false, new[] { "eng" })))
+                Assert.Empty(Answering(() => window.Call("btnBuild_Click", null, EventArgs.Empty)));
+        }
+
+        [Fact]
         public void SetupSavesTheFoldersNameFormulaAndSigningThatTheNextStartReadsBack()
         {
             KeepSettings();
@@ -174,6 +206,32 @@ namespace CreateInstaller.Tests
                 Installed(MetaServer);
                 Assert.Equal("MetaServer - Server is not installed on your system.", Assert.Throws<NoMoreException>(() => window.Call("btnExploreWorkflowsOnline_ItemClick", null, null)).Message);
             }
+        }
+
+        [Fact]
+        public void ExploreOfAProductNotInstalledTellsSoAndTheProgramGoesOn()
+        {
+            Installed(MetaServer);
+            List<string> messages = null;
+            var open = false;
+            EventHandler idle = null;
+            idle = (sender, e) =>
+            {
+                var form = Application.OpenForms.OfType<MainForm>().FirstOrDefault(window => window.Visible && !Private<Timer>(window, "timerLoad").Enabled);
+                if (form == null) return;
+                Application.Idle -= idle;
+                Private<DropDownButton>(form, "btnExplore").PerformClick();
+                var menu = Private<ContextMenuStrip>(Private<PopupMenu>(form, "popupMenuExplore"), "m_Strip");
+                var item = menu.Items.Cast<ToolStripItem>().Single(link => link.Text == "MetaServer Workflows").Bounds;
+                messages = Answering(() => Click(menu, item.X + 5, item.Y + 5));
+                open = form.Visible;
+                form.Close();
+            };
+            Application.Idle += idle;
+            // The program as Program.Main starts it, until the window closes.
+            typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "/debug", "/k" } });
+            Assert.Equal(new[] { "MetaServer - Server is not installed on your system." }, messages);
+            Assert.True(open);
         }
 
         [Fact]
@@ -383,6 +441,20 @@ namespace CreateInstaller.Tests
             action();
             Window.Pump(() => File.Exists(Log) && File.ReadAllLines(Log).Length > before);
             return File.ReadAllLines(Log)[before];
+        }
+
+        /// <summary>
+        /// Clicks the control at the point with the mouse messages Mono's window message dispatch
+        /// hands on, as it does those of the X server: what a handler throws goes to
+        /// Application.ThreadException.
+        /// </summary>
+        static void Click(Control control, int x, int y)
+        {
+            var msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
+            var send = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("SendMessage", BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null);
+            // WM_MOUSEMOVE, WM_LBUTTONDOWN with the left button down, WM_LBUTTONUP
+            foreach (var message in new[] { 0x200, 0x201, 0x202 })
+                send.Invoke(null, new object[] { control.Handle, Enum.ToObject(msg, message), (IntPtr)(message == 0x201 ? 1 : 0), (IntPtr)(y << 16 | x) });
         }
 
         /// <summary>
