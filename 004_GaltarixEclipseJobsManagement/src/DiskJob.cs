@@ -308,7 +308,7 @@ namespace Galtarix.Eclipse.JobsManagement
             {
                 foreach (IndexField indexField in IndexFields)
                 {
-                    if (indexField.FieldType == IndexFieldInfo.Type.dBLookup)
+                    if (indexField.FieldType == IndexFieldInfo.Type.DbLookup)
                         return indexField;
                 }
                 return null;
@@ -536,7 +536,7 @@ namespace Galtarix.Eclipse.JobsManagement
             {
                 try
                 {
-                    if (field.FieldType == IndexFieldInfo.Type.dBLookup)
+                    if (field.FieldType == IndexFieldInfo.Type.DbLookup)
                     {
                         // Initializes default *.ODBC Values
                         DefaultIndexValue.ResetOdbc();

@@ -1,4 +1,10 @@
 namespace Galtarix.Eclipse.JobsManagement
 {
-    public interface IJobBatchManager { }
+    /// <summary>
+    /// Checks the names of the batches of a job.
+    /// </summary>
+    public interface IJobBatchManager
+    {
+        void ValidateBatchName(string jobName, string jobBatchesPath, string batchName);
+    }
 }

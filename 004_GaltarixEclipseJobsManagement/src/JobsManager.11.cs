@@ -564,8 +564,8 @@ namespace Galtarix.Eclipse.JobsManagement
                 try
                 {
                     // The database copy is deleted only when it exists there.
-                    if (Storage.Storage.GetJob(StorageMode.SMDatabase).ValidationScriptExists(currentJob.Name, false, scriptID))
-                        Storage.Storage.GetJob(StorageMode.SMDatabase).DeleteValidationScript(currentJob.Name, false, scriptID);
+                    if (Storage.Storage.GetJob(StorageMode.DBMode).ValidationScriptExists(currentJob.Name, false, scriptID))
+                        Storage.Storage.GetJob(StorageMode.DBMode).DeleteValidationScript(currentJob.Name, false, scriptID);
                 }
                 catch (Exception exc)
                 {

@@ -292,7 +292,7 @@ namespace Galtarix.Eclipse.JobsManagement
 
                         // A barcode found in the zone blocks OCR for that field even when its
                         // value is empty; the field is only filled when the value is not empty.
-                        if (!string.IsNullOrEmpty(barcode.Value) || barcode.BarcodeType != BarcodeTypeFlags.brNone)
+                        if (!string.IsNullOrEmpty(barcode.Value) || barcode.BarcodeType != BarcodeTypeFlags.None)
                         {
                             if (!string.IsNullOrEmpty(barcode.Value))
                             {
@@ -417,7 +417,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 if (CurrentPage.Page.VrsResults.BarcodeNumFound > 0)
                 {
                     BarcodeDetected barcode = DetectBarcodesWithZone(zone, CurrentPage.Page.VrsResults.BarcodesDetected);
-                    if (!string.IsNullOrEmpty(barcode.Value) || barcode.BarcodeType != BarcodeTypeFlags.brNone)
+                    if (!string.IsNullOrEmpty(barcode.Value) || barcode.BarcodeType != BarcodeTypeFlags.None)
                     {
                         noMatch = false;
                         BarcodeString = barcode.Value;
@@ -812,7 +812,7 @@ namespace Galtarix.Eclipse.JobsManagement
                        if (currentDiskPage.Page.VrsResults.BarcodeNumFound > 0)
                        {
                            BarcodeDetected barcode = DetectBarcodesWithZone(rect, currentDiskPage.Page.VrsResults.BarcodesDetected);
-                           if (!string.IsNullOrEmpty(barcode.Value) || barcode.BarcodeType != BarcodeTypeFlags.brNone)
+                           if (!string.IsNullOrEmpty(barcode.Value) || barcode.BarcodeType != BarcodeTypeFlags.None)
                            {
                                noMatch = false;
                                value = barcode.Value;
@@ -885,7 +885,7 @@ namespace Galtarix.Eclipse.JobsManagement
         public BarcodeDetected DetectBarcodesWithZone(Rectangle zone, BarcodeDetected[] barcodes)
         {
             // With no match, a default BarcodeDetected is returned; callers treat an empty value
-            // with type brNone as "no barcode".
+            // with type None as "no barcode".
             BarcodeDetected result = new BarcodeDetected();
             for (int i = 0; i < barcodes.Length; i++)
             {
@@ -896,7 +896,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 // lies inside the zone.
                 if (intersectPercentage >= AppSettingsManager.GetInstance().ZonalBarcodeThreshold)
                 {
-                    if (string.IsNullOrEmpty(result.Value) && result.BarcodeType == BarcodeTypeFlags.brNone)
+                    if (string.IsNullOrEmpty(result.Value) && result.BarcodeType == BarcodeTypeFlags.None)
                     {
                         result = barcode;
                     }

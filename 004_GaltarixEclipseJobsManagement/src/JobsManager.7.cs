@@ -637,7 +637,7 @@ namespace Galtarix.Eclipse.JobsManagement
 
             if (result == DialogResult.Yes && _currentJob != null)
             {
-                IsValidationScriptCompiled(_currentJob, ScriptType.Validation);
+                IsValidationScriptCompiled(_currentJob, ScriptType.JobValidationScript);
                 _currentJob.Save();
             }
 

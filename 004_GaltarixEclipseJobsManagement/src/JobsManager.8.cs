@@ -39,7 +39,7 @@ namespace Galtarix.Eclipse.JobsManagement
 
 			// Trimmed before validation, so surrounding spaces never reach the template name.
 			newJobName = newJobName.Trim();
-			Storage.GetJob(StorageMode.DISK).ValidateJobName(null, newJobName, true);
+			Storage.GetJob(StorageMode.Disk).ValidateJobName(null, newJobName, true);
 
 			_currentJob.SaveAsTemplate(newJobName, overwrite);
 			RefreshJobTemplatesList();
@@ -54,7 +54,7 @@ namespace Galtarix.Eclipse.JobsManagement
 				throw ExceptionFactory.CreateException(JobExceptionEnum.JOB_IS_NOT_OPENED, new Dictionary<JobExceptionParamEnum, object>() { { JobExceptionParamEnum.JOB_NAME, jobName } });
 			}
 
-			Storage.GetJob(StorageMode.DISK).DeleteJob(jobName, null, true);
+			Storage.GetJob(StorageMode.Disk).DeleteJob(jobName, null, true);
 			RefreshJobTemplatesList();
 		}
 
@@ -70,7 +70,7 @@ namespace Galtarix.Eclipse.JobsManagement
 				throw ExceptionFactory.CreateException(JobExceptionEnum.INVALID_JOB_NAME);
 			}
 
-			IJobStorage storage = Storage.GetJob(StorageMode.DISK);
+			IJobStorage storage = Storage.GetJob(StorageMode.Disk);
 
 			newName = newName.Trim();
 			storage.ValidateJobName(null, newName, false);
@@ -711,7 +711,7 @@ namespace Galtarix.Eclipse.JobsManagement
                     // take around this call.
                     lock (CurrentPage.SyncRoot)
                     {
-                        Storage.GetImage(StorageMode.DISK).GetPageImage(CurrentBatch.Header.JobName, CurrentBatch.BatchPath, Path.GetFileName(CurrentPage.PageInfo.OutputFileName), PageMetaData.File);
+                        Storage.GetImage(StorageMode.Disk).GetPageImage(CurrentBatch.Header.JobName, CurrentBatch.BatchPath, Path.GetFileName(CurrentPage.PageInfo.OutputFileName), PageMetaData.File);
                     }
                 }
 
@@ -787,7 +787,7 @@ namespace Galtarix.Eclipse.JobsManagement
                             {
                                 lock (page.SyncRoot)
                                 {
-                                    Storage.GetImage(StorageMode.DISK).GetPageImage(CurrentBatch.Header.JobName, CurrentBatch.BatchPath, Path.GetFileName(page.PageInfo.OutputFileName), PageMetaData.File);
+                                    Storage.GetImage(StorageMode.Disk).GetPageImage(CurrentBatch.Header.JobName, CurrentBatch.BatchPath, Path.GetFileName(page.PageInfo.OutputFileName), PageMetaData.File);
                                 }
                             }
 
@@ -892,7 +892,7 @@ namespace Galtarix.Eclipse.JobsManagement
             {
                 lock (diskPage.SyncRoot)
                 {
-                    Storage.GetImage(StorageMode.DISK).GetPageImage(CurrentBatch.Header.JobName, CurrentBatch.BatchPath, Path.GetFileName(batchPage.MasterImage.Filename), PageMetaData.Empty);
+                    Storage.GetImage(StorageMode.Disk).GetPageImage(CurrentBatch.Header.JobName, CurrentBatch.BatchPath, Path.GetFileName(batchPage.MasterImage.Filename), PageMetaData.Empty);
                 }
             }
 
@@ -983,7 +983,7 @@ namespace Galtarix.Eclipse.JobsManagement
             {
                 lock (diskPage.SyncRoot)
                 {
-                    Storage.GetImage(StorageMode.DISK).GetPageImage(CurrentBatch.Header.JobName, CurrentBatch.BatchPath, Path.GetFileName(batchPage.MasterImage.Filename), PageMetaData.Empty);
+                    Storage.GetImage(StorageMode.Disk).GetPageImage(CurrentBatch.Header.JobName, CurrentBatch.BatchPath, Path.GetFileName(batchPage.MasterImage.Filename), PageMetaData.Empty);
                 }
             }
 #pragma warning restore 0618
@@ -1056,7 +1056,7 @@ namespace Galtarix.Eclipse.JobsManagement
             {
                 lock (diskPage.SyncRoot)
                 {
-                    Storage.GetImage(StorageMode.DISK).GetPageImage(CurrentBatch.Header.JobName, CurrentBatch.BatchPath, Path.GetFileName(batchPage.MasterImage.Filename), PageMetaData.Empty);
+                    Storage.GetImage(StorageMode.Disk).GetPageImage(CurrentBatch.Header.JobName, CurrentBatch.BatchPath, Path.GetFileName(batchPage.MasterImage.Filename), PageMetaData.Empty);
                 }
             }
 #pragma warning restore 0618

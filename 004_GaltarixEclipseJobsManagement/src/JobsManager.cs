@@ -19,7 +19,6 @@ using Microsoft.Win32;
 using Galtarix.Eclipse.Tools;
 using System.Security;
 using System.ServiceModel.Channels;
-using JobBatchManager = Galtarix.Eclipse.JobsManagement.JobBatchManager;
 using Galtarix.Eclipse.JobsManagement;
 using System.Data.SqlClient;
 using System.ComponentModel;

@@ -55,7 +55,7 @@ namespace Galtarix.Eclipse.JobsManagement
 
                 // A detected barcode type with an empty value still suppresses OCR, and the empty
                 // value then ends the method below.
-                if (!String.IsNullOrEmpty(barcodeResult.Value) || barcodeResult.BarcodeType != BarcodeTypeFlags.NONE) {
+                if (!String.IsNullOrEmpty(barcodeResult.Value) || barcodeResult.BarcodeType != BarcodeTypeFlags.None) {
                     needOCR = false;
                     newValue = barcodeResult.Value;
                 }

@@ -1,4 +1,21 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
 namespace Galtarix.Eclipse.Base
 {
-    public class SimplifiedDictionary<TKey, TValue> : System.Collections.Generic.Dictionary<TKey, TValue> { }
+    /// <summary>
+    /// A plain dictionary that can be kept with the document data.
+    /// </summary>
+    [Serializable]
+    public class SimplifiedDictionary<TKey, TValue> : Dictionary<TKey, TValue>
+    {
+        public SimplifiedDictionary()
+        {
+        }
+
+        protected SimplifiedDictionary(SerializationInfo info, StreamingContext context) : base(info, context)
+        {
+        }
+    }
 }

@@ -1,4 +1,16 @@
+using System;
+using System.Collections.Generic;
+using Galtarix.Eclipse.JobsManagement;
+
 namespace Galtarix.Eclipse.DataContract
 {
-    public class ExportDataCollection { }
+    /// <summary>
+    /// Batches to export, with the jobs they belong to by name.
+    /// </summary>
+    public class ExportDataCollection
+    {
+        public List<ExportDataItem> Items { get; private set; } = new List<ExportDataItem>();
+
+        public Dictionary<string, DiskJob> Jobs { get; private set; } = new Dictionary<string, DiskJob>();
+    }
 }

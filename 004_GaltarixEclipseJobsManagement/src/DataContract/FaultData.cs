@@ -1,4 +1,12 @@
+using System;
+
 namespace Galtarix.Eclipse.DataContract
 {
-    public class FaultData { }
+    /// <summary>
+    /// Part of a remote export's status, kept as the export sends it.
+    /// </summary>
+    [Serializable]
+    public class FaultData
+    {
+    }
 }

@@ -1,15 +1,27 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
+using System.Runtime.Serialization;
+using Galtarix.Eclipse.EclipseScanManagement;
 
 namespace Galtarix.Eclipse.Toolkit.Pages
 {
     /// <summary>
     /// One side of a scanned or imported sheet: its master image (as scanned), its output image
-    /// (after corrections) and its thumbnail, each kept as an image file.
+    /// (after corrections) and its thumbnail, each kept as an image file, with what the scan
+    /// found on it.
     /// </summary>
+    [Serializable]
     public class Page
     {
         public enum Type { Frontside, Backside, Starter }
+
+        [NonSerialized]
+        private object _tag;
+
+        [NonSerialized]
+        private object _syncRoot = new object();
 
         public Page(Type type, string imageFile)
         {
@@ -17,13 +29,22 @@ namespace Galtarix.Eclipse.Toolkit.Pages
             MasterImage = new PageImage(imageFile);
             OutputImage = new PageImage(imageFile);
             ThumbnailImage = new PageImage(imageFile);
+            VrsResults = new VrsResults(imageFile);
+            VrsCmdSettings = new VrsCmdSettings();
+            Status = ImageStatus.OK;
+            EclipseLicenseLevel = ToolkitManager.GetLicenseLevel(false);
         }
 
         public Type TypeOf { get; set; }
 
         public int SheetNumber { get; set; }
 
-        public object Tag { get; set; }
+        /// <summary>
+        /// The DiskPage that holds this page in a batch.
+        /// </summary>
+        public object Tag { get { return _tag; } set { _tag = value; } }
+
+        public object SyncRoot { get { return _syncRoot; } }
 
         public PageImage MasterImage { get; set; }
 
@@ -31,19 +52,175 @@ namespace Galtarix.Eclipse.Toolkit.Pages
 
         public PageImage ThumbnailImage { get; set; }
 
-        public readonly object SyncRoot = new object();
+        public VrsResults VrsResults { get; set; }
+
+        public VrsCmdSettings VrsCmdSettings { get; set; }
+
+        public ImageStatus Status { get; set; }
+
+        public EclipseLicenseLevel EclipseLicenseLevel { get; set; }
+
+        /// <summary>
+        /// A copy with its own image objects, pointing at the same files.
+        /// </summary>
+        public Page Clone()
+        {
+            Page clone = (Page)MemberwiseClone();
+            clone._tag = null;
+            clone._syncRoot = new object();
+            clone.MasterImage = MasterImage == null ? null : MasterImage.Clone();
+            clone.OutputImage = OutputImage == null ? null : OutputImage.Clone();
+            clone.ThumbnailImage = ThumbnailImage == null ? null : ThumbnailImage.Clone();
+            clone.VrsCmdSettings = VrsCmdSettings.Clone();
+            return clone;
+        }
+
+        [OnDeserialized]
+        private void OnDeserialized(StreamingContext context)
+        {
+            _syncRoot = new object();
+        }
     }
 
     /// <summary>
     /// An image of a page, kept in a file.
     /// </summary>
+    [Serializable]
     public class PageImage
     {
+        [NonSerialized]
+        private Bitmap _bitmap;
+
         public PageImage(string filename)
         {
             Filename = filename;
+            ReadImageInfo();
         }
 
         public string Filename { get; set; }
+
+        public ColorMode ColorMode { get; set; }
+
+        public Size SizeInPixels { get; set; }
+
+        public bool IsSaved { get; set; }
+
+        public object LicenseValidator { get; set; }
+
+        /// <summary>
+        /// The image, read from its file when first asked for.
+        /// </summary>
+        public Bitmap Bitmap
+        {
+            get
+            {
+                if (_bitmap == null && File.Exists(Filename))
+                {
+                    using (Image image = Image.FromFile(Filename))
+                        _bitmap = new Bitmap(image);
+                }
+                return _bitmap;
+            }
+        }
+
+        /// <summary>
+        /// Moves the image file to a new name.
+        /// </summary>
+        public void Rename(string newFilename)
+        {
+            if (File.Exists(newFilename))
+                File.Delete(newFilename);
+            File.Move(Filename, newFilename);
+            Filename = newFilename;
+        }
+
+        public PageImage Clone()
+        {
+            PageImage clone = (PageImage)MemberwiseClone();
+            clone._bitmap = null;
+            return clone;
+        }
+
+        /// <summary>
+        /// Takes the size and colour mode from the file, when there is one.
+        /// </summary>
+        internal void ReadImageInfo()
+        {
+            _bitmap = null;
+            if (!File.Exists(Filename))
+                return;
+            using (Image image = Image.FromFile(Filename))
+            {
+                SizeInPixels = image.Size;
+                ColorMode = ColorModeOf(image.PixelFormat);
+            }
+        }
+
+        private static ColorMode ColorModeOf(System.Drawing.Imaging.PixelFormat format)
+        {
+            switch (format)
+            {
+                case System.Drawing.Imaging.PixelFormat.Format1bppIndexed:
+                    return ColorMode.Bw;
+                case System.Drawing.Imaging.PixelFormat.Format8bppIndexed:
+                case System.Drawing.Imaging.PixelFormat.Format16bppGrayScale:
+                    return ColorMode.Gray;
+                default:
+                    return ColorMode.Color;
+            }
+        }
+    }
+
+    /// <summary>
+    /// What the scan read from a page: barcodes, patch code, imprinted text and resolution.
+    /// </summary>
+    [Serializable]
+    public class VrsResults
+    {
+        public VrsResults(string imageFile)
+        {
+            BarcodesDetected = new BarcodeDetected[0];
+            ImprintedText = String.Empty;
+            ImageHDPI = ImageVDPI = 200;
+            if (File.Exists(imageFile))
+            {
+                using (Image image = Image.FromFile(imageFile))
+                {
+                    ImageHDPI = (int)image.HorizontalResolution;
+                    ImageVDPI = (int)image.VerticalResolution;
+                }
+            }
+        }
+
+        public BarcodeDetected[] BarcodesDetected { get; set; }
+
+        public int BarcodeNumFound { get { return BarcodesDetected.Length; } }
+
+        public PatchCodeType PatchCode { get; set; }
+
+        public string ImprintedText { get; set; }
+
+        public int ImageHDPI { get; set; }
+
+        public int ImageVDPI { get; set; }
+    }
+
+    /// <summary>
+    /// The correction commands applied to a page's output image: the colour mode (1 keeps the
+    /// scanned colour) and the rotation of each side (0: none, 1: 90, 2: 180, 3: 270 degrees).
+    /// </summary>
+    [Serializable]
+    public class VrsCmdSettings
+    {
+        public int ColorMode { get; set; } = 1;
+
+        public int RotateFront { get; set; }
+
+        public int RotateBack { get; set; }
+
+        public VrsCmdSettings Clone()
+        {
+            return (VrsCmdSettings)MemberwiseClone();
+        }
     }
 }

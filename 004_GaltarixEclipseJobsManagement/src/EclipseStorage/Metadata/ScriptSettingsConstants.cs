@@ -1,4 +1,0 @@
-namespace Galtarix.Eclipse.EclipseStorage.Metadata
-{
-    public static class ScriptSettingsConstants { }
-}

@@ -1,0 +1,4 @@
+namespace Galtarix.Eclipse.EclipseStorage.Remote
+{
+    public class StorageConnection { }
+}

@@ -1,4 +1,0 @@
-namespace Galtarix.Eclipse.JobsManagement
-{
-    public class JobBatchManager { }
-}
