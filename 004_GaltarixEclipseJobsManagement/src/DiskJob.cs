@@ -279,7 +279,7 @@ namespace Galtarix.Eclipse.JobsManagement
         {
             get
             {
-                IndexFields indexFields = new IndexFields();
+                Galtarix.EclipseModule.IndexFields indexFields = new Galtarix.EclipseModule.IndexFields();
 
                 foreach (IndexField indexField in IndexFields)
                 {

@@ -1,4 +1,15 @@
 namespace Galtarix.EclipseModule
 {
-    public interface SuggestedValue { }
+    /// <summary>
+    /// One suggested value of an index field, as a validation script sees it.
+    /// </summary>
+    public interface SuggestedValue
+    {
+        /// <summary>
+        /// 1-based position in the owning collection.
+        /// </summary>
+        int OrderNumber { get; }
+
+        string Value { get; set; }
+    }
 }

@@ -1,4 +1,27 @@
+using Galtarix.EclipseModule;
+
 namespace Galtarix.Eclipse.Scripting.NetScript
 {
-    public interface INetScriptGenerator { }
+    /// <summary>
+    /// Creates, edits and compiles a job's document validation script, kept in the folder named
+    /// by the script id under the scripts path.
+    /// </summary>
+    public interface INetScriptGenerator
+    {
+        /// <summary>
+        /// Writes a new script for the index fields, with a validation method for the document and
+        /// one for each field.
+        /// </summary>
+        void GenerateDocumentScript(string scriptsPath, string projectName, string className, IndexFields indexFields, string scriptID);
+
+        /// <summary>
+        /// Lets the user edit the script and compile it.
+        /// </summary>
+        void EditDocumentScript(string scriptsPath, string projectName, string className, string scriptID);
+
+        /// <summary>
+        /// True when the script has been compiled since it was last changed.
+        /// </summary>
+        bool IsDocumentScriptCompiled(string scriptsPath, string projectName, string className, string scriptID);
+    }
 }

@@ -1,4 +1,8 @@
 namespace Galtarix.VRS.UI.Common.DatabaseLookup.Entities.Data
 {
-    public enum LoadTableType { Local }
+    /// <summary>
+    /// How a lookup table is read: Local loads the whole table once and looks values up in that
+    /// copy; Remote asks the data source for each value.
+    /// </summary>
+    public enum LoadTableType { Local, Remote }
 }

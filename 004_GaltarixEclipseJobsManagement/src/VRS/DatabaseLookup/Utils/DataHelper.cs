@@ -1,4 +1,52 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using Galtarix.VRS.UI.Common.DatabaseLookup.Entities.Data;
+using Galtarix.VRS.UI.Common.Tools;
+
 namespace Galtarix.VRS.UI.Common.DatabaseLookup.Utils
 {
-    public static class DataHelper { }
+    /// <summary>
+    /// Small helpers over lookup sources and the rows read from them.
+    /// </summary>
+    public static class DataHelper
+    {
+        /// <summary>
+        /// True when the source's active table has no rows loaded.
+        /// </summary>
+        public static bool DataSourceIsEmpty(DataSourceObject dataSource)
+        {
+            return dataSource == null || dataSource.ActiveTable == null ||
+                   dataSource.ActiveTable.Data == null || dataSource.ActiveTable.Data.Rows.Count == 0;
+        }
+
+        /// <summary>
+        /// Reads from the source the rows of the active table whose index column equals the
+        /// value; null when the source names no table or index column.
+        /// </summary>
+        public static DataTable GetExistedFieldDataTable(string value, DataSourceObject dataSource)
+        {
+            if (dataSource == null || dataSource.ActiveTable == null || string.IsNullOrEmpty(dataSource.ActiveTable.IndexField))
+            {
+                return null;
+            }
+            return DataObjectController.Instance().SelectRows(dataSource, dataSource.ActiveTable.IndexField, value);
+        }
+
+        /// <summary>
+        /// One line per row holding the named columns, tab separated; a missing table gives an
+        /// empty string.
+        /// </summary>
+        public static string ParseFromDataTableToString(DataTable data, string[] colNames)
+        {
+            if (data == null)
+            {
+                return string.Empty;
+            }
+            IEnumerable<string> lines = data.Rows.Cast<DataRow>()
+                .Select(row => string.Join("\t", colNames.Select(c => Convert.ToString(row[c]))));
+            return string.Join(Environment.NewLine, lines);
+        }
+    }
 }

@@ -1,4 +1,13 @@
 namespace Galtarix.VRS.UI.Common.IOCR.Exceptions
 {
-    public class LoadEngineException : System.Exception { }
+    /// <summary>
+    /// The OCR engine could not be loaded.
+    /// </summary>
+    public class LoadEngineException : System.Exception
+    {
+        public LoadEngineException(string message)
+            : base(message)
+        {
+        }
+    }
 }
