@@ -1,4 +1,59 @@
+using System;
+using Galtarix.Eclipse.EclipseStorage.Metadata;
+using Microsoft.Win32;
+
 namespace Galtarix.Eclipse.JobsManagement.KCECRelease
 {
-    public static class COMRegister { }
+    /// <summary>
+    /// Registers a connector's setup and release scripts as COM servers: each ProgID gets a key
+    /// under HKEY_CLASSES_ROOT holding its class id, which stands as the script's GUID.
+    /// </summary>
+    public static class COMRegister
+    {
+        /// <summary>
+        /// The class id of the release script of the last connector registered.
+        /// </summary>
+        public static Guid LastInstalledReleaseScriptGUID { get; private set; }
+
+        /// <summary>
+        /// The class id of the setup script of the last connector registered.
+        /// </summary>
+        public static Guid LastInstalledSetupScriptGUID { get; private set; }
+
+        /// <summary>
+        /// With register, writes the ProgID keys (a ProgID already registered keeps its class id);
+        /// without, removes them.
+        /// </summary>
+        public static void RegisterConnector(ExportConnectorInfo connector, bool register)
+        {
+            if (register)
+            {
+                LastInstalledSetupScriptGUID = Register(connector.SetupProgID);
+                LastInstalledReleaseScriptGUID = Register(connector.ReleaseProgID);
+            }
+            else
+            {
+                Registry.ClassesRoot.DeleteSubKeyTree(connector.SetupProgID, false);
+                Registry.ClassesRoot.DeleteSubKeyTree(connector.ReleaseProgID, false);
+            }
+        }
+
+        private static Guid Register(string progID)
+        {
+            if (string.IsNullOrEmpty(progID))
+            {
+                return Guid.Empty;
+            }
+            using (RegistryKey clsidKey = Registry.ClassesRoot.CreateSubKey(progID + "\\CLSID"))
+            {
+                string clsid = clsidKey.GetValue(null) as string;
+                if (string.IsNullOrEmpty(clsid))
+                {
+                    clsid = Guid.NewGuid().ToString("B").ToUpperInvariant();
+                    clsidKey.SetValue(null, clsid);
+                }
+                return new Guid(clsid);
+            }
+        }
+    }
 }

@@ -1,4 +1,13 @@
+using Galtarix.Eclipse.JobsManagement;
+
 namespace Galtarix.Eclipse.Toolkit
 {
-    public interface IPageOutputConverter { }
+    /// <summary>
+    /// Writes one page to a file. The JobsManager makes a fresh instance of the converter's type
+    /// for each file, so a converter needs a public parameterless constructor.
+    /// </summary>
+    public interface IPageOutputConverter
+    {
+        void Convert(DiskPage page, string outputFileName);
+    }
 }

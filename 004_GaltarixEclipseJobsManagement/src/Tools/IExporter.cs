@@ -1,4 +1,18 @@
+using System;
+using System.IO;
+
 namespace Galtarix.Eclipse.Tools
 {
-    public interface IExporter { }
+    /// <summary>
+    /// An output format a release script can have documents written in (for example PDF). Its
+    /// settings are kept with the job, per exporter id, as the text it serializes.
+    /// </summary>
+    public interface IExporter
+    {
+        Guid Id { get; }
+
+        void SerializeSettings(Stream stream);
+
+        void DeserializeSettings(Stream stream);
+    }
 }
