@@ -20,6 +20,11 @@ namespace Galtarix.VRS.UI.Common.OCR
         private const string Digits = "0123456789";
         private const string Letters = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz";
 
+        /// <summary>
+        /// The resolution assumed for an image that names none, as scanned pages mostly have.
+        /// </summary>
+        private const int DefaultDpi = 300;
+
         private readonly OCREngineSettings m_Settings = new OCREngineSettings();
         private readonly OCREngineCapabilities m_Capabilities;
 
@@ -84,8 +89,8 @@ namespace Galtarix.VRS.UI.Common.OCR
         }
 
         /// <summary>
-        /// Reads the area of the bitmap with tesseract's page segmentation mode psm; word boxes are
-        /// returned in the bitmap's coordinates.
+        /// Reads the area of the bitmap with tesseract's page segmentation mode psm, telling it the
+        /// bitmap's resolution; word boxes are returned in the bitmap's coordinates.
         /// </summary>
         private List<Word> Read(Bitmap bmp, Rectangle area, int psm)
         {
@@ -94,7 +99,6 @@ namespace Galtarix.VRS.UI.Common.OCR
             {
                 using (Bitmap part = new Bitmap(area.Width, area.Height, PixelFormat.Format24bppRgb))
                 {
-                    part.SetResolution(bmp.HorizontalResolution, bmp.VerticalResolution);
                     using (Graphics g = Graphics.FromImage(part))
                     {
                         g.Clear(Color.White);
@@ -103,7 +107,7 @@ namespace Galtarix.VRS.UI.Common.OCR
                     part.Save(imageFile, ImageFormat.Png);
                 }
 
-                string tsv = Run(BuildArguments(imageFile, psm));
+                string tsv = Run(BuildArguments(imageFile, psm, bmp.HorizontalResolution > 0 ? (int)bmp.HorizontalResolution : DefaultDpi));
                 return ParseWords(tsv, area.Location);
             }
             finally
@@ -115,10 +119,10 @@ namespace Galtarix.VRS.UI.Common.OCR
             }
         }
 
-        private string BuildArguments(string imageFile, int psm)
+        private string BuildArguments(string imageFile, int psm, int dpi)
         {
             StringBuilder args = new StringBuilder();
-            args.AppendFormat("\"{0}\" stdout --psm {1}", imageFile, psm);
+            args.AppendFormat("\"{0}\" stdout --psm {1} --dpi {2}", imageFile, psm, dpi);
 
             List<OCRLanguage> languages = m_Settings.Languages.Count > 0 ? m_Settings.Languages : new List<OCRLanguage> { m_Capabilities.DefaultLanguage };
             args.AppendFormat(" -l {0}", string.Join("+", languages.Select(l => l.Name)));
