@@ -5,11 +5,14 @@ using Microsoft.Win32;
 namespace Galtarix.Eclipse.JobsManagement.KCECRelease
 {
     /// <summary>
-    /// Registers a connector's setup and release scripts as COM servers: each ProgID gets a key
-    /// under HKEY_CLASSES_ROOT holding its class id, which stands as the script's GUID.
+    /// Registers a connector's setup and release scripts as COM servers of the current user: each
+    /// ProgID gets a key under HKEY_CURRENT_USER\Software\Classes holding its class id, which
+    /// stands as the script's GUID.
     /// </summary>
     public static class COMRegister
     {
+        private const string ClassesKey = "Software\\Classes\\";
+
         /// <summary>
         /// The class id of the release script of the last connector registered.
         /// </summary>
@@ -33,8 +36,8 @@ namespace Galtarix.Eclipse.JobsManagement.KCECRelease
             }
             else
             {
-                Registry.ClassesRoot.DeleteSubKeyTree(connector.SetupProgID, false);
-                Registry.ClassesRoot.DeleteSubKeyTree(connector.ReleaseProgID, false);
+                Registry.CurrentUser.DeleteSubKeyTree(ClassesKey + connector.SetupProgID, false);
+                Registry.CurrentUser.DeleteSubKeyTree(ClassesKey + connector.ReleaseProgID, false);
             }
         }
 
@@ -44,7 +47,7 @@ namespace Galtarix.Eclipse.JobsManagement.KCECRelease
             {
                 return Guid.Empty;
             }
-            using (RegistryKey clsidKey = Registry.ClassesRoot.CreateSubKey(progID + "\\CLSID"))
+            using (RegistryKey clsidKey = Registry.CurrentUser.CreateSubKey(ClassesKey + progID + "\\CLSID"))
             {
                 string clsid = clsidKey.GetValue(null) as string;
                 if (string.IsNullOrEmpty(clsid))
