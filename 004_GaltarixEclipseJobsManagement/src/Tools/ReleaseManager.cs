@@ -97,7 +97,7 @@ namespace Galtarix.Eclipse.Tools
         }
 
         /// <summary>
-        /// Releases the batch now with a fresh instance of its release script. Returns false,
+        /// Releases the batch now through the release script. Returns false,
         /// reporting nothing, when the batch is already being released or auto export has been
         /// stopped; otherwise reports how the release ended and returns true.
         /// </summary>
@@ -124,9 +124,9 @@ namespace Galtarix.Eclipse.Tools
             lock (m_Lock)
             {
                 m_Queue.Add(request);
+                m_Exiting = false;
                 if (m_Worker == null)
                 {
-                    m_Exiting = false;
                     m_Worker = new Thread(ReleaseQueued) { IsBackground = true, Name = "ReleaseManager" };
                     m_Worker.Start();
                 }
