@@ -65,7 +65,11 @@ namespace Galtarix.Eclipse.Scripting.NetScript
                     editor.ShowErrors(Compile(sourceFile, AssemblyFile(scriptsPath, projectName, scriptID)));
                 };
                 editor.ShowDialog();
-                File.WriteAllText(sourceFile, editor.Source, Encoding.UTF8);
+                // Saved again only when changed since, so a compiled script stays compiled.
+                if (editor.Source != File.ReadAllText(sourceFile))
+                {
+                    File.WriteAllText(sourceFile, editor.Source, Encoding.UTF8);
+                }
             }
         }
 
