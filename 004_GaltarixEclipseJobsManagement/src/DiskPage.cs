@@ -142,9 +142,11 @@ namespace Galtarix.Eclipse.JobsManagement
             SaveAsTiff(masterSource, master);
             SaveAsTiff(page.OutputImage.Filename, output);
 
-            page.MasterImage = new PageImage(master);
-            page.MasterImage.IsSaved = saveMasterImage;
-            page.OutputImage = new PageImage(output);
+            PageImage masterImage = (page.MasterImage ?? page.OutputImage).Clone();
+            masterImage.Filename = master;
+            masterImage.IsSaved = saveMasterImage;
+            page.MasterImage = masterImage;
+            page.OutputImage.Filename = output;
             page.ThumbnailImage = new PageImage(output);
             CleanupTagJobName = OfBatch.OfJob.Name;
             CleanupTagBatchPath = OfBatch.BatchPath;

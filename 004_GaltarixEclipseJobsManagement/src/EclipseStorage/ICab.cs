@@ -1,4 +1,11 @@
 namespace Galtarix.Eclipse.EclipseStorage
 {
-    public interface ICab { }
+    /// <summary>
+    /// Packs a folder into one archive file and unpacks it again.
+    /// </summary>
+    public interface ICab
+    {
+        void CompressFolder(string archiveFile, string sourceFolder);
+        void DecompressFolder(string archiveFile, string destinationFolder);
+    }
 }

@@ -1,4 +1,12 @@
 namespace Galtarix.Eclipse.Toolkit
 {
-    public static class ImageIO { public enum FileType { TIFF } public enum TIFFCompressionType { AUTO } }
+    /// <summary>
+    /// The image file types and TIFF compressions the image converter writes.
+    /// </summary>
+    public static class ImageIO
+    {
+        public enum FileType { TIFF = 1 }
+
+        public enum TIFFCompressionType { AUTO = 0 }
+    }
 }

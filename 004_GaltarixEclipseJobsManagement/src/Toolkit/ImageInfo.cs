@@ -1,4 +1,15 @@
 namespace Galtarix.Eclipse.Toolkit
 {
-    public class ImageInfo { }
+    /// <summary>
+    /// An image file that a licence check is made for.
+    /// </summary>
+    public class ImageInfo
+    {
+        public ImageInfo(string filename)
+        {
+            Filename = filename;
+        }
+
+        public string Filename { get; private set; }
+    }
 }

@@ -1,4 +1,18 @@
+using System;
+using Galtarix.Eclipse.DataContract;
+
 namespace Galtarix.Eclipse.EclipseStorage.Remote
 {
-    public class BatchCallBackArgs : System.EventArgs { }
+    /// <summary>
+    /// A capture server's notice that a batch was created, changed or deleted.
+    /// </summary>
+    public class BatchCallBackArgs : EventArgs
+    {
+        public BatchCallBackArgs(BatchHeader batch)
+        {
+            Batch = batch;
+        }
+
+        public BatchHeader Batch { get; private set; }
+    }
 }

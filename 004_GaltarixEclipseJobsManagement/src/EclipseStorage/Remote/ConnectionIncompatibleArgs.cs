@@ -1,4 +1,17 @@
+using System;
+
 namespace Galtarix.Eclipse.EclipseStorage.Remote
 {
-    public class ConnectionIncompatibleArgs : System.EventArgs { }
+    /// <summary>
+    /// A capture server's notice that it can't serve this program's version.
+    /// </summary>
+    public class ConnectionIncompatibleArgs : EventArgs
+    {
+        public ConnectionIncompatibleArgs(string errorMessage)
+        {
+            ErrorMessage = errorMessage;
+        }
+
+        public string ErrorMessage { get; private set; }
+    }
 }

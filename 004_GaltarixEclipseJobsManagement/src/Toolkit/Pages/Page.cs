@@ -27,7 +27,8 @@ namespace Galtarix.Eclipse.Toolkit.Pages
         {
             TypeOf = type;
             MasterImage = new PageImage(imageFile);
-            OutputImage = new PageImage(imageFile);
+            MasterImage.ReadImageInfo();
+            OutputImage = MasterImage.Clone();
             ThumbnailImage = new PageImage(imageFile);
             VrsResults = new VrsResults(imageFile);
             VrsCmdSettings = new VrsCmdSettings();
@@ -94,7 +95,6 @@ namespace Galtarix.Eclipse.Toolkit.Pages
         public PageImage(string filename)
         {
             Filename = filename;
-            ReadImageInfo();
         }
 
         public string Filename { get; set; }
@@ -144,30 +144,14 @@ namespace Galtarix.Eclipse.Toolkit.Pages
         /// <summary>
         /// Takes the size and colour mode from the file, when there is one.
         /// </summary>
-        internal void ReadImageInfo()
+        public void ReadImageInfo()
         {
             _bitmap = null;
             if (!File.Exists(Filename))
                 return;
             using (Image image = Image.FromFile(Filename))
-            {
                 SizeInPixels = image.Size;
-                ColorMode = ColorModeOf(image.PixelFormat);
-            }
-        }
-
-        private static ColorMode ColorModeOf(System.Drawing.Imaging.PixelFormat format)
-        {
-            switch (format)
-            {
-                case System.Drawing.Imaging.PixelFormat.Format1bppIndexed:
-                    return ColorMode.Bw;
-                case System.Drawing.Imaging.PixelFormat.Format8bppIndexed:
-                case System.Drawing.Imaging.PixelFormat.Format16bppGrayScale:
-                    return ColorMode.Gray;
-                default:
-                    return ColorMode.Color;
-            }
+            ColorMode = Galtarix.Eclipse.Toolkit.Storage.ImageStorage.ColorModeOf(Filename);
         }
     }
 
