@@ -1,7 +1,8 @@
 /*
  * Stand-in for the Windows API that CI_Build calls (kernel32's resource update and load
  * functions, shell32's SHGetKnownFolderPath), which these machines lack. CI_Build.dll.config maps
- * kernel32.dll and shell32.dll here under Mono.
+ * kernel32.dll and shell32.dll here under Mono. Galtarix.Eclipse.JobsManagement.dll.config maps
+ * kernel32.dll here too, for GetShortPathName.
  *
  * A file's resources are kept in the file itself, after its own bytes:
  *   entries (int32 type, int32 name, uint16 language, int32 size, data) ...
@@ -190,4 +191,70 @@ int SHGetKnownFolderPath(const unsigned char *rfid, uint32_t flags, void *token,
     for (size_t i = 0; i <= length; i++)
         (*path)[i] = (unsigned char)folder[i];
     return 0;
+}
+
+/*
+ * GetShortPathName: these file systems have no 8.3 names, so the short form of a path is the path
+ * itself. Returns the length copied, or the buffer size needed (with the terminating zero) when
+ * the buffer is too small, or 0 when the path does not exist.
+ */
+static uint32_t short_path_length(const char *longPath)
+{
+    return longPath && access(longPath, F_OK) == 0 ? (uint32_t)strlen(longPath) : 0;
+}
+
+uint32_t GetShortPathNameA(const char *longPath, char *shortPath, uint32_t bufferLength)
+{
+    uint32_t length = short_path_length(longPath);
+    if (length == 0)
+        return 0;
+    if (!shortPath || bufferLength <= length)
+        return length + 1;
+    memcpy(shortPath, longPath, length + 1);
+    return length;
+}
+
+uint32_t GetShortPathName(const char *longPath, char *shortPath, uint32_t bufferLength)
+{
+    return GetShortPathNameA(longPath, shortPath, bufferLength);
+}
+
+/* The UTF-16 form; paths are taken as UTF-16 code units and looked up as UTF-8. */
+uint32_t GetShortPathNameW(const uint16_t *longPath, uint16_t *shortPath, uint32_t bufferLength)
+{
+    if (!longPath)
+        return 0;
+    size_t units = 0;
+    while (longPath[units])
+        units++;
+    char *utf8 = malloc(units * 3 + 1), *out = utf8;
+    for (size_t i = 0; i < units; i++) {
+        uint32_t c = longPath[i];
+        if (c >= 0xD800 && c < 0xDC00 && i + 1 < units && longPath[i + 1] >= 0xDC00 && longPath[i + 1] < 0xE000)
+            c = 0x10000 + ((c - 0xD800) << 10) + (longPath[++i] - 0xDC00);
+        if (c < 0x80) {
+            *out++ = (char)c;
+        } else if (c < 0x800) {
+            *out++ = (char)(0xC0 | (c >> 6));
+            *out++ = (char)(0x80 | (c & 0x3F));
+        } else if (c < 0x10000) {
+            *out++ = (char)(0xE0 | (c >> 12));
+            *out++ = (char)(0x80 | ((c >> 6) & 0x3F));
+            *out++ = (char)(0x80 | (c & 0x3F));
+        } else {
+            *out++ = (char)(0xF0 | (c >> 18));
+            *out++ = (char)(0x80 | ((c >> 12) & 0x3F));
+            *out++ = (char)(0x80 | ((c >> 6) & 0x3F));
+            *out++ = (char)(0x80 | (c & 0x3F));
+        }
+    }
+    *out = '\0';
+    uint32_t exists = short_path_length(utf8);
+    free(utf8);
+    if (exists == 0)
+        return 0;
+    if (!shortPath || bufferLength <= units)
+        return (uint32_t)units + 1;
+    memcpy(shortPath, longPath, (units + 1) * sizeof(uint16_t));
+    return (uint32_t)units;
 }
