@@ -1,4 +1,13 @@
+using System;
+
 namespace Galtarix.Eclipse.Toolkit.Controllers
 {
-    public class ControllerState { }
+    /// <summary>
+    /// The saved value of a controller: what a job keeps of a scan setting, and what an image
+    /// correction keeps so that it can be undone.
+    /// </summary>
+    [Serializable]
+    public abstract class ControllerState
+    {
+    }
 }
