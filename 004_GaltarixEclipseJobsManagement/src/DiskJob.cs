@@ -1859,7 +1859,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 // color mode.
                 bool isGrayscaleColor =
                     (AppSettingsManager.GetInstance().RoleType == RoleType.Index)
-                    || ((mode.Value == ColorMode.SCAN_MODE_GRAYSCALE) || (mode.Value == ColorMode.SCAN_MODE_BITONAL));
+                    || ((mode.Value == ColorMode.Gray) || (mode.Value == ColorMode.Bw));
 
                 batch.Open(UserName, cleanup, isGrayscaleColor);
                 _currentBatch = batch;

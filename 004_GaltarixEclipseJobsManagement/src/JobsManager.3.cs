@@ -465,7 +465,7 @@ namespace Galtarix.Eclipse.JobsManagement
 
             // For non-binary output the clone's images are renamed to .tif, because the crop
             // writes TIFF output. Binary pages skip this step.
-            if (dp.OutputImageColorMode != ColorMode.Binary)
+            if (dp.OutputImageColorMode != ColorMode.Bw)
             {
                 string imagePath = string.Empty;
 

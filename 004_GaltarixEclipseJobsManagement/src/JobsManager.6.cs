@@ -142,7 +142,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 return CurrentBatch.GetSelectedColor(CurrentBatch.SelectedPages());
             }
 
-            return ColorMode.BITONAL;
+            return ColorMode.Bw;
         }
        
         #endregion

@@ -655,7 +655,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 destFile = Utilities.ToShortPathName(destFile);
 
                 // copy if full color, otherwise convert to black and white
-                if (page.OutputImageColorMode == ColorMode.FULL) 
+                if (page.OutputImageColorMode == ColorMode.Color) 
                 {
                     File.Copy(sourceFile, destFile, true);
                 } else {

@@ -73,7 +73,7 @@ namespace Galtarix.Eclipse.JobsManagement
                         _requestingList.Count > 0 ||
                         _visualRange.IsEmpty() ||
                         _autoCacheBgThread.PauseRequested ||
-                        EclipseScanManager.GetInstance().CurrentScanMode != ScanMode.NoScanMode ||
+                        EclipseScanManager.GetInstance().CurrentScanMode != ScanMode.NONE ||
                         JobsManager.GetInstance().IsCopying ||
                         JobsManager.GetInstance().IsCutting ||
                         JobsManager.GetInstance().IsPasting ||

@@ -1,4 +1,12 @@
+using System;
+
 namespace Galtarix.Eclipse.EclipseScanManagement
 {
-    public class LoadAction { }
+    /// <summary>
+    /// An action the scan settings carry out the next time a job is opened.
+    /// </summary>
+    [Serializable]
+    public class LoadAction
+    {
+    }
 }

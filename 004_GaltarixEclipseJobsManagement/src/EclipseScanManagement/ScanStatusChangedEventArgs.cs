@@ -1,4 +1,14 @@
+using System;
+
 namespace Galtarix.Eclipse.EclipseScanManagement
 {
-    public class ScanStatusChangedEventArgs : System.EventArgs { }
+    public class ScanStatusChangedEventArgs : EventArgs
+    {
+        public ScanStatusChangedEventArgs(EclipseScanStatus mode)
+        {
+            Mode = mode;
+        }
+
+        public EclipseScanStatus Mode { get; private set; }
+    }
 }
