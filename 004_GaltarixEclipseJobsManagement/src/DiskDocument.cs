@@ -447,7 +447,7 @@ namespace Galtarix.Eclipse.JobsManagement
                                 getOfBatchErr = String.Format("{0} Current Batch is {1}.", getOfBatchErr, JobsManager.GetInstance().CurrentBatch.Name);
                         }
                     }
-                    LogManager.GetInstance().Log(this, getOfBatchErr + " StackTrace: " + err.StackTrace, LogLevel2.eError);
+                    LogManager.GetInstance().Log(this, getOfBatchErr + " StackTrace: " + err.StackTrace, LogLevel2.Error);
                 }
             }
 
@@ -1999,7 +1999,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 {
                     return OfBatch.OfJob.Name;
                 }
-                LogManager.GetInstance().Log(this, "OfBatch or OfJob is NULL", LogLevel2.eError);
+                LogManager.GetInstance().Log(this, "OfBatch or OfJob is NULL", LogLevel2.Error);
                 return string.Empty;
 
             }
@@ -2023,7 +2023,7 @@ namespace Galtarix.Eclipse.JobsManagement
                         ifs.Add(indexField);
                 }
                 else
-                    LogManager.GetInstance().Log(this, "OfBatch or OfJob is NULL", LogLevel2.eError);
+                    LogManager.GetInstance().Log(this, "OfBatch or OfJob is NULL", LogLevel2.Error);
                 return ifs;
             }
         }

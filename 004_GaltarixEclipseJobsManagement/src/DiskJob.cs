@@ -898,7 +898,7 @@ namespace Galtarix.Eclipse.JobsManagement
             if (String.IsNullOrEmpty(snapShot) &&
                 !Storage.GetJob(StorageMode.Disk).JobExists(jobName, isTemplate))
             {
-                throw ExceptionFactory.CreateException(JobExceptionEnum.NonExisting,
+                throw ExceptionFactory.CreateException(JobExceptionEnum.JobNotFound,
                     new Dictionary<JobExceptionParamEnum, object>() { { JobExceptionParamEnum.JobName, jobName } });
             }
 
@@ -985,7 +985,7 @@ namespace Galtarix.Eclipse.JobsManagement
             IJobStorage jobStorage = Storage.GetJob(StorageMode.Disk);
 
             if (!jobStorage.JobExists(jobName, isTemplate))
-                throw ExceptionFactory.CreateException(JobExceptionEnum.NonExisting,
+                throw ExceptionFactory.CreateException(JobExceptionEnum.JobNotFound,
                     new Dictionary<JobExceptionParamEnum, object>() { { JobExceptionParamEnum.JobName, jobName } });
 
             DiskJob job = new DiskJob();
@@ -1460,7 +1460,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 // Overwriting is refused while the target job still has batch content. Only its
                 // profile is deleted before saving.
                 if (!IsEmpty(jobName))
-                    throw ExceptionFactory.CreateException(JobExceptionEnum.NonEmptyError,
+                    throw ExceptionFactory.CreateException(JobExceptionEnum.JobNotEmpty,
                         new Dictionary<JobExceptionParamEnum, object>()
                         { { JobExceptionParamEnum.JobName , jobName } }
                         );
@@ -1790,7 +1790,7 @@ namespace Galtarix.Eclipse.JobsManagement
             else
             {
                 throw ExceptionFactory.CreateException(IndexingExceptionEnum.IndexFieldDataNotFound,
-                    new Dictionary<IndexingExceptionParamEnum, object>() { { IndexingExceptionParamEnum.FieldID, guid } });
+                    new Dictionary<IndexingExceptionParamEnum, object>() { { IndexingExceptionParamEnum.ParamFieldID, guid } });
             }
         }
 

@@ -42,17 +42,17 @@ namespace Galtarix.Eclipse.JobsManagement
                 EclipseTools.EclipseWorkingMode workingMode = (action as UndoableBatchAction).ViewerState.WorkingMode;
                 // A stored mode of None means no viewer state was recorded. The mode, tab and
                 // viewer checks below all test the mode for this reason.
-                if (_viewersManager.WorkingMode != workingMode && workingMode != EclipseTools.EclipseWorkingMode.EclipseWorkingModeNone)
+                if (_viewersManager.WorkingMode != workingMode && workingMode != EclipseTools.EclipseWorkingMode.NONE)
                     _viewersManager.SetCurrentWorkingMode(workingMode);
 
                 // Restore selected ribbon tab
                 EclipseTools.EclipseRibbonTabID ribbonTabID = (action as UndoableBatchAction).ViewerState.SelectedTab;
-                if (_viewersManager.CurrentRibbonTabID != ribbonTabID && workingMode != EclipseTools.EclipseWorkingMode.EclipseWorkingModeNone)
+                if (_viewersManager.CurrentRibbonTabID != ribbonTabID && workingMode != EclipseTools.EclipseWorkingMode.NONE)
                     _viewersManager.SetCurrentRibbonTab(ribbonTabID);
 
                 // Restore selected image viewer
                 EclipseTools.EclipseImageViewerID imageViewerID = (action as UndoableBatchAction).ViewerState.SelectedImageViewer;
-                if (_viewersManager.CurrentImageViewerID != imageViewerID && workingMode != EclipseTools.EclipseWorkingMode.EclipseWorkingModeNone)
+                if (_viewersManager.CurrentImageViewerID != imageViewerID && workingMode != EclipseTools.EclipseWorkingMode.NONE)
                     _viewersManager.SetCurrentImageViewer(imageViewerID);
 
                 // Restore content

@@ -230,7 +230,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 // instead.
                 var ex = new Dictionary<ReleaseExceptionParamEnum, object>();
                 ex.Add(ReleaseExceptionParamEnum.BatchName, item.BatchName);
-                ex.Add(ReleaseExceptionParamEnum.JobName, item.JobName);
+                ex.Add(ReleaseExceptionParamEnum.JOB, item.JobName);
 
                 throw ExceptionFactory.CreateException(ReleaseExceptionEnum.AutoExportWithInvalidImage, ex);
             }

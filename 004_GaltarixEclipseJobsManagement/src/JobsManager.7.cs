@@ -906,7 +906,7 @@ namespace Galtarix.Eclipse.JobsManagement
             // list.
             if (Storage.GetJob(StorageMode.DBMode).JobExists(jobName, false))
             {
-                throw CommonException.ExceptionFactory.CreateException(CommonException.JobExceptionEnum.JobAlreadyExists, new Dictionary<CommonException.JobExceptionParamEnum, object>() { { CommonException.JobExceptionParamEnum.JobName, jobName } });
+                throw CommonException.ExceptionFactory.CreateException(CommonException.JobExceptionEnum.Existing, new Dictionary<CommonException.JobExceptionParamEnum, object>() { { CommonException.JobExceptionParamEnum.JobName, jobName } });
             }
 
             CloseJob();

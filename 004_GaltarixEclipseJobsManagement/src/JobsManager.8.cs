@@ -51,7 +51,7 @@ namespace Galtarix.Eclipse.JobsManagement
 			if (template == null)
 			{
 				// A template that cannot be found is reported with the JOB_IS_NOT_OPENED code.
-				throw ExceptionFactory.CreateException(JobExceptionEnum.JOB_IS_NOT_OPENED, new Dictionary<JobExceptionParamEnum, object>() { { JobExceptionParamEnum.JOB_NAME, jobName } });
+				throw ExceptionFactory.CreateException(JobExceptionEnum.JOB_IS_NOT_OPENED, new Dictionary<JobExceptionParamEnum, object>() { { JobExceptionParamEnum.JobName, jobName } });
 			}
 
 			Storage.GetJob(StorageMode.DISK).DeleteJob(jobName, null, true);
@@ -481,7 +481,7 @@ namespace Galtarix.Eclipse.JobsManagement
 				{
 					// Every document is resolved before DeletePages runs, so one missing document
 					// throws before any page is deleted.
-					throw ExceptionFactory.CreateException(DocumentExceptionEnum.DOCUMENT_IS_ABSENT, new Dictionary<DocumentExceptionParamEnum, object>() { { DocumentExceptionParamEnum.DOCUMENT_NUMBER, documentNumber } });
+					throw ExceptionFactory.CreateException(DocumentExceptionEnum.DOCUMENT_IS_ABSENT, new Dictionary<DocumentExceptionParamEnum, object>() { { DocumentExceptionParamEnum.DocNumber, documentNumber } });
 				}
 
 				pageIDs.Add(documentNumber, new List<int>());

@@ -666,7 +666,7 @@ namespace Galtarix.Eclipse.JobsManagement
                             ImageStorage.ConvertToBW(sourceFile, destFile);
                         }
                         catch (Exception ex) {
-                            LogManager.GetInstance().Log(this, ex, LogLevel.ERROR);
+                            LogManager.GetInstance().Log(this, ex, LogLevel2.Error);
                             destFile = string.Empty;
                         }
                     }

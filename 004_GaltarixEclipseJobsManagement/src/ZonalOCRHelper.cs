@@ -92,7 +92,7 @@ namespace Galtarix.Eclipse.JobsManagement
           }
           catch (Exception ex)
           {
-              LogManager.GetInstance().Log("ZonalOCRHelper", ex.Message, LogLevel.ERROR);
+              LogManager.GetInstance().Log("ZonalOCRHelper", ex.Message, LogLevel2.Error);
               return null;
           }
       }
@@ -138,7 +138,7 @@ namespace Galtarix.Eclipse.JobsManagement
           }
           catch (Exception ex)
           {
-              LogManager.GetInstance().Log("ZonalOCRHelper", ex.Message, LogLevel.ERROR);
+              LogManager.GetInstance().Log("ZonalOCRHelper", ex.Message, LogLevel2.Error);
               return null;
           }
       }
@@ -179,7 +179,7 @@ namespace Galtarix.Eclipse.JobsManagement
          }
          catch (Exception e)
          {
-             LogManager.GetInstance().Log("ZonalOCRHelper - SetLanguageList", e.Message, LogLevel.ERROR);
+             LogManager.GetInstance().Log("ZonalOCRHelper - SetLanguageList", e.Message, LogLevel2.Error);
          }
       }
 
@@ -334,7 +334,7 @@ namespace Galtarix.Eclipse.JobsManagement
          {
              LogManager.GetInstance().Log("ZonalOCRHelper", 
                                           String.Format("Classify error: {0} {1}", outErrorNumber, outErrorMessage), 
-                                          LogLevel.ERROR);
+                                          LogLevel2.Error);
          }
 
          return returnedErrorCode == 0;
@@ -417,7 +417,7 @@ namespace Galtarix.Eclipse.JobsManagement
          {
             LogManager.GetInstance().Log("ZonalOCRHelper",
                                          String.Format("Classify error: {0} {1}", outErrorNumber, outErrorMessage),
-                                         LogLevel.ERROR);
+                                         LogLevel2.Error);
          }
 
          return matchValue;
@@ -516,7 +516,7 @@ namespace Galtarix.Eclipse.JobsManagement
          {
             LogManager.GetInstance().Log("ZonalOCRHelper", 
                                          String.Format("Classify error: {0} {1}", outErrorNumber, outErrorMessage), 
-                                         LogLevel.ERROR);
+                                         LogLevel2.Error);
          }
 
          return Rectangle.Empty;
@@ -543,7 +543,7 @@ namespace Galtarix.Eclipse.JobsManagement
             catch (Exception ex)
             {               
                ToolkitMessageBox.Show(ex.ToString(), "Galtarix Express", MessageBoxButtons.OK, MessageBoxIcon.Error);
-               LogManager.GetInstance().Log("InitializeClassifier", ex.Message, LogLevel.ERROR);
+               LogManager.GetInstance().Log("InitializeClassifier", ex.Message, LogLevel2.Error);
             }
          }
 
@@ -571,7 +571,7 @@ namespace Galtarix.Eclipse.JobsManagement
                }
                catch (Exception exc)
                {
-                   LogManager.GetInstance().Log(null, exc, LogLevel.ERROR);
+                   LogManager.GetInstance().Log(null, exc, LogLevel2.Error);
                    // Rethrown so the outer handler skips the classifier call when conversion
                    // failed. The colour TIFF is still deleted in the finally block.
                    throw;
@@ -610,7 +610,7 @@ namespace Galtarix.Eclipse.JobsManagement
          catch (Exception e)
          {
             ToolkitMessageBox.Show(e.ToString());
-            LogManager.GetInstance().Log("ZonalOCRHelper", String.Format("InitializeClassifier error: {0}", e.Message), LogLevel.ERROR);
+            LogManager.GetInstance().Log("ZonalOCRHelper", String.Format("InitializeClassifier error: {0}", e.Message), LogLevel2.Error);
          }
          finally
          {
@@ -658,7 +658,7 @@ namespace Galtarix.Eclipse.JobsManagement
             }
             catch(Exception ex)
             {
-                LogManager.GetInstance().Log("ZonalOCRHelper", ex, LogLevel.ERROR);
+                LogManager.GetInstance().Log("ZonalOCRHelper", ex, LogLevel2.Error);
                return String.Empty;
             }
          }

@@ -1,4 +1,16 @@
 namespace Galtarix.Eclipse.CommonException
 {
-    public class ValidationScriptException : EclipseCommonException { }
+    /// <summary>
+    /// An error about a job's validation script; ExceptionFactory makes one for every
+    /// ValidationScriptExceptionEnum code.
+    /// </summary>
+    public class ValidationScriptException : EclipseCommonException
+    {
+        public const int CompileScriptRequired = (int)ValidationScriptExceptionEnum.CompileScriptRequired;
+
+        public ValidationScriptException(int errorCode, string message)
+            : base(errorCode, message)
+        {
+        }
+    }
 }

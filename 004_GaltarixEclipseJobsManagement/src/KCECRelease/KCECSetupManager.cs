@@ -102,7 +102,7 @@ namespace Galtarix.Eclipse.JobsManagement.KCECRelease
                             if (KCECRegManager.Instance.IsAvailable(m_oConnector.ScriptId))
                                 ThrowSetupException(ReleaseExceptionEnum.CANNOT_OPEN_SETUP_SCREEN);
                             else
-                                ThrowSetupException(ReleaseExceptionEnum.NON_EXISTENT_RELEASE_SCRIPT);
+                                ThrowSetupException(ReleaseExceptionEnum.ReleaseScriptCantBeFound);
                             break;
                     }
 
@@ -357,7 +357,7 @@ namespace Galtarix.Eclipse.JobsManagement.KCECRelease
             }
             catch (Exception e)
             {
-                LogManager.GetInstance().Log(this, e, LogLevel2.LL_ERROR);
+                LogManager.GetInstance().Log(this, e, LogLevel2.Error);
             }
         }
 

@@ -1,4 +1,14 @@
 namespace Galtarix.VRS.UI.Common.Tools
 {
-    public enum LogLevel2 { Error }
+    /// <summary>
+    /// The level a log line is written with, from the most to the least severe.
+    /// </summary>
+    public enum LogLevel2
+    {
+        Critical,
+        Error,
+        Warning,
+        Info,
+        Public
+    }
 }

@@ -1,4 +1,0 @@
-namespace Galtarix.Eclipse.JobsManagement.Properties
-{
-    public class Resources { }
-}
