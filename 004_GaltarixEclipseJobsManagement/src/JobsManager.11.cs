@@ -209,7 +209,7 @@ namespace Galtarix.Eclipse.JobsManagement
                     // number.
                     SortedList<int, List<int>> pageIDs = new SortedList<int, List<int>>();
                     pageIDs.Add(activeAction.DiskPage.OfDocument.Number, new List<int>(new int[] { activeAction.DiskPage.Number }));
-                    OnPagesChanged(new PagesChangedEventArgs(pageIDs));
+                    OnPagesChanged(new Tools.PagesChangedEventArgs(pageIDs));
                 }
                 else if (action is ScanAction)
                 {

@@ -1,4 +1,9 @@
 namespace Galtarix.Eclipse.EclipseTools
 {
-    public interface ICallbackResult { }
+    /// <summary>
+    /// What a long operation reports to its progress callback after each item.
+    /// </summary>
+    public interface ICallbackResult
+    {
+    }
 }

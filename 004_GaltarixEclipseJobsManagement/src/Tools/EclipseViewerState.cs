@@ -1,4 +1,34 @@
+using System;
+
+using Galtarix.Eclipse.EclipseTools;
+
 namespace Galtarix.Eclipse.Tools
 {
-    public class EclipseViewerState { }
+    /// <summary>
+    /// Where the viewers were: the working mode, the ribbon tab selected in it and the image
+    /// viewer in use. Kept with undoable actions and, one per working mode, in the job session.
+    /// </summary>
+    [Serializable]
+    public class EclipseViewerState
+    {
+        public EclipseViewerState()
+        {
+            WorkingMode = EclipseWorkingMode.NONE;
+            SelectedTab = EclipseRibbonTabID.tabNone;
+            SelectedImageViewer = EclipseImageViewerID.None;
+        }
+
+        public EclipseViewerState(EclipseWorkingMode workingMode, EclipseRibbonTabID selectedTab, EclipseImageViewerID selectedImageViewer)
+        {
+            WorkingMode = workingMode;
+            SelectedTab = selectedTab;
+            SelectedImageViewer = selectedImageViewer;
+        }
+
+        public EclipseWorkingMode WorkingMode { get; set; }
+
+        public EclipseRibbonTabID SelectedTab { get; set; }
+
+        public EclipseImageViewerID SelectedImageViewer { get; set; }
+    }
 }

@@ -1,4 +1,372 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+
+using Galtarix.Eclipse.EclipseTools;
+using Galtarix.Eclipse.JobsManagement;
+
 namespace Galtarix.Eclipse.Tools
 {
-    public class EclipseViewersManager { }
+    /// <summary>
+    /// The viewers the jobs manager drives: which working mode, ribbon tab and image viewer are
+    /// current (remembered per working mode and kept in the job session), and, once the main form
+    /// hands over its panels (SetViewerPanels), the current batch's thumbnails and the current
+    /// page drawn in them.
+    /// </summary>
+    public class EclipseViewersManager
+    {
+        private static readonly Lazy<EclipseViewersManager> Instance = new Lazy<EclipseViewersManager>(() => new EclipseViewersManager());
+
+        private readonly object _stateLock = new object();
+        /// <summary>
+        /// The tab and image viewer last used in each working mode but the current one.
+        /// </summary>
+        private readonly Dictionary<EclipseWorkingMode, EclipseViewerState> _modeStates = new Dictionary<EclipseWorkingMode, EclipseViewerState>();
+        private EclipseWorkingMode _workingMode = EclipseWorkingMode.BeforeJobOpened;
+        private EclipseRibbonTabID _ribbonTabID = EclipseRibbonTabID.tabHome;
+        private EclipseImageViewerID _imageViewerID = EclipseImageViewerID.Thumbnails;
+
+        private ListView _thumbnailsView;
+        private PictureBox _pageView;
+        private bool _refreshPending;
+
+        public static EclipseViewersManager GetInstance()
+        {
+            return Instance.Value;
+        }
+
+        private EclipseViewersManager()
+        {
+        }
+
+        /// <summary>
+        /// Raised after SetCurrentWorkingMode, SetCurrentRibbonTab or SetCurrentImageViewer.
+        /// </summary>
+        public event EventHandler CurrentViewerStateChanged;
+
+        #region Viewer state
+
+        /// <summary>
+        /// Setting the mode directly switches it without notice; SetCurrentWorkingMode also
+        /// notifies and redraws.
+        /// </summary>
+        public EclipseWorkingMode WorkingMode
+        {
+            get { lock (_stateLock) { return _workingMode; } }
+            set { SwitchWorkingMode(value); }
+        }
+
+        public EclipseRibbonTabID CurrentRibbonTabID
+        {
+            get { lock (_stateLock) { return _ribbonTabID; } }
+        }
+
+        public EclipseImageViewerID CurrentImageViewerID
+        {
+            get { lock (_stateLock) { return _imageViewerID; } }
+        }
+
+        public void SetCurrentWorkingMode(EclipseWorkingMode workingMode)
+        {
+            SwitchWorkingMode(workingMode);
+            OnCurrentViewerStateChanged();
+            RefreshViewers();
+        }
+
+        public void SetCurrentRibbonTab(EclipseRibbonTabID ribbonTabID)
+        {
+            lock (_stateLock)
+            {
+                _ribbonTabID = ribbonTabID;
+            }
+            OnCurrentViewerStateChanged();
+        }
+
+        public void SetCurrentImageViewer(EclipseImageViewerID imageViewerID)
+        {
+            lock (_stateLock)
+            {
+                _imageViewerID = imageViewerID;
+            }
+            OnCurrentViewerStateChanged();
+            RefreshViewers();
+        }
+
+        /// <summary>
+        /// A copy of where the viewers are now.
+        /// </summary>
+        public EclipseViewerState GetCurrentViewerState()
+        {
+            lock (_stateLock)
+            {
+                return new EclipseViewerState(_workingMode, _ribbonTabID, _imageViewerID);
+            }
+        }
+
+        /// <summary>
+        /// The state of the image viewer in use: the same as GetCurrentViewerState.
+        /// </summary>
+        public EclipseViewerState GetCurrentImageViewerState()
+        {
+            return GetCurrentViewerState();
+        }
+
+        /// <summary>
+        /// Takes the per-mode states kept in a job's session (null for none) and the mode the job
+        /// was left in; that mode's tab and viewer become current.
+        /// </summary>
+        public void Load(EclipseWorkingMode currentWorkingMode, List<EclipseViewerState> viewersState)
+        {
+            lock (_stateLock)
+            {
+                _modeStates.Clear();
+                if (viewersState != null)
+                {
+                    foreach (EclipseViewerState state in viewersState)
+                    {
+                        if (state != null)
+                            _modeStates[state.WorkingMode] = new EclipseViewerState(state.WorkingMode, state.SelectedTab, state.SelectedImageViewer);
+                    }
+                }
+                _workingMode = currentWorkingMode;
+                RestoreModeState(currentWorkingMode);
+            }
+        }
+
+        /// <summary>
+        /// Adds the state of every working mode used, the current one included, to the list.
+        /// </summary>
+        public void Save(List<EclipseViewerState> viewersState)
+        {
+            lock (_stateLock)
+            {
+                _modeStates[_workingMode] = new EclipseViewerState(_workingMode, _ribbonTabID, _imageViewerID);
+                foreach (EclipseViewerState state in _modeStates.Values)
+                    viewersState.Add(new EclipseViewerState(state.WorkingMode, state.SelectedTab, state.SelectedImageViewer));
+            }
+        }
+
+        /// <summary>
+        /// Remembers the tab and viewer of the mode left and brings back those of the mode entered.
+        /// </summary>
+        private void SwitchWorkingMode(EclipseWorkingMode workingMode)
+        {
+            lock (_stateLock)
+            {
+                if (workingMode == _workingMode)
+                    return;
+                _modeStates[_workingMode] = new EclipseViewerState(_workingMode, _ribbonTabID, _imageViewerID);
+                _workingMode = workingMode;
+                RestoreModeState(workingMode);
+            }
+        }
+
+        private void RestoreModeState(EclipseWorkingMode workingMode)
+        {
+            EclipseViewerState state;
+            if (_modeStates.TryGetValue(workingMode, out state))
+            {
+                _ribbonTabID = state.SelectedTab;
+                _imageViewerID = state.SelectedImageViewer;
+            }
+        }
+
+        private void OnCurrentViewerStateChanged()
+        {
+            EventHandler changed = CurrentViewerStateChanged;
+            if (changed != null)
+                changed(this, EventArgs.Empty);
+        }
+
+        #endregion
+
+        #region Viewers
+
+        /// <summary>
+        /// Takes the main form's panels: the first is filled with the thumbnails of the current
+        /// batch's pages, the second with the current page. From then on the viewers follow the
+        /// jobs manager's changes, and a click on a thumbnail makes its page current.
+        /// </summary>
+        public void SetViewerPanels(Control thumbnailsPanel, Control pagePanel)
+        {
+            _thumbnailsView = new ListView
+            {
+                Dock = DockStyle.Fill,
+                View = View.LargeIcon,
+                MultiSelect = false,
+                HideSelection = false,
+                LargeImageList = new ImageList { ImageSize = new Size(96, 128), ColorDepth = ColorDepth.Depth24Bit }
+            };
+            _thumbnailsView.SelectedIndexChanged += ThumbnailsView_SelectedIndexChanged;
+            thumbnailsPanel.Controls.Add(_thumbnailsView);
+
+            _pageView = new PictureBox { Dock = DockStyle.Fill, SizeMode = PictureBoxSizeMode.Zoom };
+            pagePanel.Controls.Add(_pageView);
+
+            JobsManager jobsManager = JobsManager.GetInstance();
+            jobsManager.CurrentBatchChanged += JobsManager_Changed;
+            jobsManager.CurrentPageChanged += JobsManager_Changed;
+            jobsManager.PageCreated += JobsManager_Changed;
+            jobsManager.PagesChanged += JobsManager_Changed;
+            jobsManager.PagesDeleted += JobsManager_Changed;
+            jobsManager.DocumentsCreated += JobsManager_Changed;
+            jobsManager.DocumentsDeleted += JobsManager_Changed;
+            jobsManager.DocumentsChanged += JobsManager_Changed;
+            jobsManager.ImageUpdated += JobsManager_Changed;
+
+            RefreshViewers();
+        }
+
+        /// <summary>
+        /// Redraws the thumbnails and the current page, on the panels' thread. Without panels
+        /// there is nothing to draw.
+        /// </summary>
+        public void RefreshViewers()
+        {
+            ListView thumbnailsView = _thumbnailsView;
+            if (thumbnailsView == null || thumbnailsView.IsDisposed)
+                return;
+
+            if (thumbnailsView.InvokeRequired)
+            {
+                // Changes come in bursts from the worker threads: one redraw serves them all.
+                if (!_refreshPending && thumbnailsView.IsHandleCreated)
+                {
+                    _refreshPending = true;
+                    thumbnailsView.BeginInvoke(new MethodInvoker(RefreshViewers));
+                }
+                return;
+            }
+
+            _refreshPending = false;
+            DiskBatch batch = JobsManager.GetInstance().CurrentBatch;
+            DiskPage currentPage = JobsManager.GetInstance().CurrentPage;
+            try
+            {
+                RefreshThumbnails(batch, currentPage);
+                RefreshPage(currentPage);
+            }
+            catch (InvalidOperationException)
+            {
+                // The batch changed while it was read: the change's own notice redraws again.
+            }
+        }
+
+        private void RefreshThumbnails(DiskBatch batch, DiskPage currentPage)
+        {
+            _thumbnailsView.BeginUpdate();
+            try
+            {
+                _thumbnailsView.SelectedIndexChanged -= ThumbnailsView_SelectedIndexChanged;
+                _thumbnailsView.Items.Clear();
+                DisposeImages(_thumbnailsView.LargeImageList);
+                if (batch == null)
+                    return;
+
+                foreach (DiskDocument document in batch.Documents)
+                {
+                    foreach (DiskPage page in document.Pages)
+                    {
+                        Image thumbnail = LoadImage(page, _thumbnailsView.LargeImageList.ImageSize);
+                        if (thumbnail != null)
+                            _thumbnailsView.LargeImageList.Images.Add(thumbnail);
+
+                        ListViewItem item = new ListViewItem(string.Format("{0}.{1}", document.Number, page.Number));
+                        item.ImageIndex = thumbnail == null ? -1 : _thumbnailsView.LargeImageList.Images.Count - 1;
+                        item.Tag = new int[] { document.Number, page.Number };
+                        _thumbnailsView.Items.Add(item);
+                        if (object.ReferenceEquals(page, currentPage))
+                        {
+                            item.Selected = true;
+                            item.EnsureVisible();
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                _thumbnailsView.SelectedIndexChanged += ThumbnailsView_SelectedIndexChanged;
+                _thumbnailsView.EndUpdate();
+            }
+        }
+
+        private void RefreshPage(DiskPage currentPage)
+        {
+            Image oldImage = _pageView.Image;
+            _pageView.Image = currentPage == null ? null : LoadImage(currentPage, Size.Empty);
+            if (oldImage != null)
+                oldImage.Dispose();
+        }
+
+        /// <summary>
+        /// The page's output image, reduced to fit thumbnailSize unless that is empty. The file
+        /// is read into memory so it stays free for the jobs manager. A page whose image cannot
+        /// be read has none.
+        /// </summary>
+        private static Image LoadImage(DiskPage page, Size thumbnailSize)
+        {
+            if (page.Page == null || page.Page.OutputImage == null)
+                return null;
+            string fileName = page.Page.OutputImage.Filename;
+            if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName))
+                return null;
+
+            try
+            {
+
+                using (MemoryStream stream = new MemoryStream(File.ReadAllBytes(fileName)))
+                using (Image image = Image.FromStream(stream))
+                {
+                    if (thumbnailSize.IsEmpty)
+                        return new Bitmap(image);
+
+                    double scale = Math.Min((double)thumbnailSize.Width / image.Width, (double)thumbnailSize.Height / image.Height);
+                    Bitmap thumbnail = new Bitmap(thumbnailSize.Width, thumbnailSize.Height);
+                    using (Graphics graphics = Graphics.FromImage(thumbnail))
+                    {
+                        graphics.Clear(Color.White);
+                        int width = Math.Max(1, (int)(image.Width * scale));
+                        int height = Math.Max(1, (int)(image.Height * scale));
+                        graphics.DrawImage(image, (thumbnailSize.Width - width) / 2, (thumbnailSize.Height - height) / 2, width, height);
+                    }
+                    return thumbnail;
+                }
+            }
+            catch (Exception ex)
+            {
+                // Image.FromStream tells an unreadable image by OutOfMemoryException or
+                // ArgumentException.
+                if (ex is OutOfMemoryException || ex is ArgumentException || ex is IOException)
+                    return null;
+                throw;
+            }
+        }
+
+        private static void DisposeImages(ImageList imageList)
+        {
+            List<Image> images = new List<Image>();
+            foreach (Image image in imageList.Images)
+                images.Add(image);
+            imageList.Images.Clear();
+            foreach (Image image in images)
+                image.Dispose();
+        }
+
+        private void ThumbnailsView_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (_thumbnailsView.SelectedItems.Count == 0)
+                return;
+            int[] pageId = (int[])_thumbnailsView.SelectedItems[0].Tag;
+            JobsManager.GetInstance().SetCurrent(pageId[0], pageId[1]);
+        }
+
+        private void JobsManager_Changed(object sender, EventArgs e)
+        {
+            RefreshViewers();
+        }
+
+        #endregion
+    }
 }
