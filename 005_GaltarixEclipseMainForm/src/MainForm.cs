@@ -192,7 +192,7 @@ namespace Galtarix.Eclipse.MainForm {
 
                 // Managers are exited one at a time. Each reference is nulled afterwards so a
                 // second Exit skips it. The order is the order of dependency teardown.
-                LogManager.Log(this, "Exiting all managers", LogLevel2.LOG_LEVEL_INFO);
+                LogManager.Log(this, "Exiting all managers", LogLevel2.Info);
 
                 if (RecentJobsManager != null) {
                     RecentJobsManager.Exit();
@@ -288,7 +288,7 @@ namespace Galtarix.Eclipse.MainForm {
                     this.ShortcutKeysManager = null;
                 }
 
-                LogManager.Log(this, "All managers exited successfully", LogLevel2.LOG_LEVEL_INFO);
+                LogManager.Log(this, "All managers exited successfully", LogLevel2.Info);
 
                 // OCR and the toolkit are released only after every manager has exited, because
                 // the managers may still use them during their own Exit.
@@ -305,19 +305,19 @@ namespace Galtarix.Eclipse.MainForm {
                 // Unhooking stops a late system colour change from reloading a theme after
                 // shutdown.
                 this.SystemColorsChanged -= this.MainForm_SystemColorsChanged;
-                LogManager.Log(this, "Exiting all managers finished successfully!", LogLevel2.LOG_LEVEL_INFO);
+                LogManager.Log(this, "Exiting all managers finished successfully!", LogLevel2.Info);
 
             } catch (EclipseException exc) {
                 // A failure anywhere stops the remaining teardown steps. The error is logged and
                 // shown, and the exception is not rethrown.
                 ApplicationStatus = InitStatus.IS_ExitingUpFailed;
-                LogManager.Log(this, "Failure to exit all managers", LogLevel2.LOG_LEVEL_INFO);
-                LogManager.Log(this, exc.Message, LogLevel2.LOG_LEVEL_ERROR);
+                LogManager.Log(this, "Failure to exit all managers", LogLevel2.Info);
+                LogManager.Log(this, exc.Message, LogLevel2.Error);
                 EclipseMessageBox.ShowException(this, exc);
             } catch (Exception exc) {
                 ApplicationStatus = InitStatus.IS_ExitingUpFailed;
-                LogManager.Log(this, "Failure to exit all managers", LogLevel2.LOG_LEVEL_INFO);
-                LogManager.Log(this, exc.Message, LogLevel2.LOG_LEVEL_ERROR);
+                LogManager.Log(this, "Failure to exit all managers", LogLevel2.Info);
+                LogManager.Log(this, exc.Message, LogLevel2.Error);
                 EclipseMessageBox.ShowException(this, exc);
             } finally {
                 // The logger is released in finally so it outlives every step above, including the
@@ -542,7 +542,7 @@ namespace Galtarix.Eclipse.MainForm {
                     repComboBox.Appearance.Font = item.Font;
                 }
             } catch(Exception exception) {
-                LogManager.GetInstance().Log(this, exception, LogLevel2.LOG_LEVEL_ERROR);
+                LogManager.GetInstance().Log(this, exception, LogLevel2.Error);
             }
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Windows.Forms;
 using System.Xml;
 
 using Galtarix.Eclipse.DataContract;
@@ -161,6 +162,130 @@ namespace Galtarix.Eclipse.EclipseTools
         {
             get { return GetInt("ZonalBarcodeThreshold", 50); }
             set { SetValue("ZonalBarcodeThreshold", value); }
+        }
+
+        #endregion
+
+        #region Main window settings
+
+        /// <summary>
+        /// Whether the job used last is opened at start.
+        /// </summary>
+        public bool OpenLastUsedJob
+        {
+            get { return GetBool("OpenLastUsedJob", true); }
+            set { SetValue("OpenLastUsedJob", value); }
+        }
+
+        public FormWindowState WindowState
+        {
+            get { return GetEnum("WindowState", FormWindowState.Normal); }
+            set { SetValue("WindowState", value.ToString()); }
+        }
+
+        public bool IsRibbonMinimized
+        {
+            get { return GetBool("IsRibbonMinimized", false); }
+            set { SetValue("IsRibbonMinimized", value); }
+        }
+
+        /// <summary>
+        /// The look and feel (skin) of the main window; empty for the default one.
+        /// </summary>
+        public string ThemeName
+        {
+            get { return GetString("ThemeName", string.Empty); }
+            set { SetValue("ThemeName", value ?? string.Empty); }
+        }
+
+        /// <summary>
+        /// The ribbon items the user added to the quick access toolbar, as the main form writes
+        /// them.
+        /// </summary>
+        public string AdditionalQATButtons
+        {
+            get { return GetString("AdditionalQATButtons", string.Empty); }
+            set { SetValue("AdditionalQATButtons", value ?? string.Empty); }
+        }
+
+        /// <summary>
+        /// The recent jobs' names, separated by commas.
+        /// </summary>
+        public string RecentJobsChecked
+        {
+            get { return GetString("RecentJobsChecked", string.Empty); }
+            set { SetValue("RecentJobsChecked", value ?? string.Empty); }
+        }
+
+        /// <summary>
+        /// Milliseconds before a tooltip shows.
+        /// </summary>
+        public int TooltipInitialDelay
+        {
+            get { return GetInt("TooltipInitialDelay", 500); }
+            set { SetValue("TooltipInitialDelay", value); }
+        }
+
+        /// <summary>
+        /// Milliseconds a tooltip stays.
+        /// </summary>
+        public int TooltipDelay
+        {
+            get { return GetInt("TooltipDelay", 5000); }
+            set { SetValue("TooltipDelay", value); }
+        }
+
+        /// <summary>
+        /// The state of the batches list panel.
+        /// </summary>
+        public PanelState BatchesListState
+        {
+            get { return new PanelState(this, "BatchesListState"); }
+        }
+
+        /// <summary>
+        /// Whether a ribbon item is shown: every item is, but those named in the setting
+        /// HiddenRibbonItems (names separated by commas).
+        /// </summary>
+        public bool GetRibbonItemVisible(EclipseRibbonItemID ribbonItemID)
+        {
+            return !IsNamedIn("HiddenRibbonItems", ribbonItemID.ToString());
+        }
+
+        public bool GetRibbonPageVisible(EclipseRibbonTabID ribbonTabID)
+        {
+            return !IsNamedIn("HiddenRibbonPages", ribbonTabID.ToString());
+        }
+
+        public bool GetRibbonPageGroupVisible(EclipseRibbonTabGroupID ribbonTabGroupID)
+        {
+            return !IsNamedIn("HiddenRibbonPageGroups", ribbonTabGroupID.ToString());
+        }
+
+        private bool IsNamedIn(string listSetting, string name)
+        {
+            return Array.IndexOf(GetString(listSetting, string.Empty).Split(','), name) >= 0;
+        }
+
+        /// <summary>
+        /// A docking panel's state, kept in the settings under the panel's name.
+        /// </summary>
+        public class PanelState
+        {
+            private readonly AppSettingsManager _settings;
+            private readonly string _name;
+
+            internal PanelState(AppSettingsManager settings, string name)
+            {
+                _settings = settings;
+                _name = name;
+            }
+
+            public bool Collapsed
+            {
+                get { return _settings.GetBool(_name + ".Collapsed", false); }
+                set { _settings.SetValue(_name + ".Collapsed", value); }
+            }
         }
 
         #endregion

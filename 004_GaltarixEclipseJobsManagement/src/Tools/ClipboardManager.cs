@@ -85,8 +85,9 @@ namespace Galtarix.Eclipse.Tools
             catch (Exception ex)
             {
                 // The system clipboard may be busy or out of reach (as in ContainsFileDropList's
-                // callers): nothing is known to be cut then.
-                if (ex is System.Runtime.InteropServices.ExternalException || ex is UnauthorizedAccessException || ex is InvalidOperationException)
+                // callers), or there may be no display at all: nothing is known to be cut then.
+                if (ex is System.Runtime.InteropServices.ExternalException || ex is UnauthorizedAccessException
+                    || ex is InvalidOperationException || ex is TypeInitializationException)
                     return false;
                 throw;
             }

@@ -205,18 +205,49 @@ namespace Galtarix.Eclipse.Tools
             _pageView = new PictureBox { Dock = DockStyle.Fill, SizeMode = PictureBoxSizeMode.Zoom };
             pagePanel.Controls.Add(_pageView);
 
-            JobsManager jobsManager = JobsManager.GetInstance();
-            jobsManager.CurrentBatchChanged += JobsManager_Changed;
-            jobsManager.CurrentPageChanged += JobsManager_Changed;
-            jobsManager.PageCreated += JobsManager_Changed;
-            jobsManager.PagesChanged += JobsManager_Changed;
-            jobsManager.PagesDeleted += JobsManager_Changed;
-            jobsManager.DocumentsCreated += JobsManager_Changed;
-            jobsManager.DocumentsDeleted += JobsManager_Changed;
-            jobsManager.DocumentsChanged += JobsManager_Changed;
-            jobsManager.ImageUpdated += JobsManager_Changed;
-
+            FollowJobsManager(true);
             RefreshViewers();
+        }
+
+        /// <summary>
+        /// Stops following the jobs manager and lets the panels go when the application ends.
+        /// </summary>
+        public void Exit()
+        {
+            if (_thumbnailsView == null)
+                return;
+            FollowJobsManager(false);
+            _thumbnailsView = null;
+            _pageView = null;
+        }
+
+        private void FollowJobsManager(bool follow)
+        {
+            JobsManager jobsManager = JobsManager.GetInstance();
+            if (follow)
+            {
+                jobsManager.CurrentBatchChanged += JobsManager_Changed;
+                jobsManager.CurrentPageChanged += JobsManager_Changed;
+                jobsManager.PageCreated += JobsManager_Changed;
+                jobsManager.PagesChanged += JobsManager_Changed;
+                jobsManager.PagesDeleted += JobsManager_Changed;
+                jobsManager.DocumentsCreated += JobsManager_Changed;
+                jobsManager.DocumentsDeleted += JobsManager_Changed;
+                jobsManager.DocumentsChanged += JobsManager_Changed;
+                jobsManager.ImageUpdated += JobsManager_Changed;
+            }
+            else
+            {
+                jobsManager.CurrentBatchChanged -= JobsManager_Changed;
+                jobsManager.CurrentPageChanged -= JobsManager_Changed;
+                jobsManager.PageCreated -= JobsManager_Changed;
+                jobsManager.PagesChanged -= JobsManager_Changed;
+                jobsManager.PagesDeleted -= JobsManager_Changed;
+                jobsManager.DocumentsCreated -= JobsManager_Changed;
+                jobsManager.DocumentsDeleted -= JobsManager_Changed;
+                jobsManager.DocumentsChanged -= JobsManager_Changed;
+                jobsManager.ImageUpdated -= JobsManager_Changed;
+            }
         }
 
         /// <summary>

@@ -41,6 +41,14 @@ namespace Galtarix.VRS.UI.Common.Tools
             return Show(owner, message, buttons, icon, defaultButton);
         }
 
+        /// <summary>
+        /// Shows an error's message.
+        /// </summary>
+        public static DialogResult ShowException(IWin32Window owner, Exception exception)
+        {
+            return Show(owner, exception.Message, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+        }
+
         private static DialogResult Show(IWin32Window owner, string message, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
         {
             if (owner == null)
