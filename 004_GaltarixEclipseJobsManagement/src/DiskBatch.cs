@@ -62,6 +62,15 @@ namespace Galtarix.Eclipse.JobsManagement
             _documents = new List<DiskDocument>();
         }
 
+        /// <summary>
+        /// A batch known only by its header, named later, as a capture server reports it.
+        /// </summary>
+        public DiskBatch()
+        {
+            _header = new BatchHeader();
+            Profile = new BatchProfile();
+        }
+
         private DiskBatch(DiskJob ofJob, BatchHeader header, string batchPath)
         {
             OfJob = ofJob;
@@ -80,7 +89,7 @@ namespace Galtarix.Eclipse.JobsManagement
 
         public BatchProfile Profile { get; set; }
 
-        public string Name { get { return _header.BatchName; } }
+        public string Name { get { return _header.BatchName; } set { _header.BatchName = value; } }
 
         public bool IsOpened { get; private set; }
 
@@ -169,7 +178,7 @@ namespace Galtarix.Eclipse.JobsManagement
         public static DiskBatch Load(DiskJob ofJob, string jobBatchesPath, string batchName)
         {
             string batchPath = Paths.GetBatchPath(jobBatchesPath, batchName);
-            BatchHeader header = ReadHeader(ofJob.Name, batchPath);
+            BatchHeader header = BatchHeader.Read(ofJob.Name, batchPath);
             if (header == null)
                 throw ExceptionFactory.CreateException(BatchExceptionEnum.BatchNotFound,
                     new Dictionary<BatchExceptionParamEnum, object>
@@ -182,18 +191,14 @@ namespace Galtarix.Eclipse.JobsManagement
             return new DiskBatch(ofJob, header, batchPath);
         }
 
-        public static BatchHeader LoadBatchHeader(DiskJob ofJob, string batchName)
+        public static DiskBatch LoadBatchHeader(DiskJob ofJob, string jobBatchesPath, string batchName)
         {
-            return ReadHeader(ofJob.Name, Paths.GetBatchPath(ofJob.JobBatchesPath(), batchName));
+            return Load(ofJob, jobBatchesPath, batchName);
         }
 
-        private static BatchHeader ReadHeader(string jobName, string batchPath)
+        public static BatchHeader LoadBatchHeader(DiskJob ofJob, string batchName)
         {
-            string file = Path.Combine(batchPath, BatchHeader.FileName);
-            if (!File.Exists(file))
-                return null;
-            using (Stream stream = File.OpenRead(file))
-                return BatchHeader.Load(jobName, Path.GetFileName(batchPath), stream);
+            return BatchHeader.Read(ofJob.Name, Paths.GetBatchPath(ofJob.JobBatchesPath(), batchName));
         }
 
         /// <summary>
@@ -302,9 +307,7 @@ namespace Galtarix.Eclipse.JobsManagement
 
         private void WriteHeader()
         {
-            _header.LastWriteTime = DateTime.Now;
-            using (Stream stream = File.Create(Path.Combine(BatchPath, BatchHeader.FileName)))
-                _header.GetStream().CopyTo(stream);
+            _header.Write(BatchPath);
         }
 
         private void UpdateHeaderCounts()
@@ -429,26 +432,20 @@ namespace Galtarix.Eclipse.JobsManagement
         public void ValidateDocumentCount(int documentCount)
         {
             if (documentCount > JobsManager.MaximumDemoDocuments && ToolkitManager.GetLicenseLevel(false) == EclipseLicenseLevel.Demo)
-                throw DemoLimitsException();
+                throw ExceptionFactory.CreateException(BatchExceptionEnum.BatchExceedsDemoVersionLimits,
+                    new Dictionary<BatchExceptionParamEnum, object>
+                    {
+                        { BatchExceptionParamEnum.DocumentLimit, JobsManager.MaximumDemoDocuments },
+                        { BatchExceptionParamEnum.PageLimit, JobsManager.MaximumDemoPages },
+                    });
         }
 
         /// <summary>
-        /// At the demo licence level a batch holds at most the demo number of pages.
+        /// False when the count passes the demo number of pages at the demo licence level.
         /// </summary>
-        public void ValidatePageCount(int pageCount)
+        public bool ValidatePageCount(int pageCount)
         {
-            if (pageCount > JobsManager.MaximumDemoPages && ToolkitManager.GetLicenseLevel(false) == EclipseLicenseLevel.Demo)
-                throw DemoLimitsException();
-        }
-
-        private static EclipseCommonException DemoLimitsException()
-        {
-            return ExceptionFactory.CreateException(BatchExceptionEnum.BatchExceedsDemoVersionLimits,
-                new Dictionary<BatchExceptionParamEnum, object>
-                {
-                    { BatchExceptionParamEnum.DocumentLimit, JobsManager.MaximumDemoDocuments },
-                    { BatchExceptionParamEnum.PageLimit, JobsManager.MaximumDemoPages },
-                });
+            return pageCount <= JobsManager.MaximumDemoPages || ToolkitManager.GetLicenseLevel(false) != EclipseLicenseLevel.Demo;
         }
 
         #endregion

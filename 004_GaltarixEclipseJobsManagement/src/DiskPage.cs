@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Imaging;
+
 using System.IO;
 using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.EclipseStorage.Metadata;
@@ -169,7 +169,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 return;
             }
             using (Image image = Image.FromFile(source))
-                image.Save(destination, ImageFormat.Tiff);
+                image.Save(destination, System.Drawing.Imaging.ImageFormat.Tiff);
         }
 
         /// <summary>

@@ -9,6 +9,7 @@ using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.EclipseStorage.Metadata;
 using Galtarix.VRS.UI.Common.DatabaseLookup.Entities.Data;
+using Galtarix.VRS.UI.Common.DatabaseLookup.Utils;
 using Galtarix.VRS.UI.Common.Tools;
 
 namespace Galtarix.Eclipse.JobsManagement

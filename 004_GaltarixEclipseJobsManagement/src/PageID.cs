@@ -15,8 +15,8 @@ namespace Galtarix.Eclipse.JobsManagement
             PageNumber = pageNumber;
         }
 
-        public int DocumentNumber { get; private set; }
+        public int DocumentNumber { get; set; }
 
-        public int PageNumber { get; private set; }
+        public int PageNumber { get; set; }
     }
 }

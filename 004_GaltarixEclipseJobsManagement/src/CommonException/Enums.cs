@@ -48,7 +48,8 @@ namespace Galtarix.Eclipse.CommonException
         BatchMustBeSpecified,
         BatchExceedsDemoVersionLimits,
         BatchHasZeroPages,
-        BatchHasInvalidIndexField
+        BatchHasInvalidIndexField,
+        InvalidBatchName
     }
 
     public enum BatchExceptionParamEnum { BatchName, JobName, DocumentLimit, PageLimit }
@@ -77,10 +78,15 @@ namespace Galtarix.Eclipse.CommonException
     {
         eIndexFieldNotRecognized = 6000,
         IndexFieldDataNotFound,
-        IndexNameFieldExisted
+        IndexNameFieldExisted,
+        InvalidFieldName,
+        RequiredValueMissing,
+        ValueTooShort,
+        ValueNotInList,
+        ValueDoesNotMatchFormat
     }
 
-    public enum IndexingExceptionParamEnum { ParamFieldID, FieldName }
+    public enum IndexingExceptionParamEnum { ParamFieldID, FieldName, MinimumLength, Format }
 
     public enum ValidationScriptExceptionEnum
     {

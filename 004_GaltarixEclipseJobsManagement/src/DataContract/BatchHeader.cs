@@ -78,6 +78,25 @@ namespace Galtarix.Eclipse.DataContract
             return stream;
         }
 
+        /// <summary>
+        /// The header kept in the batch folder, or null when the folder holds none.
+        /// </summary>
+        internal static BatchHeader Read(string jobName, string batchPath)
+        {
+            string file = Path.Combine(batchPath, FileName);
+            if (!File.Exists(file))
+                return null;
+            using (Stream stream = File.OpenRead(file))
+                return Load(jobName, Path.GetFileName(batchPath), stream);
+        }
+
+        internal void Write(string batchPath)
+        {
+            LastWriteTime = DateTime.Now;
+            using (Stream stream = File.Create(Path.Combine(batchPath, FileName)))
+                GetStream().CopyTo(stream);
+        }
+
         public static BatchHeader Load(string jobName, string batchName, Stream batchHeaderXml)
         {
             BatchHeader header = (BatchHeader)new XmlSerializer(typeof(BatchHeader)).Deserialize(batchHeaderXml);

@@ -24,6 +24,14 @@ namespace Galtarix.Eclipse.EclipseScanManagement
 
         public FolderScan FolderScan { get; set; }
 
+        /// <summary>True for the settings of a job template.</summary>
+        public bool IsTemplateSettings { get; private set; }
+
+        public void Template_SetTemplateSettings(bool isTemplateSettings)
+        {
+            IsTemplateSettings = isTemplateSettings;
+        }
+
         /// <summary>Per scanner name, whether its chosen scan profile comes with the scanner.</summary>
         public Dictionary<string, bool> GetIsScanProfileAPredefined()
         {

@@ -66,7 +66,10 @@ namespace Galtarix.Eclipse.EclipseScanManagement
         {
             string imageFile = Path.Combine(m_WorkFolder, Guid.NewGuid().ToString("N") + ".tif");
             Utils.ConvertImage(inputFile, pageIndex, imageFile, m_Settings.ScanColorMode.Value);
-            return new Page(type, imageFile);
+            Page page = new Page(type, imageFile);
+            page.InputFilePath = inputFile;
+            page.InputFilePageNumber = pageIndex + 1;
+            return page;
         }
     }
 }

@@ -67,12 +67,12 @@ namespace Galtarix.Eclipse.EclipseStorage
         /// </summary>
         public static BatchHeader ProcessBatch(string jobName, string batchPath)
         {
-            BatchHeader header = ReadHeader(jobName, batchPath);
+            BatchHeader header = BatchHeader.Read(jobName, batchPath);
             if (header == null)
                 return null;
             header.State = BatchHeaderState.ReadyForExport;
             header.Owner = header.Workstation = String.Empty;
-            WriteHeader(batchPath, header);
+            header.Write(batchPath);
             return header;
         }
 
@@ -99,27 +99,12 @@ namespace Galtarix.Eclipse.EclipseStorage
                     {
                         header.Owner = Storage.UserName;
                         header.Workstation = Environment.MachineName;
-                        WriteHeader(Paths.GetBatchPath(jobBatchesPath, header.BatchName), header);
+                        header.Write(Paths.GetBatchPath(jobBatchesPath, header.BatchName));
                     }
                     return header;
                 }
             }
             return null;
-        }
-
-        private static BatchHeader ReadHeader(string jobName, string batchPath)
-        {
-            string file = Path.Combine(batchPath, BatchHeader.FileName);
-            if (!File.Exists(file))
-                return null;
-            using (Stream stream = File.OpenRead(file))
-                return BatchHeader.Load(jobName, Path.GetFileName(batchPath), stream);
-        }
-
-        private static void WriteHeader(string batchPath, BatchHeader header)
-        {
-            using (Stream stream = File.Create(Path.Combine(batchPath, BatchHeader.FileName)))
-                header.GetStream().CopyTo(stream);
         }
     }
 }

@@ -46,9 +46,9 @@ namespace Galtarix.Eclipse.EclipseStorage
             if (LocalScannersSettings.FolderScan == null && sharedSettings.FolderScan != null)
                 LocalScannersSettings.FolderScan = sharedSettings.FolderScan.Clone();
             if (LocalScannersSettings.IsScanProfileAPredefined.Count == 0)
-                LocalScannersSettings.IsScanProfileAPredefined = new List<bool>(sharedSettings.IsScanProfileAPredefined);
+                LocalScannersSettings.IsScanProfileAPredefined = new Dictionary<string, bool>(sharedSettings.IsScanProfileAPredefined);
             if (LocalScannersSettings.ScanProfileNameList.Count == 0)
-                LocalScannersSettings.ScanProfileNameList = new List<string>(sharedSettings.ScanProfileNameList);
+                LocalScannersSettings.ScanProfileNameList = new Dictionary<string, string>(sharedSettings.ScanProfileNameList);
         }
 
         public Stream Stream { get { return StreamExts.Serialize(this); } }

@@ -13,8 +13,8 @@ namespace Galtarix.Eclipse.EclipseStorage
     {
         public FolderScan FolderScan { get; set; }
 
-        public List<bool> IsScanProfileAPredefined { get; set; } = new List<bool>();
+        public Dictionary<string, bool> IsScanProfileAPredefined { get; set; } = new Dictionary<string, bool>();
 
-        public List<string> ScanProfileNameList { get; set; } = new List<string>();
+        public Dictionary<string, string> ScanProfileNameList { get; set; } = new Dictionary<string, string>();
     }
 }

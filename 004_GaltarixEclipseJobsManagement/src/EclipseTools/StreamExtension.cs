@@ -5,26 +5,22 @@ namespace Galtarix.Eclipse.EclipseTools
     public static class StreamExtension
     {
         /// <summary>
-        /// Reads length bytes from the stream's position; fewer when the stream ends first.
+        /// Reads length bytes from the stream's position, fewer when the stream ends first, into a
+        /// stream of their own.
         /// </summary>
-        public static byte[] ReadStream(Stream stream, long length)
+        public static Stream ReadStream(Stream stream, long length)
         {
-            byte[] buffer = new byte[length];
-            long read = 0;
-            while (read < length)
+            MemoryStream copy = new MemoryStream();
+            byte[] buffer = new byte[81920];
+            long left = length;
+            int count;
+            while (left > 0 && (count = stream.Read(buffer, 0, (int)System.Math.Min(buffer.Length, left))) > 0)
             {
-                int count = stream.Read(buffer, (int)read, (int)(length - read));
-                if (count == 0)
-                    break;
-                read += count;
+                copy.Write(buffer, 0, count);
+                left -= count;
             }
-            if (read < length)
-            {
-                byte[] shorter = new byte[read];
-                System.Array.Copy(buffer, shorter, read);
-                return shorter;
-            }
-            return buffer;
+            copy.Position = 0;
+            return copy;
         }
     }
 }

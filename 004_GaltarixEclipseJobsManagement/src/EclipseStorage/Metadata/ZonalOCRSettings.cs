@@ -23,7 +23,7 @@ namespace Galtarix.Eclipse.EclipseStorage.Metadata
 
         public int CellCount { get; set; } = 1;
 
-        public string OCRContent { get; set; }
+        public OCRContentType OCRContent { get; set; }
 
         public int IndexFieldConfidenceThreshold { get; set; }
 

@@ -45,6 +45,13 @@ namespace Galtarix.Eclipse.Toolkit.Pages
         /// </summary>
         public object Tag { get { return _tag; } set { _tag = value; } }
 
+        /// <summary>
+        /// The file the page was fed from, and its 1-based page in that file.
+        /// </summary>
+        public string InputFilePath { get; set; }
+
+        public int InputFilePageNumber { get; set; }
+
         public object SyncRoot { get { return _syncRoot; } }
 
         public PageImage MasterImage { get; set; }

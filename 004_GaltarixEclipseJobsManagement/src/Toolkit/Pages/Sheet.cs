@@ -18,14 +18,14 @@ namespace Galtarix.Eclipse.Toolkit.Pages
 
         public Page Back { get; private set; }
 
-        public List<Page> Pages
+        public Page[] Pages
         {
             get
             {
                 List<Page> pages = new List<Page>();
                 if (Front != null) pages.Add(Front);
                 if (Back != null) pages.Add(Back);
-                return pages;
+                return pages.ToArray();
             }
         }
     }
