@@ -1,6 +1,7 @@
 // Plain stand-in for DevExpress (a WinForms UI library not served by any registry here), built on
 // WinForms: appearance holders, tool tips on System.Windows.Forms.ToolTip, the editor context menu
-// items and the localizer base. Only the members CreateInstaller uses.
+// items, the localizer base, and text measuring on System.Drawing. Only the members CreateInstaller
+// and the Eclipse main form use.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -15,6 +16,25 @@ namespace DevExpress.Utils
     public enum WordWrap { Default, Wrap, NoWrap }
     public enum ToolTipAnchor { Default, Object, Cursor }
     public enum ToolTipType { Default, Standard, SuperTip, Flyout }
+    public enum DefaultBoolean { True, False, Default }
+
+    /// <summary>
+    /// Hosts a control on a tool strip or drop-down at the size it is given. Mono lays a host out
+    /// at its control's preferred size and leaves a hosted control drawn where its former parent
+    /// had it, so the control leaves its parent first.
+    /// </summary>
+    internal sealed class ControlHost : ToolStripControlHost
+    {
+        internal ControlHost(Control control) : base(Detach(control)) { }
+
+        private static Control Detach(Control control)
+        {
+            control.Parent?.Controls.Remove(control);
+            return control;
+        }
+
+        public override Size GetPreferredSize(Size constrainingSize) => AutoSize ? base.GetPreferredSize(constrainingSize) : Size;
+    }
 
     public class KeyShortcut
     {
@@ -25,12 +45,32 @@ namespace DevExpress.Utils
     public class AppearanceObject
     {
         private Color m_ForeColor, m_BackColor;
+        private Font m_Font;
         public AppearanceObject() { TextOptions.Changed += (sender, e) => Changed?.Invoke(this, e); }
         internal event EventHandler Changed;
         public Color ForeColor { get { return m_ForeColor; } set { m_ForeColor = value; Changed?.Invoke(this, EventArgs.Empty); } }
         public Color BackColor { get { return m_BackColor; } set { m_BackColor = value; Changed?.Invoke(this, EventArgs.Empty); } }
+        /// <summary>The control font unless one was set.</summary>
+        public Font Font { get { return m_Font ?? Control.DefaultFont; } set { m_Font = value; Changed?.Invoke(this, EventArgs.Empty); } }
         public AppearanceOptions Options { get; } = new AppearanceOptions();
         public TextOptions TextOptions { get; } = new TextOptions();
+
+        /// <summary>Takes the colors, font, options and text options of another appearance.</summary>
+        public void Assign(AppearanceObject source)
+        {
+            m_ForeColor = source.m_ForeColor;
+            m_BackColor = source.m_BackColor;
+            m_Font = source.m_Font;
+            Options.UseBackColor = source.Options.UseBackColor;
+            Options.UseBorderColor = source.Options.UseBorderColor;
+            Options.UseFont = source.Options.UseFont;
+            Options.UseForeColor = source.Options.UseForeColor;
+            Options.UseTextOptions = source.Options.UseTextOptions;
+            TextOptions.WordWrap = source.TextOptions.WordWrap;
+            TextOptions.VAlignment = source.TextOptions.VAlignment;
+            TextOptions.HAlignment = source.TextOptions.HAlignment;
+            Changed?.Invoke(this, EventArgs.Empty);
+        }
     }
 
     public class SerializableAppearanceObject : AppearanceObject { }
@@ -38,7 +78,18 @@ namespace DevExpress.Utils
     public class AppearanceOptions
     {
         public bool UseBackColor { get; set; }
+        public bool UseBorderColor { get; set; }
+        public bool UseFont { get; set; }
+        public bool UseForeColor { get; set; }
         public bool UseTextOptions { get; set; }
+    }
+
+    /// <summary>Images of one size, as a skin image strip splits into.</summary>
+    public class Images : List<Image> { }
+
+    public class ImageCollection
+    {
+        public Images Images { get; } = new Images();
     }
 
     public class TextOptions
@@ -100,6 +151,7 @@ namespace DevExpress.Utils
         public event ToolTipControllerGetActiveObjectInfoEventHandler GetActiveObjectInfo;
 
         public int AutoPopDelay { get { return m_Static.AutoPopDelay; } set { m_Static.AutoPopDelay = value; } }
+        public int InitialDelay { get { return m_Static.InitialDelay; } set { m_Static.InitialDelay = m_Active.InitialDelay = value; } }
         public ToolTipType ToolTipType { get; set; }
 
         /// <summary>Shows a control's super tip through its controller (the default one if none), over its child controls too.</summary>
@@ -193,6 +245,53 @@ namespace DevExpress.Utils.Menu
     public class DXPopupMenu : DXSubMenuItem
     {
         public DXPopupMenu() : base("") { }
+    }
+}
+
+namespace DevExpress.Utils.Drawing
+{
+    /// <summary>A Graphics to measure with: the one given, or one of a small bitmap.</summary>
+    public class GraphicsInfo
+    {
+        private Bitmap m_Bitmap;
+        private bool m_Own;
+        public Graphics Graphics { get; private set; }
+
+        public void AddGraphics(Graphics graphics)
+        {
+            ReleaseGraphics();
+            if (graphics == null)
+            {
+                m_Bitmap = new Bitmap(1, 1);
+                graphics = Graphics.FromImage(m_Bitmap);
+                m_Own = true;
+            }
+            Graphics = graphics;
+        }
+
+        public void ReleaseGraphics()
+        {
+            if (m_Own)
+            {
+                Graphics.Dispose();
+                m_Bitmap.Dispose();
+            }
+            m_Own = false;
+            m_Bitmap = null;
+            Graphics = null;
+        }
+    }
+}
+
+namespace DevExpress.Utils.Text
+{
+    public static class TextUtils
+    {
+        public static Size GetStringSize(Graphics graphics, string text, Font font)
+        {
+            if (string.IsNullOrEmpty(text)) return Size.Empty;
+            return Size.Ceiling(graphics.MeasureString(text, font));
+        }
     }
 }
 

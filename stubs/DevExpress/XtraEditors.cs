@@ -1,12 +1,13 @@
 // Plain stand-in for DevExpress (a WinForms UI library not served by any registry here), built on
 // WinForms: each editor sits on the WinForms control it resembles, with a Properties object that
-// holds what designers set. Only the members CreateInstaller uses.
+// holds what designers set. Only the members CreateInstaller and the Eclipse main form use.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using DevExpress.LookAndFeel;
 using DevExpress.Utils;
 using DevExpress.Utils.Localization;
 using DevExpress.Utils.Menu;
@@ -25,6 +26,7 @@ namespace DevExpress.XtraEditors
     {
         public XtraForm() { IconOptions = new FormIconOptions(this); }
         public FormIconOptions IconOptions { get; }
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public Size MinimumClientSize { get { return ToClientSize(MinimumSize); } set { MinimumSize = value.IsEmpty ? value : SizeFromClientSize(value); } }
         public Size MaximumClientSize { get { return ToClientSize(MaximumSize); } set { MaximumSize = value.IsEmpty ? value : SizeFromClientSize(value); } }
         private Size ToClientSize(Size size) => size.IsEmpty ? size : size - SizeFromClientSize(Size.Empty);
@@ -55,6 +57,12 @@ namespace DevExpress.XtraEditors
                 // Mono's loop of the form above still runs after FormClosed, until the handle goes.
                 above.HandleDestroyed += (sender, e) => BeginInvoke((Action)(() => CloseWith(value)));
         }
+    }
+
+    /// <summary>Style only: holds the settings.</summary>
+    public static class WindowsFormsSettings
+    {
+        public static DefaultBoolean RightToLeftLayout { get; set; }
     }
 
     public class FormIconOptions
@@ -458,6 +466,37 @@ namespace DevExpress.XtraEditors
         void ISupportInitialize.EndInit() { }
     }
 
+    /// <summary>A panel hidden until a popup container editor drops it down below itself.</summary>
+    public class PopupContainerControl : PanelControl
+    {
+        private ToolStripDropDown m_DropDown;
+
+        public PopupContainerControl() { Visible = false; }
+
+        internal void ShowPopup(Control owner)
+        {
+            if (m_DropDown == null)
+            {
+                m_DropDown = new ToolStripDropDown();
+                m_DropDown.Items.Add(new ControlHost(this) { AutoSize = false, Size = Size });
+            }
+            Visible = true;
+            m_DropDown.Show(owner, new Point(0, owner.Height));
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && m_DropDown != null)
+            {
+                var dropDown = m_DropDown;
+                m_DropDown = null;
+                dropDown.Items.Clear();
+                dropDown.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+
     /// <summary>
     /// Two panels with a splitter bar between them that the mouse drags. The fixed panel (Panel1
     /// unless FixedPanel is Panel2) is SplitterPosition high, or wide when Horizontal puts the
@@ -678,6 +717,9 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItem() { Appearance.Changed += (sender, e) => OnChanged(); }
         public string Name { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
+        public AppearanceObject AppearanceFocused { get; } = new AppearanceObject();
+        public AppearanceObject AppearanceReadOnly { get; } = new AppearanceObject();
         public bool ReadOnly { get { return m_ReadOnly; } set { m_ReadOnly = value; OnChanged(); } }
         public bool AutoHeight { get; set; } = true;
         public bool AllowFocused { get; set; } = true;
@@ -722,7 +764,7 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemCheckEdit : RepositoryItem
     {
         private string m_Caption;
-        public string Caption { get { return m_Caption; } set { m_Caption = value; if (OwnerEdit != null) OwnerEdit.Text = value; } }
+        public string Caption { get { return m_Caption; } set { m_Caption = value; if (OwnerEdit != null) OwnerEdit.Text = value; OnChanged(); } }
         public event EventHandler CheckedChanged;
         internal void RaiseCheckedChanged(object sender) { CheckedChanged?.Invoke(sender, EventArgs.Empty); }
     }
@@ -730,4 +772,20 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemPictureEdit : RepositoryItem { }
 
     public class RepositoryItemProgressBar : RepositoryItem { }
+
+    public class RepositoryItemSpinEdit : RepositoryItemTextEdit { }
+
+    public class RepositoryItemTrackBar : RepositoryItem
+    {
+        public int Minimum { get; set; }
+        public int Maximum { get; set; } = 10;
+    }
+
+    /// <summary>Settings of an editor that drops down PopupControl.</summary>
+    public class RepositoryItemPopupContainerEdit : RepositoryItemTextEdit
+    {
+        public PopupContainerControl PopupControl { get; set; }
+    }
+
+    public class RepositoryItemCollection : List<RepositoryItem> { }
 }
