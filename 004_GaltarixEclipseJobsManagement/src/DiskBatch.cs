@@ -432,20 +432,28 @@ namespace Galtarix.Eclipse.JobsManagement
         public void ValidateDocumentCount(int documentCount)
         {
             if (documentCount > JobsManager.MaximumDemoDocuments && ToolkitManager.GetLicenseLevel(false) == EclipseLicenseLevel.Demo)
-                throw ExceptionFactory.CreateException(BatchExceptionEnum.BatchExceedsDemoVersionLimits,
-                    new Dictionary<BatchExceptionParamEnum, object>
-                    {
-                        { BatchExceptionParamEnum.DocumentLimit, JobsManager.MaximumDemoDocuments },
-                        { BatchExceptionParamEnum.PageLimit, JobsManager.MaximumDemoPages },
-                    });
+                throw DemoLimitsException();
         }
 
         /// <summary>
-        /// False when the count passes the demo number of pages at the demo licence level.
+        /// At the demo licence level a batch holds at most the demo number of pages: a count past
+        /// it is refused with the demo limits' message.
         /// </summary>
         public bool ValidatePageCount(int pageCount)
         {
-            return pageCount <= JobsManager.MaximumDemoPages || ToolkitManager.GetLicenseLevel(false) != EclipseLicenseLevel.Demo;
+            if (pageCount > JobsManager.MaximumDemoPages && ToolkitManager.GetLicenseLevel(false) == EclipseLicenseLevel.Demo)
+                throw DemoLimitsException();
+            return true;
+        }
+
+        private static EclipseCommonException DemoLimitsException()
+        {
+            return ExceptionFactory.CreateException(BatchExceptionEnum.BatchExceedsDemoVersionLimits,
+                new Dictionary<BatchExceptionParamEnum, object>
+                {
+                    { BatchExceptionParamEnum.DocumentLimit, JobsManager.MaximumDemoDocuments },
+                    { BatchExceptionParamEnum.PageLimit, JobsManager.MaximumDemoPages },
+                });
         }
 
         #endregion

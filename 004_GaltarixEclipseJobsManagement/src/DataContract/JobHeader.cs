@@ -13,7 +13,7 @@ namespace Galtarix.Eclipse.DataContract
     {
         public JobHeader()
         {
-            NextBatchName = String.Empty;
+            NextBatchName = BatchHeader.DefaultBatchName;
         }
 
         public string JobName { get; set; }

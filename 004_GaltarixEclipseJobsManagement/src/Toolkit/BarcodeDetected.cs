@@ -12,6 +12,7 @@ namespace Galtarix.Eclipse.Toolkit
     /// A barcode found on a page: its type, its value and where it lies on the page (in pixels).
     /// A new instance is the "no barcode" value: no type, no value.
     /// </summary>
+    [Serializable]
     public class BarcodeDetected
     {
         private static readonly Dictionary<BarcodeFormat, BarcodeTypeFlags> s_Types = new Dictionary<BarcodeFormat, BarcodeTypeFlags>

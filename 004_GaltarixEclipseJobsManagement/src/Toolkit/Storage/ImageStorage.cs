@@ -95,7 +95,8 @@ namespace Galtarix.Eclipse.Toolkit.Storage
             using (Image image = Image.FromFile(fileName))
             {
                 Bitmap bitmap = new Bitmap(image.Width, image.Height, PixelFormat.Format24bppRgb);
-                bitmap.SetResolution(image.HorizontalResolution, image.VerticalResolution);
+                if (image.HorizontalResolution > 0 && image.VerticalResolution > 0)
+                    bitmap.SetResolution(image.HorizontalResolution, image.VerticalResolution);
                 using (Graphics graphics = Graphics.FromImage(bitmap))
                     graphics.DrawImage(image, 0, 0, image.Width, image.Height);
                 return bitmap;

@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using Galtarix.Eclipse.EclipseStorage;
+using Galtarix.Eclipse.JobsManagement;
+using Galtarix.Eclipse.Tools;
+using Galtarix.VRS.UI.Common.Tools;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Eclipse.Tests
+{
+    /// <summary>
+    /// The Eclipse managers started once for all tests, over storage and settings in a folder of
+    /// their own, with a window for the managers to show their dialogs from.
+    /// </summary>
+    public sealed class Eclipse : IMainForm
+    {
+        public static readonly Eclipse Instance = new Eclipse();
+        public readonly string Folder = Path.Combine(Path.GetTempPath(), "eclipse-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly Form _form = new Form();
+        private readonly System.Windows.Forms.Timer _timer = new System.Windows.Forms.Timer();
+
+        private Eclipse()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Folder, "config"));
+            Storage.Initialize(AppMode.Standalone, Path.Combine(Folder, "storage"));
+            _form.CreateControl();
+            EclipseToolsManager.GetInstance().MainForm = this;
+            JobsManager.GetInstance().Initialize();
+        }
+
+        public static JobsManager Jobs { get { return JobsManager.GetInstance(); } }
+
+        public Form GetMainForm() { return _form; }
+
+        public System.Windows.Forms.Timer GetOperationProgressTimer() { return _timer; }
+
+        public void SetRibbonBarTitle(string title) { }
+
+        /// <summary>
+        /// Queues a work item and waits until the manager's thread is done with it.
+        /// </summary>
+        public static void Run(JobsManager.BatchWorkItem item)
+        {
+            Exception error = null;
+            var done = new ManualResetEvent(false);
+            EventHandler<JobsManager.BatchWorkItemStoppedEventArgs> stopped = (sender, e) => { error = e.Exception; done.Set(); };
+            Jobs.WorkItemStopped += stopped;
+            try
+            {
+                Jobs.QueueUncountableTask(item);
+                while (!done.WaitOne(20))
+                    Application.DoEvents();
+            }
+            finally
+            {
+                Jobs.WorkItemStopped -= stopped;
+            }
+            if (error != null)
+                throw error;
+        }
+
+        /// <summary>
+        /// Image files of a white page with its number written on it.
+        /// </summary>
+        public static List<string> Images(int count)
+        {
+            var files = new List<string>();
+            string folder = Path.Combine(Instance.Folder, "images", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            for (int i = 1; i <= count; i++)
+            {
+                string file = Path.Combine(folder, i + ".png");
+                using (var bitmap = new Bitmap(120, 160))
+                {
+                    using (var graphics = Graphics.FromImage(bitmap))
+                    {
+                        graphics.Clear(Color.White);
+                        graphics.DrawString(i.ToString(), SystemFonts.DefaultFont, Brushes.Black, 10, 10);
+                    }
+                    bitmap.Save(file);
+                }
+                files.Add(file);
+            }
+            return files;
+        }
+
+        /// <summary>
+        /// A new job with a new open batch, holding one document with the given pages.
+        /// </summary>
+        public static void NewJobWithPages(string jobName, int pages)
+        {
+            Jobs.NewJob(jobName);
+            Jobs.NewBatch(true);
+            Jobs.NewDocument();
+            Run(new JobsManager.PasteFilesWorkItem(Jobs.CurrentBatch, Images(pages), 1, true));
+        }
+    }
+}
