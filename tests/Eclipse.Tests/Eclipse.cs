@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.JobsManagement;
+using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.Tools;
 using Galtarix.VRS.UI.Common.Tools;
 using Xunit;

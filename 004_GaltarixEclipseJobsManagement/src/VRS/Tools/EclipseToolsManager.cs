@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using Galtarix.Eclipse.Tools;
+using Galtarix.Eclipse.EclipseTools;
 
 namespace Galtarix.VRS.UI.Common.Tools
 {

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace Galtarix.Eclipse.Tools
+namespace Galtarix.Eclipse.EclipseTools
 {
     /// <summary>
     /// The application's main window, as the managers see it. The main form registers itself with
