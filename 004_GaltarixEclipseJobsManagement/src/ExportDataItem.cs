@@ -38,7 +38,7 @@ namespace Galtarix.Eclipse.JobsManagement
         {
             EndSession = true;
             DeleteBatchAfterExport = job.Profile.DeleteBatchAfterExport;
-            CreateNewBatchAfterExport = job.Profile.CreateNewBatchAfterExport;
+            CreateNewBatchAfterExport = job.Profile.IsCreateBatchAfterExport;
             JobProfileSnapShot = String.Format("{0:yyyyMMddHHmmss}_{1}", job.LastWriteTime, BatchName);
         }
     }

@@ -167,7 +167,7 @@ namespace Galtarix.Eclipse.MainForm {
 							JobsManager.ChangeJobSettings();
 						}
 					}
-					catch (EclipseException ex) {
+					catch (EclipseCommonException ex) {
 						EclipseMessageBox.ShowMessage(ex.Message);
 					}
 				}
@@ -187,7 +187,7 @@ namespace Galtarix.Eclipse.MainForm {
 						JobsManager.ChangeJobSettings();
 					}
 				}
-				catch (EclipseException ex) {
+				catch (EclipseCommonException ex) {
 					EclipseMessageBox.ShowMessage(ex.Message);
 				}
 			}

@@ -16,7 +16,6 @@ namespace Galtarix.Eclipse.MainForm {
     using Galtarix.VRS.UI.Common.OEMBase;
     using Galtarix.Eclipse.EclipseScanManagement;
     using Galtarix.Eclipse.EclipseTools;
-    using Galtarix.Eclipse.BatchThumbnailViewer;
     using Galtarix.Eclipse.GeneralUI;
     using Galtarix.Eclipse.ImagesViewers;
     using Galtarix.Eclipse.JobsManagement;
@@ -24,7 +23,6 @@ namespace Galtarix.Eclipse.MainForm {
     using Galtarix.Eclipse.CommonException;
     using Galtarix.Eclipse.Toolkit;
     using Galtarix.Eclipse.Tools;
-    using Galtarix.Eclipse.KXPPredefinedCreation;
 
     /// <summary>
     /// The main form of the application.
@@ -307,7 +305,7 @@ namespace Galtarix.Eclipse.MainForm {
                 this.SystemColorsChanged -= this.MainForm_SystemColorsChanged;
                 LogManager.Log(this, "Exiting all managers finished successfully!", LogLevel2.Info);
 
-            } catch (EclipseException exc) {
+            } catch (EclipseCommonException exc) {
                 // A failure anywhere stops the remaining teardown steps. The error is logged and
                 // shown, and the exception is not rethrown.
                 ApplicationStatus = InitStatus.IS_ExitingUpFailed;

@@ -29,6 +29,7 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonStatusBar StatusBar { get; set; }
     }
 
+    public enum RibbonQuickAccessToolbarLocation { Default, Above, Below, Hidden }
     public class RibbonQuickAccessToolbar
     {
         internal RibbonQuickAccessToolbar() { }
@@ -75,6 +76,7 @@ namespace DevExpress.XtraBars.Ribbon
         public object ApplicationButtonDropDownControl { get; set; }
         public string ApplicationButtonText { get { return m_ApplicationButton.Text; } set { m_ApplicationButton.Text = value; } }
         public bool Minimized { get; set; }
+        public RibbonQuickAccessToolbarLocation ToolbarLocation { get; set; }
         public event EventHandler SelectedPageChanged;
         /// <summary>Raised after an item's own ItemClick, for every item of the ribbon.</summary>
         public event ItemClickEventHandler ItemClick { add { Manager.ItemClick += value; } remove { Manager.ItemClick -= value; } }

@@ -29,7 +29,9 @@ namespace Eclipse.Tests
         private Eclipse()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Folder, "config"));
-            Storage.Initialize(AppMode.Standalone, Path.Combine(Folder, "storage"));
+            // The program's own default place, so that the program started by the tests finds the
+            // same jobs.
+            Storage.Initialize(AppMode.Standalone);
             _form.CreateControl();
             EclipseToolsManager.GetInstance().MainForm = this;
             JobsManager.GetInstance().Initialize();

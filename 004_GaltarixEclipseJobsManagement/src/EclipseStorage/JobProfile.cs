@@ -41,7 +41,7 @@ namespace Galtarix.Eclipse.EclipseStorage
 
         public bool DeleteBatchAfterExport { get; set; }
 
-        public bool CreateNewBatchAfterExport { get; set; }
+        public bool IsCreateBatchAfterExport { get; set; }
 
         public bool IsChanged { get { return _isChanged; } set { _isChanged = value; } }
 

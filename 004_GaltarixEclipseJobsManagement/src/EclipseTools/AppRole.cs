@@ -1,4 +1,4 @@
-using Galtarix.Eclipse.DataContract;
+using System;
 
 namespace Galtarix.Eclipse.EclipseTools
 {
@@ -12,7 +12,34 @@ namespace Galtarix.Eclipse.EclipseTools
             RoleType = roleType;
         }
 
+        /// <summary>
+        /// The command line switch that names a role, as in /role=ScanOperator.
+        /// </summary>
+        public const string RoleArgument = "/role=";
+
         public RoleType RoleType { get; private set; }
+
+        /// <summary>
+        /// The role named by a /role= switch among the arguments (any case), or OBSOLETE_VALUE
+        /// when none names one.
+        /// </summary>
+        public static RoleType GetRoleTypeByArgument(string[] args)
+        {
+            foreach (string arg in args)
+            {
+                RoleType roleType;
+                if (arg.StartsWith(RoleArgument, StringComparison.OrdinalIgnoreCase)
+                    && Enum.TryParse(arg.Substring(RoleArgument.Length).Trim(), true, out roleType)
+                    && Enum.IsDefined(typeof(RoleType), roleType))
+                    return roleType;
+            }
+            return RoleType.OBSOLETE_VALUE;
+        }
+
+        public static string GetRoleName(RoleType roleType)
+        {
+            return roleType.ToString();
+        }
 
         /// <summary>
         /// Whether pages may be moved in the viewers: every role but the viewer, which only looks.

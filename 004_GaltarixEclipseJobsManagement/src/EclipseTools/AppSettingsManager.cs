@@ -5,7 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 
-using Galtarix.Eclipse.DataContract;
+using DevExpress.XtraBars.Ribbon;
 
 namespace Galtarix.Eclipse.EclipseTools
 {
@@ -190,6 +190,15 @@ namespace Galtarix.Eclipse.EclipseTools
         }
 
         /// <summary>
+        /// Where the quick access toolbar stands: above or below the ribbon.
+        /// </summary>
+        public RibbonQuickAccessToolbarLocation ToolbarLocation
+        {
+            get { return GetEnum("ToolbarLocation", RibbonQuickAccessToolbarLocation.Default); }
+            set { SetValue("ToolbarLocation", value.ToString()); }
+        }
+
+        /// <summary>
         /// The look and feel (skin) of the main window; empty for the default one.
         /// </summary>
         public string ThemeName
@@ -297,7 +306,8 @@ namespace Galtarix.Eclipse.EclipseTools
         /// </summary>
         public void SaveSettings()
         {
-            XmlDocument document = new XmlDocument();
+            // Kept as written, so that an empty value is not indented into white space.
+            XmlDocument document = new XmlDocument { PreserveWhitespace = true };
             XmlElement root = document.CreateElement(RootElement);
             document.AppendChild(root);
             lock (_valuesLock)

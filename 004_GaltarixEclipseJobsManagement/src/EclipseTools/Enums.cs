@@ -48,4 +48,22 @@ namespace Galtarix.Eclipse.EclipseTools
         E13B,
         CMC7
     }
+
+    /// <summary>
+    /// The states the main window keeps of its panels in each working mode.
+    /// </summary>
+    public enum EclipseWorkingModeStateID
+    {
+        VisibleState
+    }
+
+    /// <summary>
+    /// The role the user works in; OBSOLETE_VALUE stands for none.
+    /// </summary>
+    public enum RoleType
+    {
+        OBSOLETE_VALUE, Administrator, ScanOperator, IndexOperator, QAOperator, Viewer, Index, KTM, EclipseExport,
+        ExportScanningStation, NewBatch_Verification, NewBatch_QCVerification, EXPORT_MANAGER_RESOURCE_MANAGER,
+        EXPORT_MANAGER_TASKS_ROUTING_BY_FILTER
+    }
 }

@@ -28,6 +28,17 @@ namespace Galtarix.Eclipse.Toolkit
             }
         }
 
+        /// <summary>
+        /// Lets the licence manager go when the application ends.
+        /// </summary>
+        public static void TerminateToolkit()
+        {
+            lock (s_Lock)
+            {
+                s_LicenseManager = null;
+            }
+        }
+
         public static bool UsingSoftwareLicense
         {
             get { return TheLicenseManager.HasSoftwareLicense; }

@@ -27,6 +27,14 @@ namespace Galtarix.Eclipse.Toolkit
         }
 
         /// <summary>
+        /// How the program is installed: the storage mode it runs in, in capitals (STANDALONE).
+        /// </summary>
+        public static string GetInstallationType()
+        {
+            return Galtarix.Eclipse.EclipseStorage.Storage.AppMode.ToString().ToUpperInvariant();
+        }
+
+        /// <summary>
         /// The colour modes an image in the given mode can be output in: colour gives all three,
         /// grayscale gives grayscale and black and white, black and white only itself.
         /// </summary>

@@ -31,4 +31,22 @@ namespace Galtarix.Eclipse.Tools
 
         public EclipseImageViewerID SelectedImageViewer { get; set; }
     }
+
+    /// <summary>
+    /// The main window's panels in a working mode: the indexing (key from image) panel's width.
+    /// </summary>
+    public class EclipseWorkingModeState
+    {
+        public EclipseWorkingModeState()
+        {
+            IndexingPanelState = new EclipsePanelState();
+        }
+
+        public EclipsePanelState IndexingPanelState { get; private set; }
+    }
+
+    public class EclipsePanelState
+    {
+        public int Width { get; set; }
+    }
 }

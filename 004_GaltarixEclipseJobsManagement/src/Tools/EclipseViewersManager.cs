@@ -39,7 +39,19 @@ namespace Galtarix.Eclipse.Tools
 
         private EclipseViewersManager()
         {
+            WorkingModesList = new Dictionary<EclipseWorkingMode, Dictionary<EclipseWorkingModeStateID, EclipseWorkingModeState>>();
+            foreach (EclipseWorkingMode mode in Enum.GetValues(typeof(EclipseWorkingMode)))
+            {
+                WorkingModesList[mode] = new Dictionary<EclipseWorkingModeStateID, EclipseWorkingModeState>();
+                foreach (EclipseWorkingModeStateID stateID in Enum.GetValues(typeof(EclipseWorkingModeStateID)))
+                    WorkingModesList[mode][stateID] = new EclipseWorkingModeState();
+            }
         }
+
+        /// <summary>
+        /// The main window's panels in each working mode, as it left them.
+        /// </summary>
+        public Dictionary<EclipseWorkingMode, Dictionary<EclipseWorkingModeStateID, EclipseWorkingModeState>> WorkingModesList { get; private set; }
 
         /// <summary>
         /// Raised after SetCurrentWorkingMode, SetCurrentRibbonTab or SetCurrentImageViewer.

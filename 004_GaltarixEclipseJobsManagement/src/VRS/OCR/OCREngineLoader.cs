@@ -56,6 +56,18 @@ namespace Galtarix.VRS.UI.Common.OCR
         }
 
         /// <summary>
+        /// Lets the engine go when the application ends; the next GetOCREngine loads it again.
+        /// </summary>
+        public void Unload()
+        {
+            lock (s_Lock)
+            {
+                m_Engine = null;
+                m_Languages = null;
+            }
+        }
+
+        /// <summary>
         /// Finds an installed language by the engine's name for it ("eng") or by its display name
         /// ("English"), ignoring case; null when none matches.
         /// </summary>

@@ -1,6 +1,9 @@
 using System;
 using System.Windows.Forms;
 
+using DevExpress.Utils;
+using DevExpress.XtraBars;
+
 using Galtarix.Eclipse.EclipseTools;
 
 namespace Galtarix.VRS.UI.Common.Tools
@@ -77,6 +80,48 @@ namespace Galtarix.VRS.UI.Common.Tools
         {
             MainForm = null;
             _ribbonForm = null;
+        }
+
+        /// <summary>
+        /// Sets a part of the item's supertip, whose first line is its Content and second its
+        /// Tail; STP_Normal replaces both by the text. Nothing happens without an item.
+        /// </summary>
+        public static void SetSupertip(BarItem barItem, SupertipType type, string text)
+        {
+            if (barItem == null)
+                return;
+            string content, tail;
+            GetSupertip(barItem, SupertipType.Content, out content);
+            GetSupertip(barItem, SupertipType.Tail, out tail);
+            if (type == SupertipType.Tail)
+                tail = text;
+            else
+                content = text;
+            if (type == SupertipType.STP_Normal)
+                tail = null;
+
+            SuperToolTip superTip = new SuperToolTip();
+            superTip.Items.Add(new ToolTipItem { Text = content ?? string.Empty });
+            if (!string.IsNullOrEmpty(tail))
+                superTip.Items.Add(new ToolTipItem { Text = tail });
+            barItem.SuperTip = superTip;
+        }
+
+        /// <summary>
+        /// A part of the item's supertip, empty when it has none.
+        /// </summary>
+        public static void GetSupertip(BarItem barItem, SupertipType type, out string text)
+        {
+            text = string.Empty;
+            if (barItem == null || barItem.SuperTip == null)
+                return;
+            var items = barItem.SuperTip.Items;
+            if (type == SupertipType.STP_Normal)
+                text = string.Join(Environment.NewLine, items.ConvertAll(item => item.Text).ToArray());
+            else if (type == SupertipType.Content && items.Count > 0)
+                text = items[0].Text;
+            else if (type == SupertipType.Tail && items.Count > 1)
+                text = items[1].Text;
         }
     }
 }

@@ -11,4 +11,15 @@ namespace Galtarix.VRS.UI.Common.Tools
         Info,
         Public
     }
+
+    /// <summary>
+    /// The parts of a ribbon item's supertip: Content is its text, Tail a line below it, and
+    /// STP_Normal the text as a whole (Content, then Tail).
+    /// </summary>
+    public enum SupertipType
+    {
+        STP_Normal,
+        Content,
+        Tail
+    }
 }

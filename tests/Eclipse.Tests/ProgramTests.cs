@@ -1,0 +1,122 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using Galtarix.Eclipse.EclipseTools;
+using Xunit;
+
+namespace Eclipse.Tests
+{
+    /// <summary>
+    /// The program started as a user starts it (mono Galtarix.Eclipse.MainForm.exe with switches),
+    /// on the tests' jobs and settings, seen and closed through its window.
+    /// </summary>
+    public class ProgramTests
+    {
+        static ProgramTests()
+        {
+            foreach (string job in new[] { "Alpha", "Beta", "Gamma" })
+            {
+                if (!Eclipse.Jobs.JobExists(job))
+                    Eclipse.Jobs.NewJob(job);
+            }
+            Eclipse.Jobs.CloseJob();
+        }
+
+        [Fact]
+        public void JobSwitchOpensTheJobAndTheNextStartOpensItFromTheSettings()
+        {
+            using (var program = Start("/job=beta"))
+            {
+                WaitForWindow(program, "Eclipse - Beta");
+                Close(program);
+            }
+            Assert.Contains("<Setting Name=\"LastJobUsed\">Beta</Setting>", File.ReadAllText(SettingsFile));
+
+            using (var program = Start())
+            {
+                WaitForWindow(program, "Eclipse - Beta");
+                Close(program);
+            }
+            Assert.Contains("All managers exited successfully", File.ReadAllText(Path.Combine(AppSettingsManager.DefaultAppDataPath, "Eclipse.log")));
+        }
+
+        [Fact]
+        public void DuplicateJobSwitchIsRefusedAndTheLastJobOpens()
+        {
+            AppSettingsManager.GetInstance().LastJobUsed = "Gamma";
+            AppSettingsManager.GetInstance().SaveSettings();
+
+            using (var program = Start("/job=alpha", "/job=beta"))
+            {
+                Press(WaitForWindow(program, "Galtarix Eclipse"), "Return");
+                WaitForWindow(program, "Eclipse - Gamma");
+                Close(program);
+            }
+        }
+
+        private static string SettingsFile
+        {
+            get { return Path.Combine(AppSettingsManager.DefaultAppDataPath, "Settings.xml"); }
+        }
+
+        private static Process Start(params string[] args)
+        {
+            var start = new ProcessStartInfo("mono", "Galtarix.Eclipse.MainForm.exe " + string.Join(" ", args))
+            {
+                WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory,
+                UseShellExecute = false
+            };
+            return Process.Start(start);
+        }
+
+        /// <summary>
+        /// Waits until a window of the program has the title, and gives the window.
+        /// </summary>
+        private static string WaitForWindow(Process program, string title)
+        {
+            for (int i = 0; i < 120; i++)
+            {
+                string window = Xdotool("search --onlyvisible --name \"^" + title + "$\"").Trim();
+                if (window.Length > 0)
+                    return window.Split('\n')[0];
+                Assert.False(program.HasExited, "The program ended before its window showed " + title);
+                Thread.Sleep(500);
+            }
+            program.Kill();
+            Assert.Fail("No window showed " + title);
+            return null;
+        }
+
+        private static void Press(string window, string keys)
+        {
+            Xdotool("windowfocus --sync " + window);
+            Xdotool("key " + keys);
+        }
+
+        /// <summary>
+        /// Closes the program with its exit key (Ctrl+F4) and waits until it has ended.
+        /// </summary>
+        private static void Close(Process program)
+        {
+            Press(Xdotool("search --onlyvisible --name \"^Eclipse\"").Trim().Split('\n')[0], "ctrl+F4");
+            if (!program.WaitForExit(60000))
+            {
+                program.Kill();
+                Assert.Fail("The program did not end");
+            }
+            Assert.Equal(0, program.ExitCode);
+        }
+
+        private static string Xdotool(string arguments)
+        {
+            var start = new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false, RedirectStandardOutput = true };
+            using (var xdotool = Process.Start(start))
+            {
+                string output = xdotool.StandardOutput.ReadToEnd();
+                xdotool.WaitForExit();
+                return output;
+            }
+        }
+    }
+}
