@@ -7,18 +7,26 @@ using DevExpress.XtraBars;
 using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.GeneralUI;
 using Galtarix.Eclipse.JobsManagement;
+using Galtarix.Eclipse.Tools;
 using Galtarix.VRS.UI.Common.Tools;
 
 namespace Galtarix.Eclipse.EclipseTools
 {
     /// <summary>
-    /// Joins the ribbon's items to the commands that carry them out: a click on an item runs
-    /// the jobs manager's method for its ID. Opens the new-job and open-job dialogs.
+    /// Joins the ribbon's items to the commands that carry them out: a click on an item (or its
+    /// shortcut key) runs the jobs manager's method for its ID, and the items are enabled as the
+    /// open job, batch, document and page allow. Each area of commands is added by a part of its
+    /// own (RibbonBarManager.*.cs). Opens the new-job and open-job dialogs.
     /// </summary>
-    public class RibbonBarManager
+    public partial class RibbonBarManager
     {
         private readonly IRibbonForm _ribbonForm;
         private readonly Dictionary<BarItem, EclipseRibbonItemID> _itemIDs = new Dictionary<BarItem, EclipseRibbonItemID>();
+        private readonly Dictionary<EclipseRibbonItemID, Action> _commands = new Dictionary<EclipseRibbonItemID, Action>();
+        private readonly Dictionary<EclipseRibbonItemID, Func<bool>> _enabled = new Dictionary<EclipseRibbonItemID, Func<bool>>();
+        private readonly Dictionary<EclipseKeysAction, EclipseRibbonItemID> _keys = new Dictionary<EclipseKeysAction, EclipseRibbonItemID>();
+        private readonly List<Action> _updates = new List<Action>();
+        private bool _updatePending;
 
         public RibbonBarManager(IRibbonForm ribbonForm)
         {
@@ -32,7 +40,41 @@ namespace Galtarix.Eclipse.EclipseTools
                     barItem.ItemClick += BarItem_ItemClick;
                 }
             }
+
+            Add(EclipseRibbonItemID.barButtonItemNewJob, NewJobDialog);
+            Add(EclipseRibbonItemID.barButtonItemOpenJob, OpenJobDialog);
+            Add(EclipseRibbonItemID.barButtonItemCloseJob, () => JobsManager.CloseJob(), () => JobsManager.CurrentJob != null);
+            Add(EclipseRibbonItemID.barButtonItemApplicationMenuExit, () => EclipseToolsManager.GetInstance().TerminateApplication());
+            AddKey(EclipseKeysAction.AS_Main_Release_FileOpen, EclipseRibbonItemID.barButtonItemOpenJob);
+            AddKey(EclipseKeysAction.AS_Main_Release_FileExit, EclipseRibbonItemID.barButtonItemApplicationMenuExit);
+            AddJobCommands();
+            AddPageCommands();
+            AddIndexCommands();
+            AddExportCommands();
+
+            FollowJobsManager(true);
+            UpdateUI();
         }
+
+        /// <summary>
+        /// The jobs, batches and batches list commands (RibbonBarManager.Jobs.cs).
+        /// </summary>
+        partial void AddJobCommands();
+
+        /// <summary>
+        /// The pages in, documents, pages, clipboard and undo commands (RibbonBarManager.Pages.cs).
+        /// </summary>
+        partial void AddPageCommands();
+
+        /// <summary>
+        /// The index setup and index values commands (RibbonBarManager.Index.cs).
+        /// </summary>
+        partial void AddIndexCommands();
+
+        /// <summary>
+        /// The zonal OCR, barcodes, validation scripts and export commands (RibbonBarManager.Export.cs).
+        /// </summary>
+        partial void AddExportCommands();
 
         private IWin32Window Owner
         {
@@ -42,6 +84,32 @@ namespace Galtarix.Eclipse.EclipseTools
         private static JobsManager JobsManager
         {
             get { return JobsManager.GetInstance(); }
+        }
+
+        /// <summary>
+        /// Joins an item to its command; enabled tells when the item may be used (always when null).
+        /// </summary>
+        private void Add(EclipseRibbonItemID ribbonItemID, Action command, Func<bool> enabled = null)
+        {
+            _commands[ribbonItemID] = command;
+            if (enabled != null)
+                _enabled[ribbonItemID] = enabled;
+        }
+
+        /// <summary>
+        /// A shortcut key runs the command of the item, when the item may be used.
+        /// </summary>
+        private void AddKey(EclipseKeysAction action, EclipseRibbonItemID ribbonItemID)
+        {
+            _keys[action] = ribbonItemID;
+        }
+
+        /// <summary>
+        /// Something more to bring up to date in the window after each change (texts, checks).
+        /// </summary>
+        private void AddUpdate(Action update)
+        {
+            _updates.Add(update);
         }
 
         public void NewJobDialog()
@@ -55,7 +123,6 @@ namespace Galtarix.Eclipse.EclipseTools
             using (OpenJobDialog dialog = new OpenJobDialog())
                 dialog.ShowDialog(Owner);
         }
-
         /// <summary>
         /// Whether the item's tooltip comes from the scanner toolkit: the toolkit has none.
         /// </summary>
@@ -91,65 +158,136 @@ namespace Galtarix.Eclipse.EclipseTools
 
         public void Exit()
         {
+            FollowJobsManager(false);
             foreach (BarItem barItem in _itemIDs.Keys)
                 barItem.ItemClick -= BarItem_ItemClick;
             _itemIDs.Clear();
         }
 
-        private void BarItem_ItemClick(object sender, ItemClickEventArgs e)
+        /// <summary>
+        /// Whether the item's command may be used now.
+        /// </summary>
+        public bool IsEnabled(EclipseRibbonItemID ribbonItemID)
         {
-            EclipseRibbonItemID ribbonItemID;
-            if (!_itemIDs.TryGetValue(e.Item, out ribbonItemID))
+            Func<bool> enabled;
+            return _commands.ContainsKey(ribbonItemID) && (!_enabled.TryGetValue(ribbonItemID, out enabled) || enabled());
+        }
+
+        /// <summary>
+        /// Carries out the command of an item, when it may be used; an ID whose work no part of the
+        /// application does is left alone. A refusal of the jobs manager is shown.
+        /// </summary>
+        public void Execute(EclipseRibbonItemID ribbonItemID)
+        {
+            if (!IsEnabled(ribbonItemID))
                 return;
             try
             {
-                Execute(ribbonItemID);
+                _commands[ribbonItemID]();
             }
             catch (EclipseCommonException ex)
             {
                 EclipseMessageBox.ShowMessage(ex.Message);
             }
+            UpdateUI();
         }
 
         /// <summary>
-        /// Carries out the command of a shortcut key; false when no command is joined to it.
+        /// Carries out the command of a shortcut key; false when no command may be used by it.
         /// </summary>
         public bool Execute(EclipseKeysAction action)
         {
-            switch (action)
-            {
-                case EclipseKeysAction.AS_Main_Release_FileOpen:
-                    OpenJobDialog();
-                    return true;
-                case EclipseKeysAction.AS_Main_Release_FileExit:
-                    EclipseToolsManager.GetInstance().TerminateApplication();
-                    return true;
-                default:
-                    return false;
-            }
+            EclipseRibbonItemID ribbonItemID;
+            if (!_keys.TryGetValue(action, out ribbonItemID) || !IsEnabled(ribbonItemID))
+                return false;
+            Execute(ribbonItemID);
+            return true;
         }
 
         /// <summary>
-        /// Carries out the command of an item; an ID whose work no part of the application does
-        /// is left alone.
+        /// Enables each item as its command allows, and shows the job, the batch's documents and
+        /// images; on the window's thread, once for a burst of changes.
         /// </summary>
-        public void Execute(EclipseRibbonItemID ribbonItemID)
+        public void UpdateUI()
         {
-            switch (ribbonItemID)
+            Control form = _ribbonForm as Control;
+            if (form != null && form.InvokeRequired)
             {
-                case EclipseRibbonItemID.barButtonItemNewJob:
-                    NewJobDialog();
-                    break;
-                case EclipseRibbonItemID.barButtonItemOpenJob:
-                    OpenJobDialog();
-                    break;
-                case EclipseRibbonItemID.barButtonItemCloseJob:
-                    JobsManager.CloseJob();
-                    break;
-                case EclipseRibbonItemID.barButtonItemApplicationMenuExit:
-                    EclipseToolsManager.GetInstance().TerminateApplication();
-                    break;
+                if (!_updatePending && form.IsHandleCreated)
+                {
+                    _updatePending = true;
+                    form.BeginInvoke(new MethodInvoker(UpdateUI));
+                }
+                return;
             }
+            _updatePending = false;
+
+            foreach (KeyValuePair<EclipseRibbonItemID, Func<bool>> enabled in _enabled)
+                _ribbonForm.SetEnable(enabled.Key, enabled.Value());
+            DiskJob job = JobsManager.CurrentJob;
+            DiskBatch batch = JobsManager.CurrentBatch;
+            _ribbonForm.SetValue(EclipseRibbonItemID.barEditItemCurrentJob, job == null ? string.Empty : job.Name);
+            _ribbonForm.SetText(EclipseRibbonItemID.barStaticItemDocumentCount, "Documents: " + (batch == null ? 0 : batch.DocumentCount));
+            _ribbonForm.SetText(EclipseRibbonItemID.barStaticItemTotalImageCount, "Images: " + (batch == null ? 0 : batch.PageCount));
+            foreach (Action update in _updates)
+                update();
+        }
+
+        private void FollowJobsManager(bool follow)
+        {
+            JobsManager jobsManager = JobsManager;
+            if (follow)
+            {
+                jobsManager.CurrentJobChanged += JobsManager_Changed;
+                jobsManager.CurrentBatchChanged += JobsManager_Changed;
+                jobsManager.CurrentPageChanged += JobsManager_Changed;
+                jobsManager.JobsListChanged += JobsManager_Changed;
+                jobsManager.BatchesListChanged += JobsManager_Changed;
+                jobsManager.CurrentDocumentChanged += JobsManager_Changed;
+                jobsManager.DocumentsCreated += JobsManager_Changed;
+                jobsManager.DocumentsDeleted += JobsManager_Changed;
+                jobsManager.DocumentsChanged += JobsManager_Changed;
+                jobsManager.DocumentsSelected += JobsManager_Changed;
+                jobsManager.DocumentsUnselected += JobsManager_Changed;
+                jobsManager.PageCreated += JobsManager_Changed;
+                jobsManager.PagesChanged += JobsManager_Changed;
+                jobsManager.PagesDeleted += JobsManager_Changed;
+                jobsManager.PagesSelected += JobsManager_Changed;
+                jobsManager.PagesUnselected += JobsManager_Changed;
+                UndoRedoManager.GetInstance().Changed += JobsManager_Changed;
+            }
+            else
+            {
+                jobsManager.CurrentJobChanged -= JobsManager_Changed;
+                jobsManager.CurrentBatchChanged -= JobsManager_Changed;
+                jobsManager.CurrentPageChanged -= JobsManager_Changed;
+                jobsManager.JobsListChanged -= JobsManager_Changed;
+                jobsManager.BatchesListChanged -= JobsManager_Changed;
+                jobsManager.CurrentDocumentChanged -= JobsManager_Changed;
+                jobsManager.DocumentsCreated -= JobsManager_Changed;
+                jobsManager.DocumentsDeleted -= JobsManager_Changed;
+                jobsManager.DocumentsChanged -= JobsManager_Changed;
+                jobsManager.DocumentsSelected -= JobsManager_Changed;
+                jobsManager.DocumentsUnselected -= JobsManager_Changed;
+                jobsManager.PageCreated -= JobsManager_Changed;
+                jobsManager.PagesChanged -= JobsManager_Changed;
+                jobsManager.PagesDeleted -= JobsManager_Changed;
+                jobsManager.PagesSelected -= JobsManager_Changed;
+                jobsManager.PagesUnselected -= JobsManager_Changed;
+                UndoRedoManager.GetInstance().Changed -= JobsManager_Changed;
+            }
+        }
+
+        private void JobsManager_Changed(object sender, EventArgs e)
+        {
+            UpdateUI();
+        }
+
+        private void BarItem_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            EclipseRibbonItemID ribbonItemID;
+            if (_itemIDs.TryGetValue(e.Item, out ribbonItemID))
+                Execute(ribbonItemID);
         }
     }
 }
