@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.DataContract;
@@ -348,8 +349,15 @@ namespace Galtarix.Eclipse.JobsManagement
         {
             if (!File.Exists(file))
                 return null;
-            using (Stream stream = File.OpenRead(file))
-                return (BatchContent)new BinaryFormatter().Deserialize(stream);
+            try
+            {
+                using (Stream stream = File.OpenRead(file))
+                    return (BatchContent)new BinaryFormatter().Deserialize(stream);
+            }
+            catch (SerializationException)
+            {
+                throw ExceptionFactory.CreateException(StorageException.InvalidBatchDef);
+            }
         }
 
         /// <summary>

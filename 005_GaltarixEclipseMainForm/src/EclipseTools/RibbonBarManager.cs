@@ -221,6 +221,9 @@ namespace Galtarix.Eclipse.EclipseTools
                 return;
             }
             _updatePending = false;
+            // After Exit the items are let go and the managers ended: there is nothing to show.
+            if (_itemIDs.Count == 0)
+                return;
 
             foreach (KeyValuePair<EclipseRibbonItemID, Func<bool>> enabled in _enabled)
                 _ribbonForm.SetEnable(enabled.Key, enabled.Value());
