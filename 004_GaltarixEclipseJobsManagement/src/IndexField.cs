@@ -21,7 +21,6 @@ namespace Galtarix.Eclipse.JobsManagement
     public class IndexField : IIndexField, Galtarix.EclipseModule.IndexField
     {
         private readonly IndexFieldInfo _info;
-        private DataSourceObject _dataSource;
         private ReadOnlyCollection<string> _availableValues;
         private List<string> _elementMask;
 
@@ -98,7 +97,7 @@ namespace Galtarix.Eclipse.JobsManagement
 
         public bool IsDBLookup { get { return FieldType == IndexFieldInfo.Type.DbLookup; } }
 
-        public DataSourceObject DataSource { get { return _dataSource; } set { _dataSource = value; } }
+        public DataSourceObject DataSource { get { return _info.DataSource; } set { _info.DataSource = value; } }
 
         /// <summary>
         /// Values of the database row last looked up for the field, by column name.

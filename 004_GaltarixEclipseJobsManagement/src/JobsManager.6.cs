@@ -713,6 +713,8 @@ namespace Galtarix.Eclipse.JobsManagement
                 }
             }
 
+            if (indexField.FieldType == IndexFieldInfo.Type.ODBC)
+                ForceUpdateOdbc(indexField.DataSource, value);
             CurrentDocument.SetIndexValue(guid, value, nConfidence, validate, true);
             
             // get new value index value after change

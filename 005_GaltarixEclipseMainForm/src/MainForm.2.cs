@@ -86,6 +86,11 @@ namespace Galtarix.Eclipse.MainForm
             case EclipseRibbonItemID.barButtonItemDeleteScanProfile: barItem = expressScanProfileToolbar.GetBarItem(EclipseRibbonItemID.barButtonItemDeleteScanProfile); break;
             // Passed to the scan-profile toolbar like the case above.
             case EclipseRibbonItemID.barButtonItemTemplateToScanProfile: barItem = expressScanProfileToolbar.GetBarItem(EclipseRibbonItemID.barButtonItemTemplateToScanProfile); break;
+            case EclipseRibbonItemID.barButtonItemKFIFirstDocument: barItem = expressScanProfileToolbar.GetBarItem(EclipseRibbonItemID.barButtonItemKFIFirstDocument); break;
+            case EclipseRibbonItemID.barButtonItemKFIPreviousDocument: barItem = expressScanProfileToolbar.GetBarItem(EclipseRibbonItemID.barButtonItemKFIPreviousDocument); break;
+            case EclipseRibbonItemID.barButtonItemKFINextDocument: barItem = expressScanProfileToolbar.GetBarItem(EclipseRibbonItemID.barButtonItemKFINextDocument); break;
+            case EclipseRibbonItemID.barButtonItemKFILastDocument: barItem = expressScanProfileToolbar.GetBarItem(EclipseRibbonItemID.barButtonItemKFILastDocument); break;
+            case EclipseRibbonItemID.barButtonItemKFINextIncompleteIndexField: barItem = expressScanProfileToolbar.GetBarItem(EclipseRibbonItemID.barButtonItemKFINextIncompleteIndexField); break;
             case EclipseRibbonItemID.barButtonItemDocumentEditingDeleteDocument: barItem = barButtonItemDocumentEditingDeleteDocument; break;
             case EclipseRibbonItemID.barButtonItemDocumentEditingDeleteEndOfDocument: barItem = barButtonItemDocumentEditingDeleteEndOfDocument; break;
             case EclipseRibbonItemID.barButtonItemDocumentEditingMergeWithPreviousDocument: barItem = barButtonItemDocumentEditingMergeWithPreviousDocument; break;

@@ -128,7 +128,7 @@ namespace Galtarix.Eclipse.MainForm {
 			HelpManager = new HelpManager();
 			PerformanceManager = new PerformanceManager();
 			StatusBarManager = new StatusBarManager();
-			KeyFromImageManager = new KeyFromImageManager();
+			KeyFromImageManager = new KeyFromImageManager(this);
 			BatchesListManager = new BatchesListManager(this);
 			RecentJobsManager = new RecentJobsManager(this);
 			RibbonBarManager = new RibbonBarManager(this);

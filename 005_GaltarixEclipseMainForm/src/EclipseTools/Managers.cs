@@ -3,16 +3,6 @@ namespace Galtarix.Eclipse.EclipseTools
     // The main window's managers that it only ends: none of them holds anything to let go.
 
     /// <summary>
-    /// The index fields panel (keys from image).
-    /// </summary>
-    public class KeyFromImageManager
-    {
-        public void Exit()
-        {
-        }
-    }
-
-    /// <summary>
     /// The status bar.
     /// </summary>
     public class StatusBarManager

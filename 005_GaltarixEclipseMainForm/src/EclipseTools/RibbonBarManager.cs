@@ -254,6 +254,9 @@ namespace Galtarix.Eclipse.EclipseTools
                 jobsManager.PagesDeleted += JobsManager_Changed;
                 jobsManager.PagesSelected += JobsManager_Changed;
                 jobsManager.PagesUnselected += JobsManager_Changed;
+                jobsManager.IndexFieldsListChanged += JobsManager_Changed;
+                jobsManager.CurrentIndexFieldChanged += JobsManager_Changed;
+                jobsManager.CurrentIndexFieldSettingsChanged += JobsManager_Changed;
                 UndoRedoManager.GetInstance().Changed += JobsManager_Changed;
             }
             else
@@ -274,6 +277,9 @@ namespace Galtarix.Eclipse.EclipseTools
                 jobsManager.PagesDeleted -= JobsManager_Changed;
                 jobsManager.PagesSelected -= JobsManager_Changed;
                 jobsManager.PagesUnselected -= JobsManager_Changed;
+                jobsManager.IndexFieldsListChanged -= JobsManager_Changed;
+                jobsManager.CurrentIndexFieldChanged -= JobsManager_Changed;
+                jobsManager.CurrentIndexFieldSettingsChanged -= JobsManager_Changed;
                 UndoRedoManager.GetInstance().Changed -= JobsManager_Changed;
             }
         }

@@ -48,6 +48,11 @@ namespace Galtarix.Eclipse.EclipseStorage.Metadata
 
         public LoadTableType LoadType { get; set; }
 
+        /// <summary>
+        /// Where a lookup field's values are looked up.
+        /// </summary>
+        public DataSourceObject DataSource { get; set; }
+
         public bool RequiredUpdateOCR { get; set; }
 
         public OCRZoneInfo ZoneInfo { get; set; } = new OCRZoneInfo(Guid.Empty, Rectangle.Empty, false);

@@ -22,14 +22,25 @@ namespace Galtarix.VRS.UI.Common.DatabaseLookup.Utils
         }
 
         /// <summary>
-        /// Reads from the source the rows of the active table whose index column equals the
-        /// value; null when the source names no table or index column.
+        /// The rows of the active table whose index column equals the value: from the rows loaded
+        /// (a Local table), else read from the source; null when the source names no table or
+        /// index column.
         /// </summary>
         public static DataTable GetExistedFieldDataTable(string value, DataSourceObject dataSource)
         {
             if (dataSource == null || dataSource.ActiveTable == null || string.IsNullOrEmpty(dataSource.ActiveTable.IndexField))
             {
                 return null;
+            }
+            if (!DataSourceIsEmpty(dataSource))
+            {
+                DataTable rows = dataSource.ActiveTable.Data.Clone();
+                int index = dataSource.ActiveTable.FindItemExaclty(value);
+                if (index >= 0)
+                {
+                    rows.ImportRow(dataSource.ActiveTable.Data.Rows[index]);
+                }
+                return rows;
             }
             return DataObjectController.Instance().SelectRows(dataSource, dataSource.ActiveTable.IndexField, value);
         }
