@@ -202,7 +202,8 @@ namespace Galtarix.Eclipse.JobsManagement
         }
 
         /// <summary>
-        /// Reads the documents and takes the batch for this user.
+        /// Reads the documents and takes the batch for this user; the jobs manager is told it is
+        /// loaded.
         /// </summary>
         internal void Open(string userName, bool cleanup, bool isGrayscaleColor)
         {
@@ -218,6 +219,7 @@ namespace Galtarix.Eclipse.JobsManagement
             _header.Workstation = Environment.MachineName;
             IsOpened = true;
             WriteHeader();
+            JobsManager.GetInstance().OnBatchLoaded();
         }
 
         /// <summary>

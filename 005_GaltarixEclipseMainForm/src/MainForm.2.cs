@@ -368,6 +368,11 @@ namespace Galtarix.Eclipse.MainForm
             case EclipseRibbonItemID.barButtonItemLassoMode:         barItem = barButtonItemLassoMode; break;
             case EclipseRibbonItemID.barButtonItemViewModeDrawZone:  barItem = barButtonItemViewModeDrawZone; break;
             case EclipseRibbonItemID.barButtonItemKFIRemoveZone:     barItem = barButtonItemKFIRemoveZone; break;
+            // The document navigation items of the indexing mode are on the toolbar too.
+            case EclipseRibbonItemID.barButtonItemKFIFirstDocument:  barItem = expressScanProfileToolbar.GetBarItem(EclipseRibbonItemID.barButtonItemKFIFirstDocument); break;
+            case EclipseRibbonItemID.barButtonItemKFIPreviousDocument: barItem = expressScanProfileToolbar.GetBarItem(EclipseRibbonItemID.barButtonItemKFIPreviousDocument); break;
+            case EclipseRibbonItemID.barButtonItemKFINextDocument:   barItem = expressScanProfileToolbar.GetBarItem(EclipseRibbonItemID.barButtonItemKFINextDocument); break;
+            case EclipseRibbonItemID.barButtonItemKFILastDocument:   barItem = expressScanProfileToolbar.GetBarItem(EclipseRibbonItemID.barButtonItemKFILastDocument); break;
             case EclipseRibbonItemID.barButtonItemTemplateMode:      barItem = barButtonItemTemplateMode; break;
             case EclipseRibbonItemID.barButtonItemZonalOCRSetup:     barItem = barButtonItemZonalOCRSetup; break;
             // Known identifier with no item returned. It always yields null.

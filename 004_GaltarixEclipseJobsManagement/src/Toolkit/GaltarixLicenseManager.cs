@@ -13,6 +13,7 @@ namespace Galtarix.Eclipse.Toolkit
         /// <summary>
         /// Ties a page image to the licence level it was captured at.
         /// </summary>
+        [Serializable]
         public class ImageValidator
         {
             public ImageValidator(ImageInfo image, EclipseLicenseLevel licenseLevel)

@@ -3,6 +3,7 @@ namespace Galtarix.Eclipse.Toolkit
     /// <summary>
     /// An image file that a licence check is made for.
     /// </summary>
+    [System.Serializable]
     public class ImageInfo
     {
         public ImageInfo(string filename)

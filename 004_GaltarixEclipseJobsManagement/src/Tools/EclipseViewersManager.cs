@@ -31,6 +31,10 @@ namespace Galtarix.Eclipse.Tools
         private ListView _thumbnailsView;
         private PictureBox _pageView;
         private bool _refreshPending;
+        private bool _selectionPending;
+        private bool _selectingRectangle;
+        private Point _dragStart;
+        private bool _dragging;
 
         public static EclipseViewersManager GetInstance()
         {
@@ -52,6 +56,32 @@ namespace Galtarix.Eclipse.Tools
         /// The main window's panels in each working mode, as it left them.
         /// </summary>
         public Dictionary<EclipseWorkingMode, Dictionary<EclipseWorkingModeStateID, EclipseWorkingModeState>> WorkingModesList { get; private set; }
+
+        /// <summary>
+        /// The menu of the thumbnails (null for none), set before the panels are handed over.
+        /// </summary>
+        public ContextMenuStrip ThumbnailsMenu { get; set; }
+
+        /// <summary>
+        /// While true, a drag on the page marks a rectangle of it (SelectedRectangle); setting it
+        /// clears the rectangle.
+        /// </summary>
+        public bool SelectingRectangle
+        {
+            get { return _selectingRectangle; }
+            set
+            {
+                _selectingRectangle = value;
+                SelectedRectangle = Rectangle.Empty;
+                if (_pageView != null)
+                    _pageView.Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// The rectangle marked on the page shown, in the pixels of its image; empty for none.
+        /// </summary>
+        public Rectangle SelectedRectangle { get; private set; }
 
         /// <summary>
         /// Raised after SetCurrentWorkingMode, SetCurrentRibbonTab or SetCurrentImageViewer.
@@ -199,7 +229,9 @@ namespace Galtarix.Eclipse.Tools
         /// <summary>
         /// Takes the main form's panels: the first is filled with the thumbnails of the current
         /// batch's pages, the second with the current page. From then on the viewers follow the
-        /// jobs manager's changes, and a click on a thumbnail makes its page current.
+        /// jobs manager's changes; the thumbnails selected are the pages selected, the one clicked
+        /// is current, and the keys move through the batch (Home, End, the arrows, Page Up and
+        /// Page Down for the documents, Ctrl+A to select all).
         /// </summary>
         public void SetViewerPanels(Control thumbnailsPanel, Control pagePanel)
         {
@@ -207,14 +239,20 @@ namespace Galtarix.Eclipse.Tools
             {
                 Dock = DockStyle.Fill,
                 View = View.LargeIcon,
-                MultiSelect = false,
+                MultiSelect = true,
                 HideSelection = false,
+                ContextMenuStrip = ThumbnailsMenu,
                 LargeImageList = new ImageList { ImageSize = new Size(96, 128), ColorDepth = ColorDepth.Depth24Bit }
             };
             _thumbnailsView.SelectedIndexChanged += ThumbnailsView_SelectedIndexChanged;
+            _thumbnailsView.KeyDown += ThumbnailsView_KeyDown;
             thumbnailsPanel.Controls.Add(_thumbnailsView);
 
             _pageView = new PictureBox { Dock = DockStyle.Fill, SizeMode = PictureBoxSizeMode.Zoom };
+            _pageView.MouseDown += PageView_MouseDown;
+            _pageView.MouseMove += PageView_MouseMove;
+            _pageView.MouseUp += (sender, e) => _dragging = false;
+            _pageView.Paint += PageView_Paint;
             pagePanel.Controls.Add(_pageView);
 
             FollowJobsManager(true);
@@ -247,6 +285,12 @@ namespace Galtarix.Eclipse.Tools
                 jobsManager.DocumentsDeleted += JobsManager_Changed;
                 jobsManager.DocumentsChanged += JobsManager_Changed;
                 jobsManager.ImageUpdated += JobsManager_Changed;
+                jobsManager.PagesSelected += JobsManager_Changed;
+                jobsManager.PagesUnselected += JobsManager_Changed;
+                jobsManager.PagesMarked += JobsManager_Changed;
+                jobsManager.DocumentsSelected += JobsManager_Changed;
+                jobsManager.DocumentsUnselected += JobsManager_Changed;
+                jobsManager.DocumentsMarked += JobsManager_Changed;
             }
             else
             {
@@ -259,6 +303,12 @@ namespace Galtarix.Eclipse.Tools
                 jobsManager.DocumentsDeleted -= JobsManager_Changed;
                 jobsManager.DocumentsChanged -= JobsManager_Changed;
                 jobsManager.ImageUpdated -= JobsManager_Changed;
+                jobsManager.PagesSelected -= JobsManager_Changed;
+                jobsManager.PagesUnselected -= JobsManager_Changed;
+                jobsManager.PagesMarked -= JobsManager_Changed;
+                jobsManager.DocumentsSelected -= JobsManager_Changed;
+                jobsManager.DocumentsUnselected -= JobsManager_Changed;
+                jobsManager.DocumentsMarked -= JobsManager_Changed;
             }
         }
 
@@ -320,9 +370,15 @@ namespace Galtarix.Eclipse.Tools
                         item.ImageIndex = thumbnail == null ? -1 : _thumbnailsView.LargeImageList.Images.Count - 1;
                         item.Tag = new int[] { document.Number, page.Number };
                         _thumbnailsView.Items.Add(item);
+                        // Selected pages (or documents) are shown selected, cut ones greyed and the
+                        // current one written in the highlight colour.
+                        item.Selected = page.Selected || document.Selected;
+                        if (page.Marked || document.Marked)
+                            item.ForeColor = SystemColors.GrayText;
                         if (object.ReferenceEquals(page, currentPage))
                         {
-                            item.Selected = true;
+                            item.ForeColor = SystemColors.Highlight;
+                            item.Focused = true;
                             item.EnsureVisible();
                         }
                     }
@@ -387,6 +443,46 @@ namespace Galtarix.Eclipse.Tools
             }
         }
 
+        /// <summary>
+        /// Where the page's image is drawn in the page view: zoomed to fit, in the middle.
+        /// </summary>
+        private RectangleF ImagePlace(Image image)
+        {
+            float scale = Math.Min((float)_pageView.Width / image.Width, (float)_pageView.Height / image.Height);
+            return new RectangleF((_pageView.Width - image.Width * scale) / 2, (_pageView.Height - image.Height * scale) / 2, image.Width * scale, image.Height * scale);
+        }
+
+        private void PageView_MouseDown(object sender, MouseEventArgs e)
+        {
+            _dragging = _selectingRectangle && e.Button == MouseButtons.Left && _pageView.Image != null;
+            _dragStart = e.Location;
+        }
+
+        private void PageView_MouseMove(object sender, MouseEventArgs e)
+        {
+            if (!_dragging)
+                return;
+            Image image = _pageView.Image;
+            RectangleF place = ImagePlace(image);
+            float scale = place.Width / image.Width;
+            Rectangle dragged = Rectangle.FromLTRB(
+                (int)((Math.Min(_dragStart.X, e.X) - place.X) / scale), (int)((Math.Min(_dragStart.Y, e.Y) - place.Y) / scale),
+                (int)((Math.Max(_dragStart.X, e.X) - place.X) / scale), (int)((Math.Max(_dragStart.Y, e.Y) - place.Y) / scale));
+            SelectedRectangle = Rectangle.Intersect(dragged, new Rectangle(Point.Empty, image.Size));
+            _pageView.Invalidate();
+        }
+
+        private void PageView_Paint(object sender, PaintEventArgs e)
+        {
+            Image image = _pageView.Image;
+            Rectangle rectangle = SelectedRectangle;
+            if (!_selectingRectangle || rectangle.IsEmpty || image == null)
+                return;
+            RectangleF place = ImagePlace(image);
+            float scale = place.Width / image.Width;
+            e.Graphics.DrawRectangle(Pens.Red, place.X + rectangle.X * scale, place.Y + rectangle.Y * scale, rectangle.Width * scale, rectangle.Height * scale);
+        }
+
         private static void DisposeImages(ImageList imageList)
         {
             List<Image> images = new List<Image>();
@@ -397,12 +493,76 @@ namespace Galtarix.Eclipse.Tools
                 image.Dispose();
         }
 
+        /// <summary>
+        /// The user's selection is handed to the jobs manager once the list is done with the
+        /// click, so that the redraw it brings does not come in the middle of it.
+        /// </summary>
         private void ThumbnailsView_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (_thumbnailsView.SelectedItems.Count == 0)
+            if (_selectionPending)
                 return;
-            int[] pageId = (int[])_thumbnailsView.SelectedItems[0].Tag;
-            JobsManager.GetInstance().SetCurrent(pageId[0], pageId[1]);
+            _selectionPending = true;
+            _thumbnailsView.BeginInvoke(new MethodInvoker(SelectThumbnails));
+        }
+
+        /// <summary>
+        /// The pages of the selected thumbnails become the selected pages, and the thumbnail with
+        /// the focus (else the first selected) the current page.
+        /// </summary>
+        private void SelectThumbnails()
+        {
+            _selectionPending = false;
+            if (_thumbnailsView == null || _thumbnailsView.SelectedItems.Count == 0)
+                return;
+            SortedList<int, List<int>> pages = new SortedList<int, List<int>>();
+            foreach (ListViewItem item in _thumbnailsView.SelectedItems)
+            {
+                int[] id = (int[])item.Tag;
+                if (!pages.ContainsKey(id[0]))
+                    pages.Add(id[0], new List<int>());
+                pages[id[0]].Add(id[1]);
+            }
+            ListViewItem current = _thumbnailsView.FocusedItem != null && _thumbnailsView.FocusedItem.Selected ? _thumbnailsView.FocusedItem : _thumbnailsView.SelectedItems[0];
+            int[] pageId = (int[])current.Tag;
+            JobsManager jobsManager = JobsManager.GetInstance();
+            jobsManager.UnselectPages(jobsManager.SelectedPages());
+            jobsManager.SelectPages(pages);
+            jobsManager.SetCurrent(pageId[0], pageId[1]);
+        }
+
+        private void ThumbnailsView_KeyDown(object sender, KeyEventArgs e)
+        {
+            JobsManager jobsManager = JobsManager.GetInstance();
+            e.Handled = true;
+            switch (e.KeyData)
+            {
+                case Keys.Home:
+                    jobsManager.MoveToTopOfBatch();
+                    break;
+                case Keys.End:
+                    jobsManager.MoveToBottomOfBatch();
+                    break;
+                case Keys.Left:
+                case Keys.Up:
+                    jobsManager.MoveToPrevPage();
+                    break;
+                case Keys.Right:
+                case Keys.Down:
+                    jobsManager.MoveToNextPage();
+                    break;
+                case Keys.PageUp:
+                    jobsManager.MoveToPrevDoc();
+                    break;
+                case Keys.PageDown:
+                    jobsManager.MoveToNextDoc();
+                    break;
+                case Keys.Control | Keys.A:
+                    jobsManager.SelectAll();
+                    break;
+                default:
+                    e.Handled = false;
+                    break;
+            }
         }
 
         private void JobsManager_Changed(object sender, EventArgs e)

@@ -206,11 +206,14 @@ namespace Galtarix.Eclipse.EclipseTools
 
         /// <summary>
         /// Enables each item as its command allows, and shows the job, the batch's documents and
-        /// images; on the window's thread, once for a burst of changes.
+        /// images; on the window's thread, once for a burst of changes, and no more once the
+        /// window is gone.
         /// </summary>
         public void UpdateUI()
         {
             Control form = _ribbonForm as Control;
+            if (form != null && form.IsDisposed)
+                return;
             if (form != null && form.InvokeRequired)
             {
                 if (!_updatePending && form.IsHandleCreated)

@@ -1,0 +1,370 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Galtarix.Eclipse.CommonException;
+using Galtarix.Eclipse.EclipseScanManagement;
+using Galtarix.Eclipse.EclipseTools;
+using Galtarix.Eclipse.JobsManagement;
+using Galtarix.Eclipse.Toolkit;
+using Galtarix.Eclipse.Toolkit.ScannerSetting;
+using Galtarix.Eclipse.Tools;
+using Xunit;
+
+namespace Eclipse.Tests
+{
+    /// <summary>
+    /// The pages in, documents, pages, clipboard and undo jobs, as the ribbon runs them, and what
+    /// storage holds after them. Pages are told by their sequence numbers, in the order they came.
+    /// </summary>
+    public class PagesTests
+    {
+        private static JobsManager Jobs { get { return Eclipse.Jobs; } }
+
+        [Fact]
+        public void ScannedRescannedAndImportedPagesAreKept()
+        {
+            NewJob("PagesIn", 0);
+            Scanner(2);
+            Jobs.Scan(ScanMode.Append);
+            Assert.Equal("1:1,2", Layout());
+            Jobs.SelectPages(Pages(1, 2));
+            Jobs.RescanInsert();
+            Assert.Equal("1:1,3,4,2", Layout());
+            Jobs.UnselectPages(Jobs.SelectedPages());
+            Jobs.SelectPages(Pages(1, 1));
+            Jobs.Rescan();
+            Assert.Equal("1:5,3,4,2", Layout());
+            Jobs.SetCurrentPage(1);
+            Paste(Eclipse.Images(1));
+            Assert.Equal("1:6,5,3,4,2", Reopen("PagesIn"));
+            CloseJob();
+        }
+
+        [Fact]
+        public void ABatchIsSavedEveryNumberOfScannedPagesTheSettingsSay()
+        {
+            AppSettingsManager settings = AppSettingsManager.GetInstance();
+            settings.AutoSaveBatchPerScanningPages = 3;
+            try
+            {
+                NewJob("PagesAutoSave", 0);
+                Scanner(1);
+                Jobs.Scan(ScanMode.Append);
+                // The pages are counted anew in each batch opened.
+                Jobs.NewBatch(true);
+                Scanner(2);
+                Jobs.Scan(ScanMode.Append);
+                Assert.Equal(0, Stored().PageCount);
+                Scanner(1);
+                Jobs.Scan(ScanMode.Append);
+                Assert.Equal(3, Stored().PageCount);
+                CloseJob();
+            }
+            finally
+            {
+                settings.AutoSaveBatchPerScanningPages = 25;
+            }
+        }
+
+        [Fact]
+        public void DocumentsAreSplitMergedInsertedDeletedAndSaved()
+        {
+            NewJob("PagesDocuments", 6);
+            Jobs.SelectPages(Pages(1, 3, 5));
+            Jobs.SplitFromSelectedPages();
+            Assert.Equal("1:1,2 2:3,4 3:5,6", Layout());
+            Jobs.SelectDocuments(new List<int> { 2, 3 });
+            Jobs.MergeSelectedDocuments();
+            Jobs.SetCurrentDocument(2);
+            Jobs.InsertDocumentBefore();
+            Jobs.NewDocument();
+            Assert.Equal("1:1,2 2: 3:3,4,5,6 4:", Layout());
+            Jobs.SelectDocuments(new List<int> { 2, 4 });
+            Jobs.DeleteSelectedDocuments();
+            Jobs.SetCurrentDocument(1);
+            Jobs.MergeWithNextDocument();
+            Jobs.SelectPages(Pages(1, 5));
+            Jobs.DeleteEndOfDocuments();
+            string file = Path.Combine(Eclipse.Instance.Folder, "PagesDocuments.tif");
+            Jobs.SaveCurrentDocumentAs(new TiffOutputConverter(), file);
+            Assert.Equal(4, Image.FromFile(file).GetFrameCount(System.Drawing.Imaging.FrameDimension.Page));
+            Assert.Equal("1:1,2,3,4", Reopen("PagesDocuments"));
+            CloseJob();
+        }
+
+        [Fact]
+        public void PagesAreMovedDeletedTurnedRecolouredCroppedSwappedAndSaved()
+        {
+            NewJob("PagesPages", 4);
+            Jobs.SelectPages(Pages(1, 2));
+            Jobs.MoveSelectedPagesTo(new PageID(1, 5));
+            Assert.Equal("1:1,3,4,2", Layout());
+            Jobs.DeleteSelectedPages();
+            Jobs.MoveToTopOfBatch();
+            Queued(() => Jobs.RotateSelectedPages(CorrectionsSettingsID.Rotate90));
+            Assert.Equal(new Size(160, 120), ImageSize(1));
+            Jobs.RotateCurrentPage(CorrectionsSettingsID.Rotate180);
+            Queued(Jobs.AutoRotateSelectedPages);
+            Queued(() => Jobs.SetOutputColorOfSelectedPages(ColorMode.Bw, true));
+            Jobs.Crop(Jobs.CurrentPage, new Rectangle(10, 20, 100, 50));
+            // Two pages saved as one file are a sheet of two sides to the duplex scanner.
+            string folder = Path.Combine(Eclipse.Instance.Folder, "PagesPages");
+            Directory.CreateDirectory(folder);
+            Jobs.MoveToNextPage();
+            Jobs.SelectPages(Pages(1, 3));
+            Jobs.SaveSelectedPagesAs(new TiffOutputConverter(), Path.Combine(folder, "sheet.tif"));
+            Jobs.SaveCurrentPageAs(new PdfOutputConverter(), Path.Combine(Eclipse.Instance.Folder, "PagesPages.pdf"));
+            Assert.True(File.Exists(Path.Combine(Eclipse.Instance.Folder, "PagesPages.pdf")));
+            EScanSettingsManager scanSettings = EclipseScanManager.GetInstance().EScanSettingsManager;
+            scanSettings.SetValue(ScanSettingsID.ScanElementsFolderPath, folder);
+            scanSettings.Sides.Value = Sides.Duplex;
+            Jobs.Scan(ScanMode.Append);
+            scanSettings.Sides.Value = Sides.Single;
+            Jobs.MoveToBottomOfBatch();
+            Queued(Jobs.SwapPageSidesOfSelectedSheets);
+            Assert.Equal("1:1,3,4,6,5", Reopen("PagesPages"));
+            Assert.Equal(new Size(100, 50), ImageSize(1));
+            Assert.Equal(ColorMode.Bw, Jobs.CurrentBatch.GetPage(1, 1).OutputImageColorMode);
+            CloseJob();
+        }
+
+        [Fact]
+        public void CopiedAndCutPagesAndDocumentsArePasted()
+        {
+            NewJob("PagesClipboard", 4);
+            Jobs.SelectPages(Pages(1, 3));
+            Jobs.SplitFromSelectedPages();
+            Jobs.SelectPages(Pages(1, 1));
+            Copy(Jobs.Copy);
+            Jobs.SetCurrent(2, 2);
+            Queued(Jobs.Paste);
+            Assert.Equal("1:1,2 2:3,5,4", Layout());
+            Jobs.SelectDocuments(new List<int> { 1 });
+            Copy(Jobs.Cut);
+            Jobs.SetCurrentDocument(0);
+            Queued(Jobs.Paste);
+            Assert.Equal("1:3,5,4 2:6,7", Reopen("PagesClipboard"));
+            CloseJob();
+        }
+
+        [Fact]
+        public void UndoAndRedoBringBackTheBatchAsItWasStepByStep()
+        {
+            NewJob("PagesUndo", 3);
+            Jobs.SelectPages(Pages(1, 2));
+            Jobs.SplitFromSelectedPages();
+            Jobs.SetCurrentDocument(1);
+            Jobs.MergeWithNextDocument();
+            Jobs.SelectPages(Pages(1, 1));
+            Jobs.DeleteSelectedPages();
+            Assert.Equal("1:2,3", Layout());
+            Assert.Equal(new[] { "1:1,2,3", "1:1 2:2,3", "1:1,2,3", "1:" }, new[] { Undo(true), Undo(true), Undo(true), Undo(true) });
+            Assert.Equal(new[] { "1:1,2,3", "1:1 2:2,3" }, new[] { Undo(false), Undo(false) });
+            Jobs.SelectPages(Pages(2, 2));
+            Jobs.DeleteSelectedPages();
+            Assert.Empty(UndoRedoManager.GetInstance().RedoDescriptions);
+            Assert.Equal("1:1 2:2", Reopen("PagesUndo"));
+            CloseJob();
+        }
+
+        [Fact]
+        public void MergesAndSplitsKeepEveryPageInOrder()
+        {
+            NewJob("PagesMergeSplit", 5);
+            // A split before the first page of a document is none.
+            Jobs.SelectPages(Pages(1, 1, 3));
+            Jobs.SplitFromSelectedPages();
+            Assert.Equal("1:1,2 2:3,4,5", Layout());
+            bool merge, previous, next;
+            Jobs.AvailableMerges(out merge, out previous, out next);
+            Assert.Equal(new[] { false, true, false }, new[] { merge, previous, next });
+            Jobs.MergeWithNextDocument();
+            Assert.Equal("1:1,2 2:3,4,5", Layout());
+            Jobs.MergeWithPreviousDocument();
+            Assert.Equal("1:1,2,3,4,5", Layout());
+            CloseJob();
+        }
+
+        [Fact]
+        public void FilesArePastedIntoAnotherBatchButTheBatchsOwnClipboardGoesWithIt()
+        {
+            NewJob("PagesOtherBatch", 2);
+            Jobs.SelectPages(Pages(1, 1));
+            Copy(Jobs.Copy);
+            Assert.True(Jobs.CanPaste());
+            Jobs.NewBatch(true);
+            Assert.False(Jobs.CanPaste());
+            Paste(Eclipse.Images(2));
+            Assert.Equal("1:1,2", Reopen("PagesOtherBatch"));
+            CloseJob();
+        }
+
+        [Fact]
+        public void ABatchPastTheDemoLimitsIsRefused()
+        {
+            NewJob("PagesDemoLimits", 1);
+            for (int i = 1; i < 10; i++)
+                Jobs.NewDocument();
+            AssertDemoLimits(() => Jobs.NewDocument());
+            Clipboard.SetFileDropList(Files(Enumerable.Repeat(Eclipse.Images(1)[0], 100)));
+            AssertDemoLimits(() => Jobs.Paste());
+            Assert.Equal(1, Jobs.CurrentBatch.PageCount);
+            // Inserting a document is not checked: the batch is then neither exported nor opened.
+            Jobs.SetCurrentDocument(1);
+            Jobs.InsertDocumentBefore();
+            AssertDemoLimits(() => JobsManager.IsBatchReadyToBeExported(Jobs.CurrentBatch, Jobs.CurrentJob, ToolkitManager.GetLicenseLevel(false)));
+            string batchName = Jobs.CurrentBatch.Name;
+            CloseJob();
+            Jobs.OpenJob("PagesDemoLimits", batchName, false);
+            Assert.Null(Jobs.CurrentBatch);
+            CloseJob();
+        }
+
+        private static void AssertDemoLimits(Action job)
+        {
+            EclipseCommonException refusal = Assert.Throws<EclipseCommonException>(job);
+            Assert.Equal((int)BatchExceptionEnum.BatchExceedsDemoVersionLimits, refusal.ErrorCode);
+        }
+
+        /// <summary>
+        /// Undoes (or redoes) a step as the ribbon does, and gives the layout it leaves.
+        /// </summary>
+        private static string Undo(bool undo)
+        {
+            UndoRedoManager history = UndoRedoManager.GetInstance();
+            if (undo)
+                Eclipse.Run(new JobsManager.UndoActionsWorkItem(Jobs.CurrentBatch, history, 1, history.UndoDescriptions[0]));
+            else
+                Eclipse.Run(new JobsManager.RedoActionsWorkItem(Jobs.CurrentBatch, history, 1, history.RedoDescriptions[0]));
+            return Layout();
+        }
+
+        private static Size ImageSize(int pageNumber)
+        {
+            using (Image image = Image.FromFile(Jobs.CurrentBatch.GetPage(1, pageNumber).OutputFileName))
+                return image.Size;
+        }
+
+        /// <summary>
+        /// Closes the job, leaving the jobs manager and the system clipboard as the other tests
+        /// expect them. A paste leaves the insert position after the pages pasted, where the
+        /// fixture's NewJobWithPages (which queues its paste without setting the position, as
+        /// Paste does) would insert into a new document: an insert scan before page 1 with no
+        /// scanner sets it back.
+        /// </summary>
+        private static void CloseJob()
+        {
+            EclipseScanManager.GetInstance().EScanSettingsManager.SetValue(ScanSettingsID.ScanElementsFolderPath, Path.Combine(Eclipse.Instance.Folder, "NoScanner"));
+            if (Jobs.CurrentDocument != null && Jobs.CurrentDocument.PageCount > 0)
+                Jobs.RescanInsert(1);
+            Jobs.CloseJob();
+            Clipboard.Clear();
+        }
+
+        /// <summary>
+        /// A new job with a new open batch, holding one document with the given pages pasted.
+        /// </summary>
+        private static void NewJob(string name, int pages)
+        {
+            Jobs.NewJob(name);
+            Jobs.NewBatch(true);
+            if (pages > 0)
+                Paste(Eclipse.Images(pages));
+        }
+
+        /// <summary>
+        /// Image files pasted, as files copied in a file manager are.
+        /// </summary>
+        private static void Paste(List<string> files)
+        {
+            Clipboard.SetFileDropList(Files(files));
+            Queued(Jobs.Paste);
+        }
+
+        /// <summary>
+        /// The folder scanner's feeder holds that many new image files.
+        /// </summary>
+        private static void Scanner(int sheets)
+        {
+            string folder = Path.GetDirectoryName(Eclipse.Images(sheets)[0]);
+            EclipseScanManager.GetInstance().EScanSettingsManager.SetValue(ScanSettingsID.ScanElementsFolderPath, folder);
+        }
+
+        private static StringCollection Files(IEnumerable<string> files)
+        {
+            StringCollection collection = new StringCollection();
+            collection.AddRange(files.ToArray());
+            return collection;
+        }
+
+        private static SortedList<int, List<int>> Pages(int document, params int[] pages)
+        {
+            return new SortedList<int, List<int>> { { document, pages.ToList() } };
+        }
+
+        /// <summary>
+        /// Cuts or copies as the ribbon does: the application's copy takes the place of what the
+        /// system clipboard holds.
+        /// </summary>
+        private static void Copy(Action copy)
+        {
+            Clipboard.Clear();
+            Queued(copy);
+        }
+
+        /// <summary>
+        /// Runs a job that queues its work on the jobs manager's thread, and waits until it is done.
+        /// </summary>
+        private static void Queued(Action job)
+        {
+            Exception error = null;
+            var done = new ManualResetEvent(false);
+            EventHandler<JobsManager.BatchWorkItemStoppedEventArgs> stopped = (sender, e) => { error = e.Exception; done.Set(); };
+            Jobs.WorkItemStopped += stopped;
+            try
+            {
+                job();
+                while (!done.WaitOne(20))
+                    Application.DoEvents();
+            }
+            finally
+            {
+                Jobs.WorkItemStopped -= stopped;
+            }
+            if (error != null)
+                throw error;
+        }
+
+        /// <summary>
+        /// The batch's documents with the sequence numbers of their pages, e.g. "1:1,2 2:3".
+        /// </summary>
+        private static string Layout()
+        {
+            return string.Join(" ", Jobs.CurrentBatch.Documents.Select(document =>
+                document.Number + ":" + string.Join(",", document.Pages.Select(page => page.PageSeqNumber))));
+        }
+
+        /// <summary>
+        /// The current batch as storage holds it now.
+        /// </summary>
+        private static DiskBatch Stored()
+        {
+            return DiskBatch.Load(Jobs.CurrentJob, Jobs.CurrentJob.JobBatchesPath(), Jobs.CurrentBatch.Name);
+        }
+
+        /// <summary>
+        /// The layout of the batch as storage gives it back after the job is closed and opened.
+        /// </summary>
+        private static string Reopen(string jobName)
+        {
+            Jobs.CloseJob();
+            Jobs.OpenJob(jobName);
+            return Layout();
+        }
+    }
+}
