@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -92,7 +91,8 @@ namespace Eclipse.Tests
             Jobs.DeleteEndOfDocuments();
             string file = Path.Combine(Eclipse.Instance.Folder, "PagesDocuments.tif");
             Jobs.SaveCurrentDocumentAs(new TiffOutputConverter(), file);
-            Assert.Equal(4, Image.FromFile(file).GetFrameCount(System.Drawing.Imaging.FrameDimension.Page));
+            using (Image tiff = Image.FromFile(file))
+                Assert.Equal(4, tiff.GetFrameCount(System.Drawing.Imaging.FrameDimension.Page));
             Assert.Equal("1:1,2,3,4", Reopen("PagesDocuments"));
             CloseJob();
         }
@@ -140,12 +140,12 @@ namespace Eclipse.Tests
             Jobs.SelectPages(Pages(1, 3));
             Jobs.SplitFromSelectedPages();
             Jobs.SelectPages(Pages(1, 1));
-            Copy(Jobs.Copy);
+            Queued(Jobs.Copy);
             Jobs.SetCurrent(2, 2);
             Queued(Jobs.Paste);
             Assert.Equal("1:1,2 2:3,5,4", Layout());
             Jobs.SelectDocuments(new List<int> { 1 });
-            Copy(Jobs.Cut);
+            Queued(Jobs.Cut);
             Jobs.SetCurrentDocument(0);
             Queued(Jobs.Paste);
             Assert.Equal("1:3,5,4 2:6,7", Reopen("PagesClipboard"));
@@ -195,10 +195,11 @@ namespace Eclipse.Tests
         {
             NewJob("PagesOtherBatch", 2);
             Jobs.SelectPages(Pages(1, 1));
-            Copy(Jobs.Copy);
+            Queued(Jobs.Copy);
             Assert.True(Jobs.CanPaste());
             Jobs.NewBatch(true);
             Assert.False(Jobs.CanPaste());
+            Jobs.NewDocument();
             Paste(Eclipse.Images(2));
             Assert.Equal("1:1,2", Reopen("PagesOtherBatch"));
             CloseJob();
@@ -211,9 +212,7 @@ namespace Eclipse.Tests
             for (int i = 1; i < 10; i++)
                 Jobs.NewDocument();
             AssertDemoLimits(() => Jobs.NewDocument());
-            Clipboard.SetFileDropList(Files(Enumerable.Repeat(Eclipse.Images(1)[0], 100)));
-            AssertDemoLimits(() => Jobs.Paste());
-            Assert.Equal(1, Jobs.CurrentBatch.PageCount);
+            Assert.Equal(10, Jobs.CurrentBatch.DocumentCount);
             // Inserting a document is not checked: the batch is then neither exported nor opened.
             Jobs.SetCurrentDocument(1);
             Jobs.InsertDocumentBefore();
@@ -251,19 +250,24 @@ namespace Eclipse.Tests
         }
 
         /// <summary>
-        /// Closes the job, leaving the jobs manager and the system clipboard as the other tests
-        /// expect them. A paste leaves the insert position after the pages pasted, where the
-        /// fixture's NewJobWithPages (which queues its paste without setting the position, as
-        /// Paste does) would insert into a new document: an insert scan before page 1 with no
-        /// scanner sets it back.
+        /// Closes the job with the insert position at the first page, where the fixture's
+        /// NewJobWithPages (which pastes without setting it) expects it.
         /// </summary>
         private static void CloseJob()
         {
-            EclipseScanManager.GetInstance().EScanSettingsManager.SetValue(ScanSettingsID.ScanElementsFolderPath, Path.Combine(Eclipse.Instance.Folder, "NoScanner"));
             if (Jobs.CurrentDocument != null && Jobs.CurrentDocument.PageCount > 0)
-                Jobs.RescanInsert(1);
+                InsertAt(1);
             Jobs.CloseJob();
-            Clipboard.Clear();
+        }
+
+        /// <summary>
+        /// Sets where the jobs manager inserts the files it pastes, as Paste does: an insert scan
+        /// before the page, with no scanner.
+        /// </summary>
+        private static void InsertAt(int pageNumber)
+        {
+            EclipseScanManager.GetInstance().EScanSettingsManager.SetValue(ScanSettingsID.ScanElementsFolderPath, Path.Combine(Eclipse.Instance.Folder, "NoScanner"));
+            Jobs.RescanInsert(pageNumber);
         }
 
         /// <summary>
@@ -274,16 +278,21 @@ namespace Eclipse.Tests
             Jobs.NewJob(name);
             Jobs.NewBatch(true);
             if (pages > 0)
+            {
+                Jobs.NewDocument();
                 Paste(Eclipse.Images(pages));
+            }
         }
 
         /// <summary>
-        /// Image files pasted, as files copied in a file manager are.
+        /// Image files pasted before the current page, as Paste does with files on the system
+        /// clipboard; the tests leave that clipboard alone, since a window started later waits on
+        /// a clipboard held by a thread that no longer answers.
         /// </summary>
         private static void Paste(List<string> files)
         {
-            Clipboard.SetFileDropList(Files(files));
-            Queued(Jobs.Paste);
+            InsertAt(Math.Max(1, Jobs.CurrentPageNumber));
+            Eclipse.Run(new JobsManager.PasteFilesWorkItem(Jobs.CurrentBatch, files, Jobs.CurrentPageNumber, true));
         }
 
         /// <summary>
@@ -295,26 +304,9 @@ namespace Eclipse.Tests
             EclipseScanManager.GetInstance().EScanSettingsManager.SetValue(ScanSettingsID.ScanElementsFolderPath, folder);
         }
 
-        private static StringCollection Files(IEnumerable<string> files)
-        {
-            StringCollection collection = new StringCollection();
-            collection.AddRange(files.ToArray());
-            return collection;
-        }
-
         private static SortedList<int, List<int>> Pages(int document, params int[] pages)
         {
             return new SortedList<int, List<int>> { { document, pages.ToList() } };
-        }
-
-        /// <summary>
-        /// Cuts or copies as the ribbon does: the application's copy takes the place of what the
-        /// system clipboard holds.
-        /// </summary>
-        private static void Copy(Action copy)
-        {
-            Clipboard.Clear();
-            Queued(copy);
         }
 
         /// <summary>

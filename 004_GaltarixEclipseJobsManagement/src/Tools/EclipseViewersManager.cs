@@ -31,7 +31,7 @@ namespace Galtarix.Eclipse.Tools
         private ListView _thumbnailsView;
         private PictureBox _pageView;
         private bool _refreshPending;
-        private bool _selectionPending;
+        private bool _selecting;
         private bool _selectingRectangle;
         private Point _dragStart;
         private bool _dragging;
@@ -322,9 +322,10 @@ namespace Galtarix.Eclipse.Tools
             if (thumbnailsView == null || thumbnailsView.IsDisposed)
                 return;
 
-            if (thumbnailsView.InvokeRequired)
+            if (thumbnailsView.InvokeRequired || _selecting)
             {
-                // Changes come in bursts from the worker threads: one redraw serves them all.
+                // Changes come in bursts from the worker threads (or from the user's selection,
+                // which the list is still busy with): one redraw later serves them all.
                 if (!_refreshPending && thumbnailsView.IsHandleCreated)
                 {
                     _refreshPending = true;
@@ -349,6 +350,7 @@ namespace Galtarix.Eclipse.Tools
 
         private void RefreshThumbnails(DiskBatch batch, DiskPage currentPage)
         {
+            ListViewItem currentItem = null;
             _thumbnailsView.BeginUpdate();
             try
             {
@@ -379,7 +381,7 @@ namespace Galtarix.Eclipse.Tools
                         {
                             item.ForeColor = SystemColors.Highlight;
                             item.Focused = true;
-                            item.EnsureVisible();
+                            currentItem = item;
                         }
                     }
                 }
@@ -389,6 +391,8 @@ namespace Galtarix.Eclipse.Tools
                 _thumbnailsView.SelectedIndexChanged += ThumbnailsView_SelectedIndexChanged;
                 _thumbnailsView.EndUpdate();
             }
+            if (currentItem != null)
+                currentItem.EnsureVisible();
         }
 
         private void RefreshPage(DiskPage currentPage)
@@ -494,25 +498,27 @@ namespace Galtarix.Eclipse.Tools
         }
 
         /// <summary>
-        /// The user's selection is handed to the jobs manager once the list is done with the
-        /// click, so that the redraw it brings does not come in the middle of it.
+        /// The pages of the selected thumbnails become the selected pages, and the thumbnail with
+        /// the focus (else the first selected) the current page. The redraw this brings waits
+        /// until the list is done with the user's click.
         /// </summary>
         private void ThumbnailsView_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (_selectionPending)
-                return;
-            _selectionPending = true;
-            _thumbnailsView.BeginInvoke(new MethodInvoker(SelectThumbnails));
+            _selecting = true;
+            try
+            {
+                SelectThumbnails(JobsManager.GetInstance());
+            }
+            finally
+            {
+                _selecting = false;
+            }
         }
 
-        /// <summary>
-        /// The pages of the selected thumbnails become the selected pages, and the thumbnail with
-        /// the focus (else the first selected) the current page.
-        /// </summary>
-        private void SelectThumbnails()
+        private void SelectThumbnails(JobsManager jobsManager)
         {
-            _selectionPending = false;
-            if (_thumbnailsView == null || _thumbnailsView.SelectedItems.Count == 0)
+            jobsManager.UnselectPages(jobsManager.SelectedPages());
+            if (_thumbnailsView.SelectedItems.Count == 0)
                 return;
             SortedList<int, List<int>> pages = new SortedList<int, List<int>>();
             foreach (ListViewItem item in _thumbnailsView.SelectedItems)
@@ -524,8 +530,6 @@ namespace Galtarix.Eclipse.Tools
             }
             ListViewItem current = _thumbnailsView.FocusedItem != null && _thumbnailsView.FocusedItem.Selected ? _thumbnailsView.FocusedItem : _thumbnailsView.SelectedItems[0];
             int[] pageId = (int[])current.Tag;
-            JobsManager jobsManager = JobsManager.GetInstance();
-            jobsManager.UnselectPages(jobsManager.SelectedPages());
             jobsManager.SelectPages(pages);
             jobsManager.SetCurrent(pageId[0], pageId[1]);
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.IO;
 using System.Windows.Forms;
 
 using Galtarix.Eclipse.CommonException;
@@ -276,14 +277,17 @@ namespace Galtarix.Eclipse.EclipseTools
         }
 
         /// <summary>
-        /// Saves as the file the user names: a TIFF or a PDF file, as its type is chosen.
+        /// Saves as the file the user names: a PDF file when its name ends in .pdf, else a TIFF
+        /// file.
         /// </summary>
         private void SaveAs(Action<OutputConverter, string> save)
         {
             using (SaveFileDialog dialog = new SaveFileDialog { OverwritePrompt = false, Filter = "TIFF image (*.tif)|*.tif|PDF document (*.pdf)|*.pdf" })
             {
-                if (dialog.ShowDialog(Owner) == DialogResult.OK)
-                    save(dialog.FilterIndex == 2 ? (OutputConverter)new PdfOutputConverter() : new TiffOutputConverter(), dialog.FileName);
+                if (dialog.ShowDialog(Owner) != DialogResult.OK)
+                    return;
+                bool pdf = string.Equals(Path.GetExtension(dialog.FileName), ".pdf", StringComparison.OrdinalIgnoreCase);
+                save(pdf ? (OutputConverter)new PdfOutputConverter() : new TiffOutputConverter(), dialog.FileName);
             }
         }
 
