@@ -348,41 +348,47 @@ namespace Galtarix.Eclipse.Tools
             }
         }
 
+        /// <summary>
+        /// The thumbnails of the batch's pages; while the pages and their image files are the
+        /// same, the list keeps its items (and where it is scrolled to) and only shows the
+        /// selection and the current page anew.
+        /// </summary>
         private void RefreshThumbnails(DiskBatch batch, DiskPage currentPage)
         {
+            List<DiskPage> pages = new List<DiskPage>();
+            if (batch != null)
+            {
+                foreach (DiskDocument document in batch.Documents)
+                    pages.AddRange(document.Pages);
+            }
+            bool samePages = pages.Count == _thumbnailsView.Items.Count;
+            for (int i = 0; samePages && i < pages.Count; i++)
+                samePages = _thumbnailsView.Items[i].Name == ThumbnailKey(pages[i]);
+
             ListViewItem currentItem = null;
             _thumbnailsView.BeginUpdate();
             try
             {
                 _thumbnailsView.SelectedIndexChanged -= ThumbnailsView_SelectedIndexChanged;
-                _thumbnailsView.Items.Clear();
-                DisposeImages(_thumbnailsView.LargeImageList);
-                if (batch == null)
-                    return;
-
-                foreach (DiskDocument document in batch.Documents)
+                if (!samePages)
                 {
-                    foreach (DiskPage page in document.Pages)
+                    _thumbnailsView.Items.Clear();
+                    DisposeImages(_thumbnailsView.LargeImageList);
+                }
+                for (int i = 0; i < pages.Count; i++)
+                {
+                    DiskPage page = pages[i];
+                    DiskDocument document = page.OfDocument;
+                    ListViewItem item = samePages ? _thumbnailsView.Items[i] : AddThumbnail(page);
+                    // Selected pages (or documents) are shown selected, cut ones greyed and the
+                    // current one written in the highlight colour.
+                    item.Selected = page.Selected || document.Selected;
+                    item.ForeColor = page.Marked || document.Marked ? SystemColors.GrayText : _thumbnailsView.ForeColor;
+                    if (object.ReferenceEquals(page, currentPage))
                     {
-                        Image thumbnail = LoadImage(page, _thumbnailsView.LargeImageList.ImageSize);
-                        if (thumbnail != null)
-                            _thumbnailsView.LargeImageList.Images.Add(thumbnail);
-
-                        ListViewItem item = new ListViewItem(string.Format("{0}.{1}", document.Number, page.Number));
-                        item.ImageIndex = thumbnail == null ? -1 : _thumbnailsView.LargeImageList.Images.Count - 1;
-                        item.Tag = new int[] { document.Number, page.Number };
-                        _thumbnailsView.Items.Add(item);
-                        // Selected pages (or documents) are shown selected, cut ones greyed and the
-                        // current one written in the highlight colour.
-                        item.Selected = page.Selected || document.Selected;
-                        if (page.Marked || document.Marked)
-                            item.ForeColor = SystemColors.GrayText;
-                        if (object.ReferenceEquals(page, currentPage))
-                        {
-                            item.ForeColor = SystemColors.Highlight;
-                            item.Focused = true;
-                            currentItem = item;
-                        }
+                        item.ForeColor = SystemColors.Highlight;
+                        item.Focused = true;
+                        currentItem = item;
                     }
                 }
             }
@@ -393,6 +399,30 @@ namespace Galtarix.Eclipse.Tools
             }
             if (currentItem != null)
                 currentItem.EnsureVisible();
+        }
+
+        private ListViewItem AddThumbnail(DiskPage page)
+        {
+            Image thumbnail = LoadImage(page, _thumbnailsView.LargeImageList.ImageSize);
+            if (thumbnail != null)
+                _thumbnailsView.LargeImageList.Images.Add(thumbnail);
+
+            ListViewItem item = new ListViewItem(string.Format("{0}.{1}", page.OfDocument.Number, page.Number));
+            item.Name = ThumbnailKey(page);
+            item.ImageIndex = thumbnail == null ? -1 : _thumbnailsView.LargeImageList.Images.Count - 1;
+            item.Tag = new int[] { page.OfDocument.Number, page.Number };
+            _thumbnailsView.Items.Add(item);
+            return item;
+        }
+
+        /// <summary>
+        /// What a thumbnail shows: the page's place and its image file as last written.
+        /// </summary>
+        private static string ThumbnailKey(DiskPage page)
+        {
+            string fileName = page.Page == null || page.Page.OutputImage == null ? null : page.Page.OutputImage.Filename;
+            DateTime written = string.IsNullOrEmpty(fileName) ? DateTime.MinValue : File.GetLastWriteTimeUtc(fileName);
+            return string.Format("{0}.{1}|{2}|{3}", page.OfDocument.Number, page.Number, fileName, written.Ticks);
         }
 
         private void RefreshPage(DiskPage currentPage)
