@@ -203,7 +203,8 @@ namespace Galtarix.Eclipse.JobsManagement
         }
 
         /// <summary>
-        /// Reads the documents and takes the batch for this user.
+        /// Reads the documents and takes the batch for this user; the jobs manager is told it is
+        /// loaded.
         /// </summary>
         internal void Open(string userName, bool cleanup, bool isGrayscaleColor)
         {
@@ -219,6 +220,7 @@ namespace Galtarix.Eclipse.JobsManagement
             _header.Workstation = Environment.MachineName;
             IsOpened = true;
             WriteHeader();
+            JobsManager.GetInstance().OnBatchLoaded();
         }
 
         /// <summary>

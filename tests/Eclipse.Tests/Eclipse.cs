@@ -4,9 +4,11 @@ using System.Drawing;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
+using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.JobsManagement;
 using Galtarix.Eclipse.EclipseTools;
+using Galtarix.Eclipse.Toolkit.ScannerSetting;
 using Galtarix.Eclipse.Tools;
 using Galtarix.VRS.UI.Common.Tools;
 using Xunit;
@@ -101,7 +103,28 @@ namespace Eclipse.Tests
             Jobs.NewJob(jobName);
             Jobs.NewBatch(true);
             Jobs.NewDocument();
-            Run(new JobsManager.PasteFilesWorkItem(Jobs.CurrentBatch, Images(pages), 1, true));
+            Paste(Images(pages));
+        }
+
+        /// <summary>
+        /// Image files pasted before the current page, as Paste does with files on the system
+        /// clipboard; the tests leave that clipboard alone, since a program started later waits on
+        /// a clipboard held by a thread that no longer answers.
+        /// </summary>
+        public static void Paste(List<string> files)
+        {
+            InsertAt(Math.Max(1, Jobs.CurrentPageNumber));
+            Run(new JobsManager.PasteFilesWorkItem(Jobs.CurrentBatch, files, Jobs.CurrentPageNumber, true));
+        }
+
+        /// <summary>
+        /// Sets where the jobs manager inserts the files it pastes, as Paste does: an insert scan
+        /// before the page, with no scanner.
+        /// </summary>
+        public static void InsertAt(int pageNumber)
+        {
+            EclipseScanManager.GetInstance().EScanSettingsManager.SetValue(ScanSettingsID.ScanElementsFolderPath, Path.Combine(Instance.Folder, "NoScanner"));
+            Jobs.RescanInsert(pageNumber);
         }
     }
 }

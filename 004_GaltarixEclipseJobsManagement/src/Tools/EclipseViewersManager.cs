@@ -31,6 +31,10 @@ namespace Galtarix.Eclipse.Tools
         private ListView _thumbnailsView;
         private PictureBox _pageView;
         private bool _refreshPending;
+        private bool _selecting;
+        private bool _selectingRectangle;
+        private Point _dragStart;
+        private bool _dragging;
 
         public static EclipseViewersManager GetInstance()
         {
@@ -52,6 +56,32 @@ namespace Galtarix.Eclipse.Tools
         /// The main window's panels in each working mode, as it left them.
         /// </summary>
         public Dictionary<EclipseWorkingMode, Dictionary<EclipseWorkingModeStateID, EclipseWorkingModeState>> WorkingModesList { get; private set; }
+
+        /// <summary>
+        /// The menu of the thumbnails (null for none), set before the panels are handed over.
+        /// </summary>
+        public ContextMenuStrip ThumbnailsMenu { get; set; }
+
+        /// <summary>
+        /// While true, a drag on the page marks a rectangle of it (SelectedRectangle); setting it
+        /// clears the rectangle.
+        /// </summary>
+        public bool SelectingRectangle
+        {
+            get { return _selectingRectangle; }
+            set
+            {
+                _selectingRectangle = value;
+                SelectedRectangle = Rectangle.Empty;
+                if (_pageView != null)
+                    _pageView.Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// The rectangle marked on the page shown, in the pixels of its image; empty for none.
+        /// </summary>
+        public Rectangle SelectedRectangle { get; private set; }
 
         /// <summary>
         /// Raised after SetCurrentWorkingMode, SetCurrentRibbonTab or SetCurrentImageViewer.
@@ -199,7 +229,9 @@ namespace Galtarix.Eclipse.Tools
         /// <summary>
         /// Takes the main form's panels: the first is filled with the thumbnails of the current
         /// batch's pages, the second with the current page. From then on the viewers follow the
-        /// jobs manager's changes, and a click on a thumbnail makes its page current.
+        /// jobs manager's changes; the thumbnails selected are the pages selected, the one clicked
+        /// is current, and the keys move through the batch (Home, End, the arrows, Page Up and
+        /// Page Down for the documents, Ctrl+A to select all).
         /// </summary>
         public void SetViewerPanels(Control thumbnailsPanel, Control pagePanel)
         {
@@ -207,14 +239,20 @@ namespace Galtarix.Eclipse.Tools
             {
                 Dock = DockStyle.Fill,
                 View = View.LargeIcon,
-                MultiSelect = false,
+                MultiSelect = true,
                 HideSelection = false,
+                ContextMenuStrip = ThumbnailsMenu,
                 LargeImageList = new ImageList { ImageSize = new Size(96, 128), ColorDepth = ColorDepth.Depth24Bit }
             };
             _thumbnailsView.SelectedIndexChanged += ThumbnailsView_SelectedIndexChanged;
+            _thumbnailsView.KeyDown += ThumbnailsView_KeyDown;
             thumbnailsPanel.Controls.Add(_thumbnailsView);
 
             _pageView = new PictureBox { Dock = DockStyle.Fill, SizeMode = PictureBoxSizeMode.Zoom };
+            _pageView.MouseDown += PageView_MouseDown;
+            _pageView.MouseMove += PageView_MouseMove;
+            _pageView.MouseUp += (sender, e) => _dragging = false;
+            _pageView.Paint += PageView_Paint;
             pagePanel.Controls.Add(_pageView);
 
             FollowJobsManager(true);
@@ -247,6 +285,12 @@ namespace Galtarix.Eclipse.Tools
                 jobsManager.DocumentsDeleted += JobsManager_Changed;
                 jobsManager.DocumentsChanged += JobsManager_Changed;
                 jobsManager.ImageUpdated += JobsManager_Changed;
+                jobsManager.PagesSelected += JobsManager_Changed;
+                jobsManager.PagesUnselected += JobsManager_Changed;
+                jobsManager.PagesMarked += JobsManager_Changed;
+                jobsManager.DocumentsSelected += JobsManager_Changed;
+                jobsManager.DocumentsUnselected += JobsManager_Changed;
+                jobsManager.DocumentsMarked += JobsManager_Changed;
             }
             else
             {
@@ -259,6 +303,12 @@ namespace Galtarix.Eclipse.Tools
                 jobsManager.DocumentsDeleted -= JobsManager_Changed;
                 jobsManager.DocumentsChanged -= JobsManager_Changed;
                 jobsManager.ImageUpdated -= JobsManager_Changed;
+                jobsManager.PagesSelected -= JobsManager_Changed;
+                jobsManager.PagesUnselected -= JobsManager_Changed;
+                jobsManager.PagesMarked -= JobsManager_Changed;
+                jobsManager.DocumentsSelected -= JobsManager_Changed;
+                jobsManager.DocumentsUnselected -= JobsManager_Changed;
+                jobsManager.DocumentsMarked -= JobsManager_Changed;
             }
         }
 
@@ -272,9 +322,10 @@ namespace Galtarix.Eclipse.Tools
             if (thumbnailsView == null || thumbnailsView.IsDisposed)
                 return;
 
-            if (thumbnailsView.InvokeRequired)
+            if (thumbnailsView.InvokeRequired || _selecting)
             {
-                // Changes come in bursts from the worker threads: one redraw serves them all.
+                // Changes come in bursts from the worker threads (or from the user's selection,
+                // which the list is still busy with): one redraw later serves them all.
                 if (!_refreshPending && thumbnailsView.IsHandleCreated)
                 {
                     _refreshPending = true;
@@ -297,34 +348,47 @@ namespace Galtarix.Eclipse.Tools
             }
         }
 
+        /// <summary>
+        /// The thumbnails of the batch's pages; while the pages and their image files are the
+        /// same, the list keeps its items (and where it is scrolled to) and only shows the
+        /// selection and the current page anew.
+        /// </summary>
         private void RefreshThumbnails(DiskBatch batch, DiskPage currentPage)
         {
+            List<DiskPage> pages = new List<DiskPage>();
+            if (batch != null)
+            {
+                foreach (DiskDocument document in batch.Documents)
+                    pages.AddRange(document.Pages);
+            }
+            bool samePages = pages.Count == _thumbnailsView.Items.Count;
+            for (int i = 0; samePages && i < pages.Count; i++)
+                samePages = _thumbnailsView.Items[i].Name == ThumbnailKey(pages[i]);
+
+            ListViewItem currentItem = null;
             _thumbnailsView.BeginUpdate();
             try
             {
                 _thumbnailsView.SelectedIndexChanged -= ThumbnailsView_SelectedIndexChanged;
-                _thumbnailsView.Items.Clear();
-                DisposeImages(_thumbnailsView.LargeImageList);
-                if (batch == null)
-                    return;
-
-                foreach (DiskDocument document in batch.Documents)
+                if (!samePages)
                 {
-                    foreach (DiskPage page in document.Pages)
+                    _thumbnailsView.Items.Clear();
+                    DisposeImages(_thumbnailsView.LargeImageList);
+                }
+                for (int i = 0; i < pages.Count; i++)
+                {
+                    DiskPage page = pages[i];
+                    DiskDocument document = page.OfDocument;
+                    ListViewItem item = samePages ? _thumbnailsView.Items[i] : AddThumbnail(page);
+                    // Selected pages (or documents) are shown selected, cut ones greyed and the
+                    // current one written in the highlight colour.
+                    item.Selected = page.Selected || document.Selected;
+                    item.ForeColor = page.Marked || document.Marked ? SystemColors.GrayText : _thumbnailsView.ForeColor;
+                    if (object.ReferenceEquals(page, currentPage))
                     {
-                        Image thumbnail = LoadImage(page, _thumbnailsView.LargeImageList.ImageSize);
-                        if (thumbnail != null)
-                            _thumbnailsView.LargeImageList.Images.Add(thumbnail);
-
-                        ListViewItem item = new ListViewItem(string.Format("{0}.{1}", document.Number, page.Number));
-                        item.ImageIndex = thumbnail == null ? -1 : _thumbnailsView.LargeImageList.Images.Count - 1;
-                        item.Tag = new int[] { document.Number, page.Number };
-                        _thumbnailsView.Items.Add(item);
-                        if (object.ReferenceEquals(page, currentPage))
-                        {
-                            item.Selected = true;
-                            item.EnsureVisible();
-                        }
+                        item.ForeColor = SystemColors.Highlight;
+                        item.Focused = true;
+                        currentItem = item;
                     }
                 }
             }
@@ -333,6 +397,32 @@ namespace Galtarix.Eclipse.Tools
                 _thumbnailsView.SelectedIndexChanged += ThumbnailsView_SelectedIndexChanged;
                 _thumbnailsView.EndUpdate();
             }
+            if (currentItem != null)
+                currentItem.EnsureVisible();
+        }
+
+        private ListViewItem AddThumbnail(DiskPage page)
+        {
+            Image thumbnail = LoadImage(page, _thumbnailsView.LargeImageList.ImageSize);
+            if (thumbnail != null)
+                _thumbnailsView.LargeImageList.Images.Add(thumbnail);
+
+            ListViewItem item = new ListViewItem(string.Format("{0}.{1}", page.OfDocument.Number, page.Number));
+            item.Name = ThumbnailKey(page);
+            item.ImageIndex = thumbnail == null ? -1 : _thumbnailsView.LargeImageList.Images.Count - 1;
+            item.Tag = new int[] { page.OfDocument.Number, page.Number };
+            _thumbnailsView.Items.Add(item);
+            return item;
+        }
+
+        /// <summary>
+        /// What a thumbnail shows: the page's place and its image file as last written.
+        /// </summary>
+        private static string ThumbnailKey(DiskPage page)
+        {
+            string fileName = page.Page == null || page.Page.OutputImage == null ? null : page.Page.OutputImage.Filename;
+            DateTime written = string.IsNullOrEmpty(fileName) ? DateTime.MinValue : File.GetLastWriteTimeUtc(fileName);
+            return string.Format("{0}.{1}|{2}|{3}", page.OfDocument.Number, page.Number, fileName, written.Ticks);
         }
 
         private void RefreshPage(DiskPage currentPage)
@@ -387,6 +477,46 @@ namespace Galtarix.Eclipse.Tools
             }
         }
 
+        /// <summary>
+        /// Where the page's image is drawn in the page view: zoomed to fit, in the middle.
+        /// </summary>
+        private RectangleF ImagePlace(Image image)
+        {
+            float scale = Math.Min((float)_pageView.Width / image.Width, (float)_pageView.Height / image.Height);
+            return new RectangleF((_pageView.Width - image.Width * scale) / 2, (_pageView.Height - image.Height * scale) / 2, image.Width * scale, image.Height * scale);
+        }
+
+        private void PageView_MouseDown(object sender, MouseEventArgs e)
+        {
+            _dragging = _selectingRectangle && e.Button == MouseButtons.Left && _pageView.Image != null;
+            _dragStart = e.Location;
+        }
+
+        private void PageView_MouseMove(object sender, MouseEventArgs e)
+        {
+            if (!_dragging)
+                return;
+            Image image = _pageView.Image;
+            RectangleF place = ImagePlace(image);
+            float scale = place.Width / image.Width;
+            Rectangle dragged = Rectangle.FromLTRB(
+                (int)((Math.Min(_dragStart.X, e.X) - place.X) / scale), (int)((Math.Min(_dragStart.Y, e.Y) - place.Y) / scale),
+                (int)((Math.Max(_dragStart.X, e.X) - place.X) / scale), (int)((Math.Max(_dragStart.Y, e.Y) - place.Y) / scale));
+            SelectedRectangle = Rectangle.Intersect(dragged, new Rectangle(Point.Empty, image.Size));
+            _pageView.Invalidate();
+        }
+
+        private void PageView_Paint(object sender, PaintEventArgs e)
+        {
+            Image image = _pageView.Image;
+            Rectangle rectangle = SelectedRectangle;
+            if (!_selectingRectangle || rectangle.IsEmpty || image == null)
+                return;
+            RectangleF place = ImagePlace(image);
+            float scale = place.Width / image.Width;
+            e.Graphics.DrawRectangle(Pens.Red, place.X + rectangle.X * scale, place.Y + rectangle.Y * scale, rectangle.Width * scale, rectangle.Height * scale);
+        }
+
         private static void DisposeImages(ImageList imageList)
         {
             List<Image> images = new List<Image>();
@@ -397,12 +527,76 @@ namespace Galtarix.Eclipse.Tools
                 image.Dispose();
         }
 
+        /// <summary>
+        /// The pages of the selected thumbnails become the selected pages, and the thumbnail with
+        /// the focus (else the first selected) the current page. The redraw this brings waits
+        /// until the list is done with the user's click.
+        /// </summary>
         private void ThumbnailsView_SelectedIndexChanged(object sender, EventArgs e)
         {
+            _selecting = true;
+            try
+            {
+                SelectThumbnails(JobsManager.GetInstance());
+            }
+            finally
+            {
+                _selecting = false;
+            }
+        }
+
+        private void SelectThumbnails(JobsManager jobsManager)
+        {
+            jobsManager.UnselectPages(jobsManager.SelectedPages());
             if (_thumbnailsView.SelectedItems.Count == 0)
                 return;
-            int[] pageId = (int[])_thumbnailsView.SelectedItems[0].Tag;
-            JobsManager.GetInstance().SetCurrent(pageId[0], pageId[1]);
+            SortedList<int, List<int>> pages = new SortedList<int, List<int>>();
+            foreach (ListViewItem item in _thumbnailsView.SelectedItems)
+            {
+                int[] id = (int[])item.Tag;
+                if (!pages.ContainsKey(id[0]))
+                    pages.Add(id[0], new List<int>());
+                pages[id[0]].Add(id[1]);
+            }
+            ListViewItem current = _thumbnailsView.FocusedItem != null && _thumbnailsView.FocusedItem.Selected ? _thumbnailsView.FocusedItem : _thumbnailsView.SelectedItems[0];
+            int[] pageId = (int[])current.Tag;
+            jobsManager.SelectPages(pages);
+            jobsManager.SetCurrent(pageId[0], pageId[1]);
+        }
+
+        private void ThumbnailsView_KeyDown(object sender, KeyEventArgs e)
+        {
+            JobsManager jobsManager = JobsManager.GetInstance();
+            e.Handled = true;
+            switch (e.KeyData)
+            {
+                case Keys.Home:
+                    jobsManager.MoveToTopOfBatch();
+                    break;
+                case Keys.End:
+                    jobsManager.MoveToBottomOfBatch();
+                    break;
+                case Keys.Left:
+                case Keys.Up:
+                    jobsManager.MoveToPrevPage();
+                    break;
+                case Keys.Right:
+                case Keys.Down:
+                    jobsManager.MoveToNextPage();
+                    break;
+                case Keys.PageUp:
+                    jobsManager.MoveToPrevDoc();
+                    break;
+                case Keys.PageDown:
+                    jobsManager.MoveToNextDoc();
+                    break;
+                case Keys.Control | Keys.A:
+                    jobsManager.SelectAll();
+                    break;
+                default:
+                    e.Handled = false;
+                    break;
+            }
         }
 
         private void JobsManager_Changed(object sender, EventArgs e)

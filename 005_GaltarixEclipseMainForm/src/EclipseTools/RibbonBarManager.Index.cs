@@ -56,12 +56,7 @@ namespace Galtarix.Eclipse.EclipseTools
             AddEdit(EclipseRibbonItemID.barEditItemSpinIndexSetupMinLength, value => JobsManager.SetCurrentIndexFieldMinimumLength(Convert.ToInt32(value)));
             AddEdit(EclipseRibbonItemID.barEditItemIndexSetupIndexLocatedOnPage, value => JobsManager.SetCurrentIndexFieldOnPage(Convert.ToInt32(value)));
 
-            // The indexing toolbar's buttons are enabled by UpdateUI_KeyButtons, as the index
-            // fields panel shows a document.
-            Add(EclipseRibbonItemID.barButtonItemKFIFirstDocument, () => GotoDocument(batch => batch.GetDocument(batch.FirstDocumentNumber)));
-            Add(EclipseRibbonItemID.barButtonItemKFIPreviousDocument, () => GotoDocument(batch => batch.GetPreviousDocument(JobsManager.CurrentDocumentNumber)));
-            Add(EclipseRibbonItemID.barButtonItemKFINextDocument, () => GotoDocument(batch => batch.GetNextDocument(JobsManager.CurrentDocumentNumber)));
-            Add(EclipseRibbonItemID.barButtonItemKFILastDocument, () => GotoDocument(batch => batch.GetDocument(batch.LastDocumentNumber)));
+            // The indexing toolbar's document buttons are joined with the documents (Pages part).
             Add(EclipseRibbonItemID.barButtonItemKFINextIncompleteIndexField, NextIncompleteIndexField);
 
             RepositoryItemComboBox types = ComboBoxOf(EclipseRibbonItemID.barEditItemIndexSetupType);
@@ -210,13 +205,6 @@ namespace Galtarix.Eclipse.EclipseTools
             if (show && JobsManager.CurrentBatch != null)
                 JobsManager.SetAllIndexValues();
             panel.Visibility = show ? DockVisibility.Visible : DockVisibility.Hidden;
-        }
-
-        private void GotoDocument(Func<DiskBatch, DiskDocument> documentOf)
-        {
-            DiskDocument document = JobsManager.CurrentBatch == null ? null : documentOf(JobsManager.CurrentBatch);
-            if (document != null)
-                JobsManager.SetCurrent(document.Number, 1);
         }
 
         /// <summary>
