@@ -751,6 +751,7 @@ namespace Galtarix.Eclipse.JobsManagement
         private void PasteFiles(List<string> copiedListFiles, int insertionPoint, bool addToUndoList)
         {
             IsPasting = true;
+            _insertScanPosition = insertionPoint;
             try
             {
                 int numberOfFiles = copiedListFiles.Count;

@@ -72,6 +72,7 @@ namespace Galtarix.Eclipse.JobsManagement
             // Passing true lets load errors be shown to the user. The export service path uses
             // false.
             _releaseScripts = LoadReleaseScriptsAssemblies(true);
+            InitOCREngineAndClassifier();
 
             StartThread();
             RemoteExportManager.GetInstance().StartProcesses(1);

@@ -222,6 +222,9 @@ namespace Galtarix.Eclipse.EclipseScanManagement
             SortedList<Page.Type, List<BarcodeDetected>> barcodes = new SortedList<Page.Type, List<BarcodeDetected>>();
             barcodes.Add(Page.Type.Frontside, read && sheet.Front != null ? BarcodeDetected.Read(sheet.Front.OutputImage.Filename) : new List<BarcodeDetected>());
             barcodes.Add(Page.Type.Backside, read && sheet.Back != null ? BarcodeDetected.Read(sheet.Back.OutputImage.Filename) : new List<BarcodeDetected>());
+            // The pages keep what was read, where zonal OCR finds a barcode in a zone.
+            if (sheet.Front != null) sheet.Front.VrsResults.BarcodesDetected = barcodes[Page.Type.Frontside].ToArray();
+            if (sheet.Back != null) sheet.Back.VrsResults.BarcodesDetected = barcodes[Page.Type.Backside].ToArray();
             BarcodeDetected separator = barcodes.Values.SelectMany(list => list).FirstOrDefault();
             barcodeSeparatorFound = separateByBarcode && separator != null;
             if (barcodeSeparatorFound)

@@ -33,7 +33,7 @@ namespace Galtarix.Eclipse.EclipseStorage
 
     public enum BatchExportState { NotStarted }
 
-    public enum ExportType { AutoExport, Background }
+    public enum ExportType { Normal, AutoExport, Background }
 
     public enum EclipseZoomMode { None, Normal }
 }

@@ -43,6 +43,11 @@ namespace Galtarix.Eclipse.EclipseStorage
 
         public bool IsCreateBatchAfterExport { get; set; }
 
+        /// <summary>
+        /// Whether the job's batches are exported in the background, while work goes on.
+        /// </summary>
+        public bool IsBackgroundExport { get; set; }
+
         public bool IsChanged { get { return _isChanged; } set { _isChanged = value; } }
 
         public Stream Stream { get { return StreamExts.Serialize(this); } }

@@ -41,6 +41,21 @@ namespace Galtarix.Eclipse.JobsManagement.KCECRelease
             }
         }
 
+        /// <summary>
+        /// Whether the ProgID is registered as a COM server with a class id.
+        /// </summary>
+        public static bool IsRegistered(string progID)
+        {
+            if (string.IsNullOrEmpty(progID))
+            {
+                return false;
+            }
+            using (RegistryKey clsidKey = Registry.CurrentUser.OpenSubKey(ClassesKey + progID + "\\CLSID"))
+            {
+                return clsidKey != null && !string.IsNullOrEmpty(clsidKey.GetValue(null) as string);
+            }
+        }
+
         private static Guid Register(string progID)
         {
             if (string.IsNullOrEmpty(progID))

@@ -188,7 +188,7 @@ namespace Galtarix.Eclipse.JobsManagement.KCECRelease
         {
             if (!Connectors.ContainsKey(scriptId)) return false;
             ExportConnectorInfo ci = Connectors[scriptId];
-            return (Type.GetTypeFromProgID(ci.SetupProgID) != null && Type.GetTypeFromProgID(ci.ReleaseProgID) != null);
+            return (COMRegister.IsRegistered(ci.SetupProgID) && COMRegister.IsRegistered(ci.ReleaseProgID));
         }
 
         private void ValidateRegConditions()

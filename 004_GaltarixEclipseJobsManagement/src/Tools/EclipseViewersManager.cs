@@ -4,8 +4,10 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
+using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.JobsManagement;
+using Galtarix.VRS.UI.Common.Tools;
 
 namespace Galtarix.Eclipse.Tools
 {
@@ -31,6 +33,10 @@ namespace Galtarix.Eclipse.Tools
         private ListView _thumbnailsView;
         private PictureBox _pageView;
         private bool _refreshPending;
+        private bool _drawZoneMode;
+        private bool _drawingZone;
+        private Point _zoneStart;
+        private Rectangle _zoneDrawn;
 
         public static EclipseViewersManager GetInstance()
         {
@@ -215,6 +221,10 @@ namespace Galtarix.Eclipse.Tools
             thumbnailsPanel.Controls.Add(_thumbnailsView);
 
             _pageView = new PictureBox { Dock = DockStyle.Fill, SizeMode = PictureBoxSizeMode.Zoom };
+            _pageView.MouseDown += PageView_MouseDown;
+            _pageView.MouseMove += PageView_MouseMove;
+            _pageView.MouseUp += PageView_MouseUp;
+            _pageView.Paint += PageView_Paint;
             pagePanel.Controls.Add(_pageView);
 
             FollowJobsManager(true);
@@ -408,6 +418,78 @@ namespace Galtarix.Eclipse.Tools
         private void JobsManager_Changed(object sender, EventArgs e)
         {
             RefreshViewers();
+        }
+
+        /// <summary>
+        /// In draw-zone mode a rectangle dragged on the current page becomes the zone of the
+        /// current index field.
+        /// </summary>
+        public bool DrawZoneMode
+        {
+            get { return _drawZoneMode; }
+            set
+            {
+                _drawZoneMode = value;
+                if (_pageView != null)
+                    _pageView.Cursor = value ? Cursors.Cross : Cursors.Default;
+            }
+        }
+
+        private void PageView_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (!_drawZoneMode || e.Button != MouseButtons.Left || _pageView.Image == null)
+                return;
+            _drawingZone = true;
+            _zoneStart = e.Location;
+            _zoneDrawn = Rectangle.Empty;
+        }
+
+        private void PageView_MouseMove(object sender, MouseEventArgs e)
+        {
+            if (!_drawingZone)
+                return;
+            _zoneDrawn = Rectangle.FromLTRB(Math.Min(_zoneStart.X, e.X), Math.Min(_zoneStart.Y, e.Y), Math.Max(_zoneStart.X, e.X), Math.Max(_zoneStart.Y, e.Y));
+            _pageView.Invalidate();
+        }
+
+        private void PageView_MouseUp(object sender, MouseEventArgs e)
+        {
+            if (!_drawingZone)
+                return;
+            Rectangle drawn = _zoneDrawn;
+            _drawingZone = false;
+            _zoneDrawn = Rectangle.Empty;
+            _pageView.Invalidate();
+            Image image = _pageView.Image;
+            if (drawn.Width < 2 || drawn.Height < 2 || image == null)
+                return;
+
+            // The page is drawn zoomed and centred in the viewer.
+            double scale = Math.Min((double)_pageView.ClientSize.Width / image.Width, (double)_pageView.ClientSize.Height / image.Height);
+            double left = (_pageView.ClientSize.Width - image.Width * scale) / 2;
+            double top = (_pageView.ClientSize.Height - image.Height * scale) / 2;
+            Rectangle zone = Rectangle.FromLTRB((int)((drawn.Left - left) / scale), (int)((drawn.Top - top) / scale),
+                                                (int)((drawn.Right - left) / scale), (int)((drawn.Bottom - top) / scale));
+            zone.Intersect(new Rectangle(Point.Empty, image.Size));
+            if (zone.IsEmpty)
+                return;
+            try
+            {
+                JobsManager.GetInstance().SetCurrentIndexFieldZone(zone, false);
+            }
+            catch (EclipseCommonException ex)
+            {
+                EclipseMessageBox.ShowMessage(ex.Message);
+            }
+        }
+
+        private void PageView_Paint(object sender, PaintEventArgs e)
+        {
+            if (_drawingZone)
+            {
+                using (Pen pen = new Pen(Color.Red) { DashStyle = System.Drawing.Drawing2D.DashStyle.Dash })
+                    e.Graphics.DrawRectangle(pen, _zoneDrawn);
+            }
         }
 
         #endregion

@@ -151,12 +151,14 @@ namespace Galtarix.Eclipse.Tools
 
         /// <summary>
         /// Reports how a batch's release ended: an error is logged and, unless the release was
-        /// an automatic one with nobody to tell, shown to the user; a failure is logged.
+        /// an automatic one with nobody to tell, shown to the user; a failure is logged. A
+        /// released batch is then deleted and a new one made as the job's settings say.
         /// </summary>
         public void OnReleaseBatchStopped(ExportDataItem item, DiskBatch batch, ReleaseResult result, Exception ex)
         {
             if (result == ReleaseResult.Success)
             {
+                AfterRelease(item);
                 return;
             }
             if (ex != null)
@@ -215,6 +217,8 @@ namespace Galtarix.Eclipse.Tools
             Exception error = null;
             try
             {
+                // The documents and pages are read, a batch loaded for its header having none.
+                batch.OpenForExport(Storage.UserName);
                 JobsManager.IsBatchReadyToBeExported(batch, batch.OfJob, licenseLevel);
                 JobsManager.DeserializeScriptSettings(releaseScript, exporters, releaseScriptData);
                 result = releaseScript.Release(batch, exporters, indexFields, settings);
@@ -299,16 +303,43 @@ namespace Galtarix.Eclipse.Tools
             return script;
         }
 
+        /// <summary>
+        /// Deletes the released batch when the item says so and, after a release the user waited
+        /// for, makes a new batch in the current job when the item says so (the jobs manager
+        /// makes it after a background release).
+        /// </summary>
+        private static void AfterRelease(ExportDataItem item)
+        {
+            JobsManager jobs = JobsManager.GetInstance();
+            OnMainForm(() =>
+            {
+                if (item.DeleteBatchAfterExport)
+                {
+                    jobs.DeleteBatch(item.JobName, item.BatchName);
+                }
+                if (item.ExportType == ExportType.Normal && item.CreateNewBatchAfterExport &&
+                    jobs.CurrentJob != null && jobs.CurrentJob.Name == item.JobName && jobs.CanCreateBatch(item.JobName))
+                {
+                    jobs.NewBatch(true);
+                }
+            });
+        }
+
         private static void ShowError(string message)
+        {
+            OnMainForm(() => EclipseMessageBox.ShowError(message));
+        }
+
+        private static void OnMainForm(MethodInvoker method)
         {
             Form mainForm = EclipseToolsManager.GetInstance().MainForm.GetMainForm();
             if (mainForm.InvokeRequired)
             {
-                mainForm.Invoke(new MethodInvoker(() => EclipseMessageBox.ShowError(message)));
+                mainForm.Invoke(method);
             }
             else
             {
-                EclipseMessageBox.ShowError(message);
+                method();
             }
         }
 

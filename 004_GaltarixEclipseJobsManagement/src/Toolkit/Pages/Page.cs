@@ -177,8 +177,12 @@ namespace Galtarix.Eclipse.Toolkit.Pages
             {
                 using (Image image = Image.FromFile(imageFile))
                 {
-                    ImageHDPI = (int)image.HorizontalResolution;
-                    ImageVDPI = (int)image.VerticalResolution;
+                    // A file that tells no resolution keeps the default.
+                    if (image.HorizontalResolution > 0 && image.VerticalResolution > 0)
+                    {
+                        ImageHDPI = (int)image.HorizontalResolution;
+                        ImageVDPI = (int)image.VerticalResolution;
+                    }
                 }
             }
         }

@@ -1,0 +1,214 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Galtarix.Eclipse.CommonException;
+using Galtarix.Eclipse.DataContract;
+using Galtarix.Eclipse.EclipseStorage;
+using Galtarix.Eclipse.EclipseStorage.Metadata;
+using Galtarix.Eclipse.JobsManagement;
+using Galtarix.Eclipse.JobsManagement.KCECRelease;
+using Galtarix.Eclipse.Toolkit;
+using Xunit;
+
+namespace Eclipse.Tests
+{
+    /// <summary>
+    /// Zonal OCR and barcodes, validation scripts and export, as the window's ribbon runs them.
+    /// </summary>
+    public class ExportTests
+    {
+        private static JobsManager Jobs { get { return Eclipse.Jobs; } }
+
+        [Fact]
+        public void AZoneReadsItsFieldByOcrOrBarcodeAndIsKeptForTheNextDocument()
+        {
+            NewJob("ExportZones", "INVOICE 4711", "INVOICE 4712", "INVOICE 4713");
+            Jobs.UpdateOCRSettingsMemorizeZones(true, true);
+            Jobs.SetCurrent(1, 1);
+            Jobs.SetCurrentIndexFieldZone(new Rectangle(80, 80, 600, 120), false);
+            Assert.Equal("INVOICE 4711", Value(1));
+            Assert.True(Jobs.CanRemoveZone());
+
+            // The kept zone reads the next document when it becomes current.
+            Jobs.SetCurrent(2, 1);
+            Jobs.UpdateCurrentDocumentZones(1);
+            Jobs.OcrAllIndexFields(1, false);
+            Assert.Equal("INVOICE 4712", Value(2));
+
+            // A barcode the scan found in the zone is the value, without OCR.
+            Jobs.SetCurrent(3, 1);
+            Jobs.CurrentPage.Page.VrsResults.BarcodesDetected = new[] { new BarcodeDetected { Value = "BC-99", BarcodeType = BarcodeTypeFlags.Code128_GS1128, X = 120, Y = 120, Width = 200, Height = 1 } };
+            Jobs.SetCurrentIndexFieldZone(new Rectangle(80, 80, 600, 120), false);
+            Assert.Equal("BC-99", Value(3));
+
+            Jobs.RemoveCurrentIndexFieldZone();
+            Assert.False(Jobs.CanRemoveZone());
+            Close();
+        }
+
+        [Fact]
+        public void ABarcodeIsTheZonesWhenMostOfItLiesInsideAndTheTopmostWins()
+        {
+            var low = new BarcodeDetected { Value = "LOW", X = 10, Y = 50, Width = 100, Height = 10 };
+            var high = new BarcodeDetected { Value = "HIGH", X = 60, Y = 20, Width = 100, Height = 10 };
+            Assert.Equal("HIGH", Jobs.DetectBarcodesWithZone(new Rectangle(0, 0, 200, 100), new[] { low, high }).Value);
+            // Half of HIGH inside the zone is enough, less than half of it is not.
+            Assert.Equal("HIGH", Jobs.DetectBarcodesWithZone(new Rectangle(110, 0, 100, 40), new[] { high }).Value);
+            Assert.Null(Jobs.DetectBarcodesWithZone(new Rectangle(111, 0, 100, 40), new[] { high }).Value);
+        }
+
+        [Fact]
+        public void AValidationScriptIsMadeForTheJobsFieldsAndDeleted()
+        {
+            NewJob("ExportScripts", "1");
+            DiskJob job = Jobs.CurrentJob;
+            Jobs.NewValidationScript(job, ScriptType.JobValidationScript);
+            ValidationScript script = job.Profile.ValidationScripts.Single();
+            string folder = Path.Combine(Storage.StorageInfo.ScriptsPath, script.ScriptID);
+            Assert.Contains("Number_Validate", File.ReadAllText(Path.Combine(folder, "ExportScripts.cs")));
+            Assert.True(Jobs.ValidationScriptExists(job, ScriptType.JobValidationScript));
+
+            Jobs.DeleteValidationScript(job, ScriptType.JobValidationScript);
+            Assert.Empty(job.Profile.ValidationScripts);
+            Assert.False(Directory.Exists(folder));
+            Close();
+        }
+
+        [Fact]
+        public void TheBatchIsExportedThroughTheFolderConnectorAndThenDeleted()
+        {
+            string releaseFolder = Path.Combine(Eclipse.Instance.Folder, "release");
+            Environment.SetEnvironmentVariable("KCEC_RELEASE_FOLDER", releaseFolder);
+            NewJob("ExportRelease", "A-1", "B-2");
+            Jobs.SetIndexValue(Jobs.CurrentIndexField.Id, "B-2", 100, false);
+            Jobs.SetCurrentDocument(1);
+            Jobs.SetIndexValue(Jobs.CurrentIndexField.Id, "A-1", 100, false);
+            RegisterFolderRelease();
+            Jobs.SetCurrentReleaseScript("Folder Release");
+            DiskJob job = Jobs.CurrentJob;
+            job.Profile.DeleteBatchAfterExport = true;
+            string batchName = Jobs.CurrentBatch.Name;
+
+            // As the Export Batch item does it.
+            Jobs.SaveCurrentBatch();
+            var item = new ExportDataItem(job.Name, batchName);
+            item.UpdateItemWithJobExportSettings(job);
+            var exportData = new ExportDataCollection();
+            exportData.Items.Add(item);
+            exportData.Jobs[job.Name] = job;
+            Jobs.BeginExport(exportData);
+            WaitFor(() => !job.BatchExists(batchName));
+
+            string exported = Path.Combine(releaseFolder, job.Name, batchName);
+            Assert.Equal(new[] { "Number=A-1" }, File.ReadAllLines(Path.Combine(exported, "0001", "index.txt")));
+            Assert.Equal(new[] { "Number=B-2" }, File.ReadAllLines(Path.Combine(exported, "0002", "index.txt")));
+            Assert.True(File.Exists(Path.Combine(exported, "0002", "page0001.tif")));
+            Assert.False(Directory.Exists(Path.Combine(job.JobBatchesPath(), batchName)));
+            Close();
+        }
+
+        [Fact]
+        public void ABatchOverTheDemoLimitsIsRefusedForExport()
+        {
+            // The demo level allows 10 documents and 100 pages a batch; an inserted document is
+            // not checked.
+            NewJob("ExportDemo", Enumerable.Range(1, 10).Select(i => i.ToString()).ToArray());
+            Jobs.InsertDocumentBefore();
+            var refused = Assert.Throws<EclipseCommonException>(() => JobsManager.IsBatchReadyToBeExported(Jobs.CurrentBatch, Jobs.CurrentJob, ToolkitManager.GetLicenseLevel(false)));
+            Assert.Equal((int)BatchExceptionEnum.BatchExceedsDemoVersionLimits, refused.ErrorCode);
+            Assert.Contains("10", refused.Message);
+            Close();
+        }
+
+        [Fact]
+        public void TheConnectorSetupGetsTheJobsIndexFieldsByLabel()
+        {
+            NewJob("ExportMapping", "1");
+            Jobs.SetCurrentIndexFieldMinimumLength(300);
+            RegisterFolderRelease();
+            Jobs.SetCurrentReleaseScript("Folder Release");
+            using (var setup = new KCECSetupManager(Jobs.CurrentJob))
+            {
+                var field = setup.SetupDataAdapter.IndexFields["Number"];
+                Assert.Equal(Jobs.CurrentIndexField.IndexFieldInfo.FieldID, field.FieldID);
+                Assert.Equal((short)System.Data.SqlDbType.VarChar, field.Type);
+                Assert.Equal(300, field.FieldTypeLength);
+            }
+            Close();
+        }
+
+        /// <summary>
+        /// A new job with an index field "Number" and a batch of one-page documents, each page
+        /// showing its text.
+        /// </summary>
+        private static void NewJob(string name, params string[] texts)
+        {
+            Jobs.NewJob(name);
+            Jobs.NewBatch(true);
+            for (int document = 1; document <= texts.Length; document++)
+            {
+                Jobs.NewDocument();
+                Eclipse.Run(new JobsManager.PasteFilesWorkItem(Jobs.CurrentBatch, new List<string> { PageImage(texts[document - 1]) }, 1, true));
+            }
+            Jobs.NewIndexField();
+            Jobs.SetCurrentIndexFieldLabel("Number");
+        }
+
+        /// <summary>
+        /// Saves the job's changes, as the window asks on closing, and closes it.
+        /// </summary>
+        private static void Close()
+        {
+            Jobs.SaveCurrentJob();
+            Jobs.CloseJob();
+        }
+
+        private static string PageImage(string text)
+        {
+            string file = Path.Combine(Eclipse.Instance.Folder, "images", Guid.NewGuid().ToString("N") + ".png");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            using (var bitmap = new Bitmap(800, 600))
+            {
+                bitmap.SetResolution(200, 200);
+                using (var graphics = Graphics.FromImage(bitmap))
+                {
+                    graphics.Clear(Color.White);
+                    graphics.DrawString(text, new Font(FontFamily.GenericSansSerif, 28), Brushes.Black, 100, 100);
+                }
+                bitmap.Save(file);
+            }
+            return file;
+        }
+
+        private static string Value(int document)
+        {
+            return Jobs.CurrentBatch.GetDocument(document).GetIndexDataValue("Number");
+        }
+
+        /// <summary>
+        /// Registers the release host's folder connector, as the window does at its start.
+        /// </summary>
+        private static void RegisterFolderRelease()
+        {
+            string inf = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "KCECReleaseHost.inf");
+            foreach (ExportConnectorInfo connector in KCECRegManager.Instance.ListConnectors(inf).Where(c => c.ScriptId == Guid.Empty))
+                KCECRegManager.Instance.RegisterConnector(connector);
+            KCECRegManager.Instance.RefreshConnectors();
+        }
+
+        private static void WaitFor(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(done());
+        }
+    }
+}
