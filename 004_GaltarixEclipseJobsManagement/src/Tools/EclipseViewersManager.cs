@@ -33,10 +33,6 @@ namespace Galtarix.Eclipse.Tools
         private ListView _thumbnailsView;
         private PictureBox _pageView;
         private bool _refreshPending;
-        private bool _drawZoneMode;
-        private bool _drawingZone;
-        private Point _zoneStart;
-        private Rectangle _zoneDrawn;
 
         public static EclipseViewersManager GetInstance()
         {
@@ -221,13 +217,13 @@ namespace Galtarix.Eclipse.Tools
             thumbnailsPanel.Controls.Add(_thumbnailsView);
 
             _pageView = new PictureBox { Dock = DockStyle.Fill, SizeMode = PictureBoxSizeMode.Zoom };
-            _pageView.MouseDown += PageView_MouseDown;
-            _pageView.MouseMove += PageView_MouseMove;
-            _pageView.MouseUp += PageView_MouseUp;
-            _pageView.Paint += PageView_Paint;
             pagePanel.Controls.Add(_pageView);
 
             FollowJobsManager(true);
+            _pageView.MouseDown += DrawZone_MouseDown;
+            _pageView.MouseMove += DrawZone_MouseMove;
+            _pageView.MouseUp += DrawZone_MouseUp;
+            _pageView.Paint += DrawZone_Paint;
             RefreshViewers();
         }
 
@@ -420,6 +416,11 @@ namespace Galtarix.Eclipse.Tools
             RefreshViewers();
         }
 
+        private bool _drawZoneMode;
+        private bool _drawingZone;
+        private Point _zoneStart;
+        private Rectangle _zoneDrawn;
+
         /// <summary>
         /// In draw-zone mode a rectangle dragged on the current page becomes the zone of the
         /// current index field.
@@ -435,7 +436,7 @@ namespace Galtarix.Eclipse.Tools
             }
         }
 
-        private void PageView_MouseDown(object sender, MouseEventArgs e)
+        private void DrawZone_MouseDown(object sender, MouseEventArgs e)
         {
             if (!_drawZoneMode || e.Button != MouseButtons.Left || _pageView.Image == null)
                 return;
@@ -444,7 +445,7 @@ namespace Galtarix.Eclipse.Tools
             _zoneDrawn = Rectangle.Empty;
         }
 
-        private void PageView_MouseMove(object sender, MouseEventArgs e)
+        private void DrawZone_MouseMove(object sender, MouseEventArgs e)
         {
             if (!_drawingZone)
                 return;
@@ -452,7 +453,7 @@ namespace Galtarix.Eclipse.Tools
             _pageView.Invalidate();
         }
 
-        private void PageView_MouseUp(object sender, MouseEventArgs e)
+        private void DrawZone_MouseUp(object sender, MouseEventArgs e)
         {
             if (!_drawingZone)
                 return;
@@ -483,7 +484,7 @@ namespace Galtarix.Eclipse.Tools
             }
         }
 
-        private void PageView_Paint(object sender, PaintEventArgs e)
+        private void DrawZone_Paint(object sender, PaintEventArgs e)
         {
             if (_drawingZone)
             {
