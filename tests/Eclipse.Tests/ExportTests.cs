@@ -200,14 +200,32 @@ namespace Eclipse.Tests
             KCECRegManager.Instance.RefreshConnectors();
         }
 
+        /// <summary>
+        /// Waits for done, the window's work going on; a message box shown meanwhile (a refusal)
+        /// is closed and fails the wait.
+        /// </summary>
         private static void WaitFor(Func<bool> done)
         {
-            DateTime end = DateTime.Now.AddSeconds(60);
-            while (!done() && DateTime.Now < end)
+            var boxes = new List<string>();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
             {
-                Application.DoEvents();
-                Thread.Sleep(20);
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(form => form.Text == Galtarix.VRS.UI.Common.Tools.EclipseMessageBox.Caption).ToList())
+                    {
+                        boxes.Add(box.Text);
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                DateTime end = DateTime.Now.AddSeconds(60);
+                while (!done() && boxes.Count == 0 && DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
             }
+            Assert.Empty(boxes);
             Assert.True(done());
         }
     }

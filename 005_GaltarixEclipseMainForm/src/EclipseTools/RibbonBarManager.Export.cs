@@ -37,7 +37,7 @@ namespace Galtarix.Eclipse.EclipseTools
             Add(EclipseRibbonItemID.barButtonItemKeepZones, () => ChangeJob(() => JobsManager.UpdateOCRSettingsMemorizeZones(!OCRSettings.MemorizeZones, true)), hasJob);
             Add(EclipseRibbonItemID.barButtonItemTemplateMode, () => ChangeJob(() => JobsManager.UpdateOCRSettingsTemplateMode(!OCRSettings.TemplateZones)), hasJob);
             Add(EclipseRibbonItemID.barButtonItemZonalOCRSetup, ZonalOCRSetup, hasField);
-            Add(EclipseRibbonItemID.barButtonItemDocumentSeparationBarCode, SeparateByBarcode, hasJob);
+            Add(EclipseRibbonItemID.barButtonItemDocumentSeparationBarCode, () => ChangeJob(SeparateByBarcode), hasJob);
             JobsManager.CurrentIndexFieldSettingsChanged += (sender, e) => UpdateUI();
             JobsManager.CurrentDocumentChanged += (sender, e) => OcrAllIndexFields();
 
@@ -63,12 +63,14 @@ namespace Galtarix.Eclipse.EclipseTools
                 SetItems(EclipseRibbonItemID.barEditItemReleaseScript, JobsManager.ReleaseScripts.Where(script => !(script is KCECReleaseManager)).Select(script => script.Name)
                     .Concat(KCECRegManager.Instance.Connectors.Values.Select(connector => connector.LocalizedName)).ToArray());
                 bool hasOCRSettings = JobsManager.CurrentJob != null;
-                _ribbonForm.SetCheck(EclipseRibbonItemID.barButtonItemViewModeDrawZone, Viewers.DrawZoneMode);
-                _ribbonForm.SetCheck(EclipseRibbonItemID.barButtonItemKeepZones, hasOCRSettings && OCRSettings.MemorizeZones);
-                _ribbonForm.SetCheck(EclipseRibbonItemID.barButtonItemTemplateMode, hasOCRSettings && OCRSettings.TemplateZones);
+                SetDown(EclipseRibbonItemID.barButtonItemViewModeDrawZone, Viewers.DrawZoneMode);
+                SetDown(EclipseRibbonItemID.barButtonItemKeepZones, hasOCRSettings && OCRSettings.MemorizeZones);
+                SetDown(EclipseRibbonItemID.barButtonItemTemplateMode, hasOCRSettings && OCRSettings.TemplateZones);
                 EScanSettingsManager scanSettings = EclipseScanManager.GetInstance().EScanSettingsManager;
-                _ribbonForm.SetCheck(EclipseRibbonItemID.barButtonItemDocumentSeparationBarCode, scanSettings.DocumentSeparationEnable.Value &&
-                    scanSettings.DocumentSeparationMode.Value == DocumentSeparationMode.BarCodeSeparator);
+                bool byBarcode = scanSettings.DocumentSeparationEnable.Value && scanSettings.DocumentSeparationMode.Value == DocumentSeparationMode.BarCodeSeparator;
+                SetDown(EclipseRibbonItemID.barButtonItemDocumentSeparationBarCode, byBarcode);
+                _ribbonForm.SetVisible(EclipseRibbonItemID.barStaticItemBarCodeSeparationOnWarningLine1, byBarcode);
+                _ribbonForm.SetVisible(EclipseRibbonItemID.barStaticItemBarCodeSeparationOnWarningLine2, byBarcode);
                 _ribbonForm.SetText(EclipseRibbonItemID.barButtonItemReleaseBatch, JobsManager.CurrentBatch != null &&
                     JobsManager.IsExportingOrQueued(JobsManager.CurrentJob.Name, JobsManager.CurrentBatch.Name) ? "Stop Export" : "Export Batch");
             });
@@ -97,6 +99,14 @@ namespace Galtarix.Eclipse.EclipseTools
                     Execute(ribbonItemID);
             };
             AddUpdate(() => _ribbonForm.SetValue(ribbonItemID, JobsManager.CurrentJob == null ? null : value()));
+        }
+
+        /// <summary>
+        /// Shows a button pressed (on) or not.
+        /// </summary>
+        private void SetDown(EclipseRibbonItemID ribbonItemID, bool down)
+        {
+            ((BarButtonItem)_ribbonForm.GetRibbonItem(ribbonItemID)).Down = down;
         }
 
         private void SetItems(EclipseRibbonItemID ribbonItemID, object[] items)
