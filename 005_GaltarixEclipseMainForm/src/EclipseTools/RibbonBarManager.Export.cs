@@ -32,7 +32,7 @@ namespace Galtarix.Eclipse.EclipseTools
             Func<bool> hasJob = () => JobsManager.CurrentJob != null;
             Func<bool> hasField = () => JobsManager.CurrentIndexField != null && JobsManager.CurrentPage != null;
 
-            Add(EclipseRibbonItemID.barButtonItemViewModeDrawZone, () => Viewers.DrawZoneMode = !Viewers.DrawZoneMode, hasField);
+            Add(EclipseRibbonItemID.barButtonItemViewModeDrawZone, () => EclipseViewersManager.GetInstance().DrawZoneMode = !EclipseViewersManager.GetInstance().DrawZoneMode, hasField);
             Add(EclipseRibbonItemID.barButtonItemKFIRemoveZone, () => JobsManager.RemoveCurrentIndexFieldZone(), () => JobsManager.CanRemoveZone());
             Add(EclipseRibbonItemID.barButtonItemKeepZones, () => ChangeJob(() => JobsManager.UpdateOCRSettingsMemorizeZones(!OCRSettings.MemorizeZones, true)), hasJob);
             Add(EclipseRibbonItemID.barButtonItemTemplateMode, () => ChangeJob(() => JobsManager.UpdateOCRSettingsTemplateMode(!OCRSettings.TemplateZones)), hasJob);
@@ -47,13 +47,13 @@ namespace Galtarix.Eclipse.EclipseTools
             Add(EclipseRibbonItemID.barButtonItemDeleteValidationScript, () => JobsManager.DeleteValidationScript(JobsManager.CurrentJob, ScriptType.JobValidationScript), hasScript);
 
             RegisterConnectors();
-            AddEdit(EclipseRibbonItemID.barEditItemReleaseScript, value => JobsManager.SetCurrentReleaseScript(value as string), () => JobsManager.CurrentReleaseScriptName());
+            AddJobSetting(EclipseRibbonItemID.barEditItemReleaseScript, value => JobsManager.SetCurrentReleaseScript(value as string), () => JobsManager.CurrentReleaseScriptName());
             Add(EclipseRibbonItemID.barButtonItemReleaseScriptSetup, () => ChangeJob(JobsManager.SetupCurrentReleaseScript), () => hasJob() && JobsManager.CurrentJob.Profile.CurrentReleaseScriptId != Guid.Empty);
-            AddEdit(EclipseRibbonItemID.barEditItemPDFOptions, value => JobsManager.CurrentJob.Profile.PDFOptions = (PDFOptionsType)Enum.Parse(typeof(PDFOptionsType), (string)value), () => JobsManager.CurrentJob.Profile.PDFOptions.ToString());
-            AddEdit(EclipseRibbonItemID.barEditItemDeleteFirstPage, value => JobsManager.CurrentJob.Profile.DeleteFirstPageWhenReleasing = (bool)value, () => JobsManager.CurrentJob.Profile.DeleteFirstPageWhenReleasing);
-            AddEdit(EclipseRibbonItemID.barEditItemDeleteBatchAfterExport, value => JobsManager.CurrentJob.Profile.DeleteBatchAfterExport = (bool)value, () => JobsManager.CurrentJob.Profile.DeleteBatchAfterExport);
-            AddEdit(EclipseRibbonItemID.barEditItemCreateNewBatchAfterExport, value => JobsManager.CurrentJob.Profile.IsCreateBatchAfterExport = (bool)value, () => JobsManager.CurrentJob.Profile.IsCreateBatchAfterExport);
-            AddEdit(EclipseRibbonItemID.barEditItemBackgroundExport, value => JobsManager.CurrentJob.Profile.IsBackgroundExport = (bool)value, () => JobsManager.CurrentJob.Profile.IsBackgroundExport);
+            AddJobSetting(EclipseRibbonItemID.barEditItemPDFOptions, value => JobsManager.CurrentJob.Profile.PDFOptions = (PDFOptionsType)Enum.Parse(typeof(PDFOptionsType), (string)value), () => JobsManager.CurrentJob.Profile.PDFOptions.ToString());
+            AddJobSetting(EclipseRibbonItemID.barEditItemDeleteFirstPage, value => JobsManager.CurrentJob.Profile.DeleteFirstPageWhenReleasing = (bool)value, () => JobsManager.CurrentJob.Profile.DeleteFirstPageWhenReleasing);
+            AddJobSetting(EclipseRibbonItemID.barEditItemDeleteBatchAfterExport, value => JobsManager.CurrentJob.Profile.DeleteBatchAfterExport = (bool)value, () => JobsManager.CurrentJob.Profile.DeleteBatchAfterExport);
+            AddJobSetting(EclipseRibbonItemID.barEditItemCreateNewBatchAfterExport, value => JobsManager.CurrentJob.Profile.IsCreateBatchAfterExport = (bool)value, () => JobsManager.CurrentJob.Profile.IsCreateBatchAfterExport);
+            AddJobSetting(EclipseRibbonItemID.barEditItemBackgroundExport, value => JobsManager.CurrentJob.Profile.IsBackgroundExport = (bool)value, () => JobsManager.CurrentJob.Profile.IsBackgroundExport);
             Add(EclipseRibbonItemID.barButtonItemReleaseBatch, ReleaseBatch, () => JobsManager.CurrentBatch != null);
             Add(EclipseRibbonItemID.barButtonItemAutoExport, () => JobsManager.AutoExport(false), () => AppSettingsManager.GetInstance().RoleType == RoleType.EclipseExport);
 
@@ -63,7 +63,7 @@ namespace Galtarix.Eclipse.EclipseTools
                 SetItems(EclipseRibbonItemID.barEditItemReleaseScript, JobsManager.ReleaseScripts.Where(script => !(script is KCECReleaseManager)).Select(script => script.Name)
                     .Concat(KCECRegManager.Instance.Connectors.Values.Select(connector => connector.LocalizedName)).ToArray());
                 bool hasOCRSettings = JobsManager.CurrentJob != null;
-                SetDown(EclipseRibbonItemID.barButtonItemViewModeDrawZone, Viewers.DrawZoneMode);
+                SetDown(EclipseRibbonItemID.barButtonItemViewModeDrawZone, EclipseViewersManager.GetInstance().DrawZoneMode);
                 SetDown(EclipseRibbonItemID.barButtonItemKeepZones, hasOCRSettings && OCRSettings.MemorizeZones);
                 SetDown(EclipseRibbonItemID.barButtonItemTemplateMode, hasOCRSettings && OCRSettings.TemplateZones);
                 EScanSettingsManager scanSettings = EclipseScanManager.GetInstance().EScanSettingsManager;
@@ -76,11 +76,6 @@ namespace Galtarix.Eclipse.EclipseTools
             });
         }
 
-        private static EclipseViewersManager Viewers
-        {
-            get { return EclipseViewersManager.GetInstance(); }
-        }
-
         private static ZonalOCRSettings OCRSettings
         {
             get { return JobsManager.CurrentJob.Profile.OCRSettings; }
@@ -90,7 +85,7 @@ namespace Galtarix.Eclipse.EclipseTools
         /// An edit item whose value is a setting of the current job: a value changed in the
         /// window is handed to change, and the window shows value() after each change.
         /// </summary>
-        private void AddEdit(EclipseRibbonItemID ribbonItemID, Action<object> change, Func<object> value)
+        private void AddJobSetting(EclipseRibbonItemID ribbonItemID, Action<object> change, Func<object> value)
         {
             Add(ribbonItemID, () => ChangeJob(() => change(_ribbonForm.GetValue(ribbonItemID))), () => JobsManager.CurrentJob != null);
             ((BarEditItem)_ribbonForm.GetRibbonItem(ribbonItemID)).EditValueChanged += (sender, e) =>
