@@ -4,11 +4,9 @@ using System.Drawing;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
-using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.JobsManagement;
 using Galtarix.Eclipse.EclipseTools;
-using Galtarix.Eclipse.Toolkit.ScannerSetting;
 using Galtarix.Eclipse.Tools;
 using Galtarix.VRS.UI.Common.Tools;
 using Xunit;
@@ -113,18 +111,7 @@ namespace Eclipse.Tests
         /// </summary>
         public static void Paste(List<string> files)
         {
-            InsertAt(Math.Max(1, Jobs.CurrentPageNumber));
             Run(new JobsManager.PasteFilesWorkItem(Jobs.CurrentBatch, files, Jobs.CurrentPageNumber, true));
-        }
-
-        /// <summary>
-        /// Sets where the jobs manager inserts the files it pastes, as Paste does: an insert scan
-        /// before the page, with no scanner.
-        /// </summary>
-        public static void InsertAt(int pageNumber)
-        {
-            EclipseScanManager.GetInstance().EScanSettingsManager.SetValue(ScanSettingsID.ScanElementsFolderPath, Path.Combine(Instance.Folder, "NoScanner"));
-            Jobs.RescanInsert(pageNumber);
         }
     }
 }

@@ -4,8 +4,10 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
+using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.JobsManagement;
+using Galtarix.VRS.UI.Common.Tools;
 
 namespace Galtarix.Eclipse.Tools
 {
@@ -256,6 +258,10 @@ namespace Galtarix.Eclipse.Tools
             pagePanel.Controls.Add(_pageView);
 
             FollowJobsManager(true);
+            _pageView.MouseDown += DrawZone_MouseDown;
+            _pageView.MouseMove += DrawZone_MouseMove;
+            _pageView.MouseUp += DrawZone_MouseUp;
+            _pageView.Paint += DrawZone_Paint;
             RefreshViewers();
         }
 
@@ -602,6 +608,83 @@ namespace Galtarix.Eclipse.Tools
         private void JobsManager_Changed(object sender, EventArgs e)
         {
             RefreshViewers();
+        }
+
+        private bool _drawZoneMode;
+        private bool _drawingZone;
+        private Point _zoneStart;
+        private Rectangle _zoneDrawn;
+
+        /// <summary>
+        /// In draw-zone mode a rectangle dragged on the current page becomes the zone of the
+        /// current index field.
+        /// </summary>
+        public bool DrawZoneMode
+        {
+            get { return _drawZoneMode; }
+            set
+            {
+                _drawZoneMode = value;
+                if (_pageView != null)
+                    _pageView.Cursor = value ? Cursors.Cross : Cursors.Default;
+            }
+        }
+
+        private void DrawZone_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (!_drawZoneMode || e.Button != MouseButtons.Left || _pageView.Image == null)
+                return;
+            _drawingZone = true;
+            _zoneStart = e.Location;
+            _zoneDrawn = Rectangle.Empty;
+        }
+
+        private void DrawZone_MouseMove(object sender, MouseEventArgs e)
+        {
+            if (!_drawingZone)
+                return;
+            _zoneDrawn = Rectangle.FromLTRB(Math.Min(_zoneStart.X, e.X), Math.Min(_zoneStart.Y, e.Y), Math.Max(_zoneStart.X, e.X), Math.Max(_zoneStart.Y, e.Y));
+            _pageView.Invalidate();
+        }
+
+        private void DrawZone_MouseUp(object sender, MouseEventArgs e)
+        {
+            if (!_drawingZone)
+                return;
+            Rectangle drawn = _zoneDrawn;
+            _drawingZone = false;
+            _zoneDrawn = Rectangle.Empty;
+            _pageView.Invalidate();
+            Image image = _pageView.Image;
+            if (drawn.Width < 2 || drawn.Height < 2 || image == null)
+                return;
+
+            // The page is drawn zoomed and centred in the viewer.
+            double scale = Math.Min((double)_pageView.ClientSize.Width / image.Width, (double)_pageView.ClientSize.Height / image.Height);
+            double left = (_pageView.ClientSize.Width - image.Width * scale) / 2;
+            double top = (_pageView.ClientSize.Height - image.Height * scale) / 2;
+            Rectangle zone = Rectangle.FromLTRB((int)((drawn.Left - left) / scale), (int)((drawn.Top - top) / scale),
+                                                (int)((drawn.Right - left) / scale), (int)((drawn.Bottom - top) / scale));
+            zone.Intersect(new Rectangle(Point.Empty, image.Size));
+            if (zone.IsEmpty)
+                return;
+            try
+            {
+                JobsManager.GetInstance().SetCurrentIndexFieldZone(zone, false);
+            }
+            catch (EclipseCommonException ex)
+            {
+                EclipseMessageBox.ShowMessage(ex.Message);
+            }
+        }
+
+        private void DrawZone_Paint(object sender, PaintEventArgs e)
+        {
+            if (_drawingZone)
+            {
+                using (Pen pen = new Pen(Color.Red) { DashStyle = System.Drawing.Drawing2D.DashStyle.Dash })
+                    e.Graphics.DrawRectangle(pen, _zoneDrawn);
+            }
         }
 
         #endregion
