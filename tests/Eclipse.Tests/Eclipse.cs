@@ -50,13 +50,21 @@ namespace Eclipse.Tests
         /// </summary>
         public static void Run(JobsManager.BatchWorkItem item)
         {
+            Run(() => Jobs.QueueUncountableTask(item));
+        }
+
+        /// <summary>
+        /// Runs a job that queues its work on the manager's thread, and waits until it is done.
+        /// </summary>
+        public static void Run(Action job)
+        {
             Exception error = null;
             var done = new ManualResetEvent(false);
             EventHandler<JobsManager.BatchWorkItemStoppedEventArgs> stopped = (sender, e) => { error = e.Exception; done.Set(); };
             Jobs.WorkItemStopped += stopped;
             try
             {
-                Jobs.QueueUncountableTask(item);
+                job();
                 while (!done.WaitOne(20))
                     Application.DoEvents();
             }

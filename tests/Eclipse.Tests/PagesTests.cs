@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Threading;
-using System.Windows.Forms;
 using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseTools;
@@ -106,11 +104,11 @@ namespace Eclipse.Tests
             Assert.Equal("1:1,3,4,2", Layout());
             Jobs.DeleteSelectedPages();
             Jobs.MoveToTopOfBatch();
-            Queued(() => Jobs.RotateSelectedPages(CorrectionsSettingsID.Rotate90));
+            Eclipse.Run(() => Jobs.RotateSelectedPages(CorrectionsSettingsID.Rotate90));
             Assert.Equal(new Size(160, 120), ImageSize(1));
             Jobs.RotateCurrentPage(CorrectionsSettingsID.Rotate180);
-            Queued(Jobs.AutoRotateSelectedPages);
-            Queued(() => Jobs.SetOutputColorOfSelectedPages(ColorMode.Bw, true));
+            Eclipse.Run(Jobs.AutoRotateSelectedPages);
+            Eclipse.Run(() => Jobs.SetOutputColorOfSelectedPages(ColorMode.Bw, true));
             Jobs.Crop(Jobs.CurrentPage, new Rectangle(10, 20, 100, 50));
             // Two pages saved as one file are a sheet of two sides to the duplex scanner.
             string folder = Path.Combine(Eclipse.Instance.Folder, "PagesPages");
@@ -126,7 +124,7 @@ namespace Eclipse.Tests
             Jobs.Scan(ScanMode.Append);
             scanSettings.Sides.Value = Sides.Single;
             Jobs.MoveToBottomOfBatch();
-            Queued(Jobs.SwapPageSidesOfSelectedSheets);
+            Eclipse.Run(Jobs.SwapPageSidesOfSelectedSheets);
             Assert.Equal("1:1,3,4,6,5", Reopen("PagesPages"));
             Assert.Equal(new Size(100, 50), ImageSize(1));
             Assert.Equal(ColorMode.Bw, Jobs.CurrentBatch.GetPage(1, 1).OutputImageColorMode);
@@ -140,14 +138,14 @@ namespace Eclipse.Tests
             Jobs.SelectPages(Pages(1, 3));
             Jobs.SplitFromSelectedPages();
             Jobs.SelectPages(Pages(1, 1));
-            Queued(Jobs.Copy);
+            Eclipse.Run(Jobs.Copy);
             Jobs.SetCurrent(2, 2);
-            Queued(Jobs.Paste);
+            Eclipse.Run(Jobs.Paste);
             Assert.Equal("1:1,2 2:3,5,4", Layout());
             Jobs.SelectDocuments(new List<int> { 1 });
-            Queued(Jobs.Cut);
+            Eclipse.Run(Jobs.Cut);
             Jobs.SetCurrentDocument(0);
-            Queued(Jobs.Paste);
+            Eclipse.Run(Jobs.Paste);
             Assert.Equal("1:3,5,4 2:6,7", Reopen("PagesClipboard"));
             Jobs.CloseJob();
         }
@@ -195,7 +193,7 @@ namespace Eclipse.Tests
         {
             NewJob("PagesOtherBatch", 2);
             Jobs.SelectPages(Pages(1, 1));
-            Queued(Jobs.Copy);
+            Eclipse.Run(Jobs.Copy);
             Assert.True(Jobs.CanPaste());
             Jobs.NewBatch(true);
             Assert.False(Jobs.CanPaste());
@@ -275,29 +273,6 @@ namespace Eclipse.Tests
         private static SortedList<int, List<int>> Pages(int document, params int[] pages)
         {
             return new SortedList<int, List<int>> { { document, pages.ToList() } };
-        }
-
-        /// <summary>
-        /// Runs a job that queues its work on the jobs manager's thread, and waits until it is done.
-        /// </summary>
-        private static void Queued(Action job)
-        {
-            Exception error = null;
-            var done = new ManualResetEvent(false);
-            EventHandler<JobsManager.BatchWorkItemStoppedEventArgs> stopped = (sender, e) => { error = e.Exception; done.Set(); };
-            Jobs.WorkItemStopped += stopped;
-            try
-            {
-                job();
-                while (!done.WaitOne(20))
-                    Application.DoEvents();
-            }
-            finally
-            {
-                Jobs.WorkItemStopped -= stopped;
-            }
-            if (error != null)
-                throw error;
         }
 
         /// <summary>

@@ -57,7 +57,7 @@ namespace Galtarix.Eclipse.EclipseTools
             AddEdit(EclipseRibbonItemID.barEditItemIndexSetupIndexLocatedOnPage, value => JobsManager.SetCurrentIndexFieldOnPage(Convert.ToInt32(value)));
 
             // The indexing toolbar's document buttons are joined with the documents (Pages part).
-            Add(EclipseRibbonItemID.barButtonItemKFINextIncompleteIndexField, NextIncompleteIndexField);
+            Add(EclipseRibbonItemID.barButtonItemKFINextIncompleteIndexField, NextIncompleteIndexField, () => JobsManager.CurrentBatch != null);
 
             RepositoryItemComboBox types = ComboBoxOf(EclipseRibbonItemID.barEditItemIndexSetupType);
             if (types != null)

@@ -141,19 +141,12 @@ namespace Galtarix.Eclipse.EclipseTools
         }
 
         /// <summary>
-        /// The document navigation buttons of the indexing toolbar, enabled where there is a
-        /// document to go to.
+        /// The indexing toolbar's buttons, enabled as their commands allow (where there is a
+        /// document to go to), with the rest of the window.
         /// </summary>
         public void UpdateUI_KeyButtons()
         {
-            DiskBatch batch = JobsManager.CurrentBatch;
-            int documentNumber = JobsManager.CurrentDocumentNumber;
-            int documentCount = batch == null ? 0 : batch.DocumentCount;
-            _ribbonForm.SetEnable(EclipseRibbonItemID.barButtonItemKFIFirstDocument, documentNumber > 1);
-            _ribbonForm.SetEnable(EclipseRibbonItemID.barButtonItemKFIPreviousDocument, documentNumber > 1);
-            _ribbonForm.SetEnable(EclipseRibbonItemID.barButtonItemKFINextDocument, documentNumber < documentCount);
-            _ribbonForm.SetEnable(EclipseRibbonItemID.barButtonItemKFILastDocument, documentNumber < documentCount);
-            _ribbonForm.SetEnable(EclipseRibbonItemID.barButtonItemKFINextIncompleteIndexField, batch != null);
+            UpdateUI();
         }
 
         public void Exit()
