@@ -65,8 +65,8 @@ namespace Eclipse.Tests
             try
             {
                 job();
-                while (!done.WaitOne(20))
-                    Application.DoEvents();
+                for (var end = DateTime.Now.AddMinutes(1); !done.WaitOne(20); Application.DoEvents())
+                    Assert.True(DateTime.Now < end, "The jobs manager's work did not end within a minute");
             }
             finally
             {

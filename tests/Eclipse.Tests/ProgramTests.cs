@@ -49,7 +49,14 @@ namespace Eclipse.Tests
 
             using (var program = Start("/job=alpha", "/job=beta"))
             {
-                Press(WaitForWindow(program, "Galtarix Eclipse"), "Return");
+                // A key pressed before the box takes keys is lost: press until the box is gone.
+                string box = WaitForWindow(program, "Galtarix Eclipse");
+                for (int i = 0; Xdotool("search --onlyvisible --name \"^Galtarix Eclipse$\"").Trim().Length > 0; i++)
+                {
+                    Assert.True(i < 10, "The message box Galtarix Eclipse stayed after ten presses of Return");
+                    Press(box, "Return");
+                    Thread.Sleep(500);
+                }
                 WaitForWindow(program, "Eclipse - Gamma");
                 Close(program);
             }
@@ -113,9 +120,12 @@ namespace Eclipse.Tests
             var start = new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false, RedirectStandardOutput = true };
             using (var xdotool = Process.Start(start))
             {
-                string output = xdotool.StandardOutput.ReadToEnd();
-                xdotool.WaitForExit();
-                return output;
+                if (!xdotool.WaitForExit(10000))
+                {
+                    xdotool.Kill();
+                    Assert.Fail("xdotool " + arguments + " did not end");
+                }
+                return xdotool.StandardOutput.ReadToEnd();
             }
         }
     }
