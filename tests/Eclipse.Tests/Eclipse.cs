@@ -4,6 +4,11 @@ using System.Drawing;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Docking;
+using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
 using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.JobsManagement;
 using Galtarix.Eclipse.EclipseTools;
@@ -121,5 +126,74 @@ namespace Eclipse.Tests
         {
             Run(new JobsManager.PasteFilesWorkItem(Jobs.CurrentBatch, files, Jobs.CurrentPageNumber, true));
         }
+    }
+
+    /// <summary>
+    /// The window's ribbon as the ribbon manager sees it, shown nowhere: for each ID an item of
+    /// the kind its name tells (an editor item with a list), and the Key from Image panel.
+    /// </summary>
+    public sealed class Ribbon : IRibbonForm
+    {
+        private readonly Dictionary<EclipseRibbonItemID, BarItem> _items = new Dictionary<EclipseRibbonItemID, BarItem>();
+        private readonly DockPanel _panel = new DockPanel();
+
+        /// <summary>The job templates are listed, as the window lists them before its ribbon starts.</summary>
+        public Ribbon()
+        {
+            JobsManager.GetInstance().RefreshJobTemplatesList();
+        }
+
+        public BarItem GetRibbonItem(EclipseRibbonItemID id)
+        {
+            BarItem item;
+            if (!_items.TryGetValue(id, out item))
+            {
+                string name = id.ToString();
+                item = name.StartsWith("barEditItem") || name.StartsWith("barCheckEdit") ? new BarEditItem { Edit = new RepositoryItemComboBox() }
+                    : name.StartsWith("barCheckItem") ? new BarCheckItem() : name.StartsWith("barSubItem") ? new BarSubItem() : (BarItem)new BarButtonItem();
+                _items[id] = item;
+            }
+            return item;
+        }
+
+        public bool IsChecked(EclipseRibbonItemID id)
+        {
+            BarItem item = GetRibbonItem(id);
+            return item is BarCheckItem ? ((BarCheckItem)item).Checked : item is BarButtonItem ? ((BarButtonItem)item).Down : Equals(GetValue(id), true);
+        }
+
+        public void SetCheck(EclipseRibbonItemID id, bool check)
+        {
+            if (GetRibbonItem(id) is BarCheckItem) ((BarCheckItem)GetRibbonItem(id)).Checked = check;
+            else SetValue(id, check);
+        }
+
+        public void SetValue(EclipseRibbonItemID id, object value) { ((BarEditItem)GetRibbonItem(id)).EditValue = value; }
+        public object GetValue(EclipseRibbonItemID id) { return ((BarEditItem)GetRibbonItem(id)).EditValue; }
+        public void SetEnable(EclipseRibbonItemID id, bool enable) { GetRibbonItem(id).Enabled = enable; }
+        public bool IsEnable(EclipseRibbonItemID id) { return GetRibbonItem(id).Enabled; }
+        public void SetText(EclipseRibbonItemID id, string text) { GetRibbonItem(id).Caption = text; }
+        public string GetText(EclipseRibbonItemID id) { return GetRibbonItem(id).Caption; }
+        public void SetVisible(EclipseRibbonItemID id, bool visible) { }
+        public bool IsVisible(EclipseRibbonItemID id) { return true; }
+        public DockPanel GetDockPanel(EclipseDockPanelID panelID) { return _panel; }
+        public void Initialize_OneItemConstraintRibbonItems() { }
+        public RibbonPage GetRibbonTab(EclipseRibbonTabID tabID) { return null; }
+        public EclipseRibbonTabID GetSelectedRibbonTab() { return default(EclipseRibbonTabID); }
+        public bool IsRibbonMinimized() { return false; }
+        public void SetSelectedRibbonTab(EclipseRibbonTabID tabID) { }
+        public void ForceTabRefresh(EclipseRibbonTabID tabID) { }
+        public RibbonControl GetRibbonControl() { return null; }
+        public void SetVisible(EclipseRibbonTabID tabID, bool visible) { }
+        public bool IsVisible(EclipseRibbonTabID tabID) { return true; }
+        public void SetVisible(EclipseRibbonTabGroupID groupID, bool visible) { }
+        public bool IsVisible(EclipseRibbonTabGroupID groupID) { return true; }
+        public void SetSupertipContents(EclipseRibbonItemID id, string contents) { }
+        public string GetSupertip(BarItem item) { return string.Empty; }
+        public string GetSupertip(EclipseRibbonItemID id, SupertipType type) { return string.Empty; }
+        public void SetSuperTipTail(EclipseRibbonItemID id, string tail) { }
+        public void UpdateSuperTipContents(EclipseRibbonItemID id, EclipseKeysActionScope scope, EclipseKeysAction action) { }
+        public void UpdateSuperTipContents(EclipseRibbonItemID id, bool useBarItemShortcut) { }
+        public PopupContainerControl GetPopupContainerControlIndexFields() { return null; }
     }
 }

@@ -132,6 +132,43 @@ namespace Eclipse.Tests
         }
 
         [Fact]
+        public void ScanSettingsSetFromTheRibbonSeparateEveryNSheetsScanBothSidesAndComeBackWithTheJob()
+        {
+            NewJob("PagesScanSettings", 0);
+            var ribbon = new Ribbon();
+            var manager = new RibbonBarManager(ribbon);
+            try
+            {
+                manager.Execute(EclipseRibbonItemID.barButtonItemDocumentSeparationEveryNSheets);
+                ribbon.SetValue(EclipseRibbonItemID.barEditItemDocumentSeparationSheetCount, 2m);
+                Scanner(4);
+                Jobs.Scan(ScanMode.Append);
+                Assert.Equal("1:1,2 2:3,4", Layout());
+                // Each document saved as one file is a sheet of two sides to the duplex scanner.
+                string folder = Path.Combine(Eclipse.Instance.Folder, "PagesScanSettings");
+                Directory.CreateDirectory(folder);
+                Jobs.SetCurrentDocument(1);
+                Jobs.SaveCurrentDocumentAs(new TiffOutputConverter(), Path.Combine(folder, "1.tif"));
+                Jobs.SetCurrentDocument(2);
+                Jobs.SaveCurrentDocumentAs(new TiffOutputConverter(), Path.Combine(folder, "2.tif"));
+                manager.Execute(EclipseRibbonItemID.barButtonItemScanSettingsBothSides);
+                EclipseScanManager.GetInstance().EScanSettingsManager.SetValue(ScanSettingsID.ScanElementsFolderPath, folder);
+                Jobs.Scan(ScanMode.Append);
+                Jobs.MoveToBottomOfBatch();
+                Eclipse.Run(Jobs.SwapPageSidesOfSelectedSheets);
+                Assert.Equal("1:1,2 2:3,4 3:5,6,8,7", Reopen("PagesScanSettings"));
+                Assert.Equal(new[] { true, false, true }, new[] { EclipseRibbonItemID.barButtonItemScanSettingsBothSides, EclipseRibbonItemID.barButtonItemScanSettingsOneSide,
+                    EclipseRibbonItemID.barButtonItemDocumentSeparationEveryNSheets }.Select(ribbon.IsChecked));
+                Assert.Equal(2, ribbon.GetValue(EclipseRibbonItemID.barEditItemDocumentSeparationSheetCount));
+            }
+            finally
+            {
+                manager.Exit();
+                Jobs.CloseJob();
+            }
+        }
+
+        [Fact]
         public void CopiedAndCutPagesAndDocumentsArePasted()
         {
             NewJob("PagesClipboard", 4);

@@ -54,7 +54,7 @@ namespace Galtarix.Eclipse.EclipseScanManagement
         #region Settings
 
         /// <summary>The colour mode pages are scanned in.</summary>
-        internal Setting<ColorMode> ScanColorMode { get; private set; }
+        public Setting<ColorMode> ScanColorMode { get; private set; }
 
         public Setting<Sides> Sides { get; private set; }
 

@@ -51,6 +51,7 @@ namespace Galtarix.Eclipse.EclipseTools
             AddPageCommands();
             AddIndexCommands();
             AddExportCommands();
+            AddScanCommands();
 
             FollowJobsManager(true);
             UpdateUI();
@@ -75,6 +76,11 @@ namespace Galtarix.Eclipse.EclipseTools
         /// The zonal OCR, barcodes, validation scripts and export commands (RibbonBarManager.Export.cs).
         /// </summary>
         partial void AddExportCommands();
+
+        /// <summary>
+        /// The scan settings, document separation and rescan feeder commands (RibbonBarManager.Scan.cs).
+        /// </summary>
+        partial void AddScanCommands();
 
         private IWin32Window Owner
         {
