@@ -322,8 +322,8 @@ namespace Galtarix.Eclipse.JobsManagement
 
         /// <summary>
         /// The value is stored before validation. An invalid value is still kept and
-        /// LastIndexedField still moves before ValidateValue throws. An unknown field throws only
-        /// when validate is set, and otherwise does nothing.
+        /// LastIndexedField still moves before ValidateValue or the job's validation script
+        /// throws. An unknown field throws only when validate is set, and otherwise does nothing.
         /// </summary>
         internal void SetIndexValue(Guid guid, String value, int nConfidence, bool validate, bool forceUpdateRelatedFields)
         {
@@ -358,7 +358,10 @@ namespace Galtarix.Eclipse.JobsManagement
             _documentInfo.LastIndexedField = guid;
 
             if (validate)
+            {
                 indexField.ValidateValue(value);
+                OfBatch.OfJob.RunValidationScript(this, indexField.Name, value);
+            }
         }
 
         public void RemoveAllIndexValueZone()
@@ -891,7 +894,9 @@ namespace Galtarix.Eclipse.JobsManagement
             foreach (IndexField field in this.OfBatch.OfJob.IndexFields)
             {
                 field.ValidateValue(this.GetIndexValueData(field.Id).Value);
+                OfBatch.OfJob.RunValidationScript(this, field.Name, this.GetIndexValueData(field.Id).Value);
             }
+            OfBatch.OfJob.RunValidationScript(this, null, null);
         }
 
         public void ClearInvalidIndexFieldErrorMessage()

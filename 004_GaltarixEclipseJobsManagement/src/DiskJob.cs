@@ -290,6 +290,16 @@ namespace Galtarix.Eclipse.JobsManagement
             }
         }
 
+        /// <summary>
+        /// Runs the job's compiled validation script on the document: DocumentValidate or, given a
+        /// field's name, that field's method with the value. A job without one goes on.
+        /// </summary>
+        internal void RunValidationScript(DiskDocument document, string fieldName, string value)
+        {
+            if (Profile.ValidationScripts.Count > 0)
+                new NetScriptGenerator().RunDocumentScript(Storage.StorageInfo.ScriptsPath, Profile.ValidationScripts[0].ProjectName, Profile.ValidationScripts[0].ScriptID, document, fieldName, value);
+        }
+
         public IndexField CurrentIndexField
         {
             get

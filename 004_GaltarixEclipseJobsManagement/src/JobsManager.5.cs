@@ -74,6 +74,9 @@ namespace Galtarix.Eclipse.JobsManagement
             {
                 throw ExceptionFactory.CreateException(BatchExceptionEnum.BatchHasInvalidIndexField);
             }
+            // What the job's validation script refuses stops the export too.
+            foreach (DiskDocument document in theBatch.Documents)
+                document.ValidateIndexFields();
 
             //Check if the release script is still there.
             //if output type is KCEC, then check it in another way

@@ -79,6 +79,24 @@ namespace Eclipse.Tests
         }
 
         [Fact]
+        public void ACompiledValidationScriptRefusesAFieldsValueAndItsDocumentCheckStopsTheExport()
+        {
+            NewJob("ExportScriptRun", "1");
+            DiskJob job = Jobs.CurrentJob;
+            Jobs.NewValidationScript(job, ScriptType.JobValidationScript);
+            CompileScript(job, "if (value.StartsWith(\"0\")) throw new Exception(\"No leading zero.\");", "");
+            var refused = Assert.Throws<EclipseExceptionEx>(() => Jobs.SetIndexValue(Jobs.CurrentIndexField.Id, "0999", 100, true));
+            Assert.Equal("No leading zero.", refused.Message);
+            Jobs.SetIndexValue(Jobs.CurrentIndexField.Id, "4711", 100, true);
+
+            // Compiled again, the script is the one used from then on.
+            CompileScript(job, "", "throw new Exception(\"Not checked yet.\");");
+            var stopped = Assert.Throws<EclipseExceptionEx>(() => JobsManager.IsBatchReadyToBeExported(Jobs.CurrentBatch, job, ToolkitManager.GetLicenseLevel(false)));
+            Assert.Equal("Not checked yet.", stopped.Message);
+            Close();
+        }
+
+        [Fact]
         public void TheBatchIsExportedThroughTheFolderConnectorAndThenDeleted()
         {
             string releaseFolder = Path.Combine(Eclipse.Instance.Folder, "release");
@@ -187,6 +205,35 @@ namespace Eclipse.Tests
         private static string Value(int document)
         {
             return Jobs.CurrentBatch.GetDocument(document).GetIndexDataValue("Number");
+        }
+
+        /// <summary>
+        /// Writes the script with the bodies of Number_Validate and DocumentValidate in the job's
+        /// script editor, compiles it there and closes the editor, as Edit Validation Script lets
+        /// the user do.
+        /// </summary>
+        private static void CompileScript(DiskJob job, string fieldBody, string documentBody)
+        {
+            string errors = null;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    Form editor = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Text == job.Name);
+                    if (editor == null)
+                        return;
+                    timer.Stop();
+                    TextBox[] boxes = editor.Controls.OfType<TextBox>().ToArray();
+                    boxes.Single(box => !box.ReadOnly).Text = "using System; using Galtarix.EclipseModule; namespace EclipseScripts { public class " + job.Name +
+                        " { public void DocumentValidate(Document document) { " + documentBody + " } public void Number_Validate(Document document, string value) { " + fieldBody + " } } }";
+                    editor.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(button => button.Text == "Compile").PerformClick();
+                    errors = boxes.Single(box => box.ReadOnly).Text;
+                    editor.Close();
+                };
+                timer.Start();
+                Jobs.EditValidationScript(job, ScriptType.JobValidationScript);
+            }
+            Assert.Equal("Compiled.", errors);
         }
 
         /// <summary>

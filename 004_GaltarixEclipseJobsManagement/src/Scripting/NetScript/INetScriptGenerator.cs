@@ -23,5 +23,13 @@ namespace Galtarix.Eclipse.Scripting.NetScript
         /// True when the script has been compiled since it was last changed.
         /// </summary>
         bool IsDocumentScriptCompiled(string scriptsPath, string projectName, string className, string scriptID);
+
+        /// <summary>
+        /// Runs the compiled script's DocumentValidate on the document or, given a field's name,
+        /// that field's method with the value; what the script throws is thrown as an
+        /// EclipseExceptionEx with its message. A script not compiled, or without the method, runs
+        /// nothing.
+        /// </summary>
+        void RunDocumentScript(string scriptsPath, string projectName, string scriptID, Document document, string fieldName, string value);
     }
 }

@@ -1,10 +1,13 @@
 using System;
 using System.CodeDom.Compiler;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using Galtarix.Eclipse.CommonException;
 using Galtarix.EclipseModule;
 using Microsoft.CSharp;
 
@@ -18,6 +21,10 @@ namespace Galtarix.Eclipse.Scripting.NetScript
     /// </summary>
     public class NetScriptGenerator : INetScriptGenerator
     {
+        // Compiled scripts by file and write time, each loaded from its bytes once, so that the
+        // file stays free to be compiled again.
+        private static readonly ConcurrentDictionary<string, Assembly> s_Assemblies = new ConcurrentDictionary<string, Assembly>();
+
         public void GenerateDocumentScript(string scriptsPath, string projectName, string className, IndexFields indexFields, string scriptID)
         {
             string folder = Path.Combine(scriptsPath, scriptID);
@@ -79,6 +86,24 @@ namespace Galtarix.Eclipse.Scripting.NetScript
             string assemblyFile = AssemblyFile(scriptsPath, projectName, scriptID);
             return File.Exists(sourceFile) && File.Exists(assemblyFile) &&
                    File.GetLastWriteTimeUtc(assemblyFile) >= File.GetLastWriteTimeUtc(sourceFile);
+        }
+
+        public void RunDocumentScript(string scriptsPath, string projectName, string scriptID, Document document, string fieldName, string value)
+        {
+            if (!IsDocumentScriptCompiled(scriptsPath, projectName, projectName, scriptID))
+                return;
+            string assemblyFile = AssemblyFile(scriptsPath, projectName, scriptID);
+            Assembly assembly = s_Assemblies.GetOrAdd(assemblyFile + File.GetLastWriteTimeUtc(assemblyFile).Ticks, key => Assembly.Load(File.ReadAllBytes(assemblyFile)));
+            Type type = assembly.GetType("EclipseScripts." + ToIdentifier(projectName));
+            MethodInfo method = type?.GetMethod(fieldName == null ? "DocumentValidate" : ToIdentifier(fieldName) + "_Validate");
+            try
+            {
+                method?.Invoke(Activator.CreateInstance(type), fieldName == null ? new object[] { document } : new object[] { document, value });
+            }
+            catch (TargetInvocationException exc)
+            {
+                throw new EclipseExceptionEx(exc.InnerException.Message);
+            }
         }
 
         /// <summary>
