@@ -514,6 +514,10 @@ namespace Galtarix.Eclipse.JobsManagement
                 {
                     return OfBatch.OfJob.IndexFields[i].Id;
                 }
+
+                // A lookup key that its table refused stands as a failure until it is looked up
+                if (DocumentInfo.InvalidIndexFields.ContainsKey(OfBatch.OfJob.IndexFields[i].Id))
+                    return OfBatch.OfJob.IndexFields[i].Id;
             }
 
             // We need to check if there is an error message outside of the fields

@@ -4,6 +4,7 @@ using System.Linq;
 using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.EclipseStorage.Metadata;
 using Galtarix.Eclipse.JobsManagement;
+using Galtarix.Eclipse.Toolkit;
 using Galtarix.VRS.UI.Common.DatabaseLookup.Entities.Data;
 using Xunit;
 
@@ -33,6 +34,21 @@ namespace Eclipse.Tests
             }
             Jobs.SetCurrentDocument(1);
             return Jobs.CurrentJob.IndexFields.Select(field => field.Id).ToArray();
+        }
+
+        /// <summary>
+        /// Makes the current field a lookup in a Local table of customers C1 (Alice) and C2 (Bob).
+        /// </summary>
+        private static void LookUpCustomers()
+        {
+            Jobs.SetCurrentIndexFieldType(IndexFieldInfo.Type.ODBC);
+            DataTable rows = new DataTable("customers");
+            rows.Columns.Add("id");
+            rows.Columns.Add("name");
+            rows.Rows.Add("C1", "Alice");
+            rows.Rows.Add("C2", "Bob");
+            Jobs.CurrentIndexField.DataSource = new DataSourceObject { ActiveTable = new TableObject { Name = "customers", IndexField = "id", Data = rows } };
+            Jobs.CurrentIndexField.LoadType = LoadTableType.Local;
         }
 
         [Fact]
@@ -88,14 +104,7 @@ namespace Eclipse.Tests
             Guid[] fields = NewJob("IndexLookup", 1, "Customer", "Name");
             Jobs.SetCurrentIndexFieldDefault("[ODBC name]");
             Jobs.SetCurrentIndexFieldPosition(0);
-            Jobs.SetCurrentIndexFieldType(IndexFieldInfo.Type.ODBC);
-            DataTable rows = new DataTable("customers");
-            rows.Columns.Add("id");
-            rows.Columns.Add("name");
-            rows.Rows.Add("C1", "Alice");
-            rows.Rows.Add("C2", "Bob");
-            Jobs.CurrentIndexField.DataSource = new DataSourceObject { ActiveTable = new TableObject { Name = "customers", IndexField = "id", Data = rows } };
-            Jobs.CurrentIndexField.LoadType = LoadTableType.Local;
+            LookUpCustomers();
 
             Jobs.SetIndexValue(fields[0], "C2", 100, true);
             Assert.Equal("Bob", Jobs.CurrentDocument.GetIndexDataValue("Name"));
@@ -106,6 +115,21 @@ namespace Eclipse.Tests
             Jobs.OpenJob("IndexLookup");
             Assert.Equal("Bob", Jobs.CurrentBatch.GetDocument(1).GetIndexDataValue("Name"));
             Assert.Equal("id", Jobs.CurrentJob.IndexFields[0].DataSource.ActiveTable.IndexField);
+            Jobs.CloseJob();
+        }
+
+        [Fact]
+        public void ALookupKeyThatTheTableRefusesStopsTheExportWhileItStands()
+        {
+            Guid[] fields = NewJob("IndexLookupRefused", 1, "Customer");
+            Eclipse.Paste(Eclipse.Images(1));
+            LookUpCustomers();
+
+            // As the index fields panel sets a value and refuses it.
+            Jobs.SetIndexValue(fields[0], "C999", 100, true);
+            Assert.Throws<EclipseCommonException>(() => Jobs.CurrentDocument.ValidateMatchingRowValue(fields[0], "C999", true));
+            var refused = Assert.Throws<EclipseCommonException>(() => JobsManager.IsBatchReadyToBeExported(Jobs.CurrentBatch, Jobs.CurrentJob, ToolkitManager.GetLicenseLevel(false)));
+            Assert.Equal((int)BatchExceptionEnum.BatchHasInvalidIndexField, refused.ErrorCode);
             Jobs.CloseJob();
         }
 
