@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using CI_Build;
 using CI_Build.Common;
@@ -81,17 +82,29 @@ namespace CreateInstaller.Tests
         }
 
         /// <summary>
-        /// Answers the next modal form of type T that opens while action runs.
+        /// Answers the next modal form of type T that opens while action runs. Where the answer
+        /// fails, the form is closed and the failure thrown once action returns: thrown through
+        /// the form's message loop, it left that loop behind, and a later test's window waited for
+        /// ever.
         /// </summary>
         public static void Answer<T>(Action action, Action<T> answer) where T : Form
         {
+            Exception failure = null;
             EventHandler idle = null;
             idle = (sender, e) =>
             {
                 var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal && f.Visible);
                 if (form == null) return;
                 Application.Idle -= idle;
-                answer(form);
+                try
+                {
+                    answer(form);
+                }
+                catch (Exception exception)
+                {
+                    failure = exception;
+                    form.Dispose();
+                }
             };
             Application.Idle += idle;
             try
@@ -102,6 +115,8 @@ namespace CreateInstaller.Tests
             {
                 Application.Idle -= idle;
             }
+            if (failure != null)
+                ExceptionDispatchInfo.Capture(failure).Throw();
         }
     }
 }
