@@ -104,10 +104,11 @@ namespace Galtarix.Eclipse.MainForm {
 							// Loop through job names to find correct case
 							foreach (DiskJob job in JobsManager.JobsList) {
 								// The lookup ignores case, so "/job=abc" opens a job stored as
-								// "ABC" under its stored name.
+								// "ABC" under its stored name, unless a job is named "abc".
 								if (job.Name.Equals(jobToLoadCmd.Trim(), StringComparison.CurrentCultureIgnoreCase)) {
 									jobToLoad = job.Name;
-									break;
+									if (job.Name == jobToLoadCmd.Trim())
+										break;
 								}
 							}
 						}

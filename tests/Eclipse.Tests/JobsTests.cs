@@ -44,6 +44,15 @@ namespace Eclipse.Tests
         }
 
         [Fact]
+        public void AJobNameTakenInAnotherCaseIsRefused()
+        {
+            Jobs.NewJob("Jobs Case");
+            var taken = Assert.Throws<EclipseCommonException>(() => Jobs.NewJob("jobs case"));
+            Assert.Equal("A job named 'jobs case' already exists.", taken.Message);
+            Jobs.CloseJob();
+        }
+
+        [Fact]
         public void BatchesAreMadeRenamedSuspendedPassedOnTakenNextRepairedAndDeleted()
         {
             Jobs.NewJob("Jobs Batches");

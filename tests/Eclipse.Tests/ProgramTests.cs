@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
+using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.EclipseTools;
 using Xunit;
 
@@ -52,6 +53,25 @@ namespace Eclipse.Tests
                 Press(WaitForWindow(program, "Galtarix Eclipse"), "Return");
                 WaitForWindow(program, "Eclipse - Gamma");
                 Close(program);
+            }
+        }
+
+        [Fact]
+        public void JobSwitchOpensTheJobOfExactlyThatNameBeforeOneNamedSoInAnotherCase()
+        {
+            // Such a pair was made before a name taken in another case was refused.
+            string copy = Path.Combine(Storage.StorageInfo.JobsPath, "GAMMA");
+            Directory.CreateDirectory(copy);
+            foreach (string file in Directory.GetFiles(Path.Combine(Storage.StorageInfo.JobsPath, "Gamma")))
+                File.Copy(file, Path.Combine(copy, Path.GetFileName(file)), true);
+            foreach (string name in new[] { "Gamma", "GAMMA" })
+            {
+                using (var program = Start("/job=" + name))
+                {
+                    WaitForWindow(program, "Eclipse - " + name);
+                    Close(program);
+                }
+                Assert.Contains("<Setting Name=\"LastJobUsed\">" + name + "</Setting>", File.ReadAllText(SettingsFile));
             }
         }
 

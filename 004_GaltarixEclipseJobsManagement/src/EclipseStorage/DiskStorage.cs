@@ -51,9 +51,12 @@ namespace Galtarix.Eclipse.EclipseStorage
                 .ToList();
         }
 
+        /// <summary>
+        /// A job's name is taken whatever its case, as a job's folder is on Windows.
+        /// </summary>
         public bool JobExists(string jobName, bool isTemplate)
         {
-            return !String.IsNullOrEmpty(jobName) && File.Exists(Path.Combine(GetJobPath(jobName, isTemplate), MetaDataFiles[JobMetaData.Header]));
+            return !String.IsNullOrEmpty(jobName) && GetJobNames(isTemplate).Contains(jobName, StringComparer.OrdinalIgnoreCase);
         }
 
         public string GetJobPath(string jobName, bool isTemplate)
