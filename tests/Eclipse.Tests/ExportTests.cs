@@ -51,6 +51,22 @@ namespace Eclipse.Tests
         }
 
         [Fact]
+        public void AZoneReadsAPageScannedAt200DpiWhichKeepsItsOwnResolution()
+        {
+            // A scan kept as a PNG, whose resolution is stored per metre.
+            string scan = PageImage("INVOICE 4712");
+            using (var convert = System.Diagnostics.Process.Start("convert", scan + " -units PixelsPerInch -density 200 " + scan))
+                Assert.True(convert.WaitForExit(30000), "convert did not write the 200 DPI scan");
+            NewJob("ExportDpi");
+            Jobs.NewDocument();
+            Eclipse.Paste(new List<string> { scan });
+            Assert.Equal(200, Jobs.CurrentPage.Page.VrsResults.ImageHDPI);
+            Jobs.SetCurrentIndexFieldZone(new Rectangle(80, 80, 600, 120), false);
+            Assert.Equal("INVOICE 4712", Value(1));
+            Close();
+        }
+
+        [Fact]
         public void ABarcodeIsTheZonesWhenMostOfItLiesInsideAndTheTopmostWins()
         {
             var low = new BarcodeDetected { Value = "LOW", X = 10, Y = 50, Width = 100, Height = 10 };

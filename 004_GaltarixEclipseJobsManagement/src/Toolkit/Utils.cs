@@ -104,13 +104,15 @@ namespace Galtarix.Eclipse.Toolkit
         /// <summary>
         /// Writes page pageIndex (0 for the first) of source to destination, in the format its
         /// extension names, in the given colour mode (Undefined keeps the image's own). TIFF output
-        /// is compressed: Group 4 for black and white, LZW otherwise.
+        /// is compressed: Group 4 for black and white, LZW otherwise. The resolution is written per
+        /// inch, as the image's readers take it, also for a source that keeps it per metre (PNG).
         /// </summary>
         internal static void ConvertImage(string source, int pageIndex, string destination, ColorMode colorMode)
         {
             List<string> arguments = new List<string>();
             arguments.Add(string.Format("{0}[{1}]", source, pageIndex));
             arguments.AddRange(ColorModeArguments(colorMode));
+            arguments.AddRange(new[] { "-units", "PixelsPerInch" });
             string extension = Path.GetExtension(destination).ToLowerInvariant();
             if (extension == ".tif" || extension == ".tiff")
             {
