@@ -12,6 +12,7 @@ using Galtarix.Eclipse.EclipseStorage.Metadata;
 using Galtarix.Eclipse.JobsManagement;
 using Galtarix.Eclipse.JobsManagement.KCECRelease;
 using Galtarix.Eclipse.Toolkit;
+using Galtarix.Eclipse.Tools;
 using Xunit;
 
 namespace Eclipse.Tests
@@ -109,14 +110,7 @@ namespace Eclipse.Tests
             job.Profile.DeleteBatchAfterExport = true;
             string batchName = Jobs.CurrentBatch.Name;
 
-            // As the Export Batch item does it.
-            Jobs.SaveCurrentBatch();
-            var item = new ExportDataItem(job.Name, batchName);
-            item.UpdateItemWithJobExportSettings(job);
-            var exportData = new ExportDataCollection();
-            exportData.Items.Add(item);
-            exportData.Jobs[job.Name] = job;
-            Jobs.BeginExport(exportData);
+            Export();
             WaitFor(() => !job.BatchExists(batchName));
 
             string exported = Path.Combine(releaseFolder, job.Name, batchName);
@@ -124,6 +118,24 @@ namespace Eclipse.Tests
             Assert.Equal(new[] { "Number=B-2" }, File.ReadAllLines(Path.Combine(exported, "0002", "index.txt")));
             Assert.True(File.Exists(Path.Combine(exported, "0002", "page0001.tif")));
             Assert.False(Directory.Exists(Path.Combine(job.JobBatchesPath(), batchName)));
+            Close();
+        }
+
+        [Fact]
+        public void TheEndOfABackgroundExportIsToldSoThatTheExportItemIsShownAnew()
+        {
+            Environment.SetEnvironmentVariable("KCEC_RELEASE_FOLDER", Path.Combine(Eclipse.Instance.Folder, "release"));
+            NewJob("ExportBackground", "A-1");
+            RegisterFolderRelease();
+            Jobs.SetCurrentReleaseScript("Folder Release");
+            string job = Jobs.CurrentJob.Name, batch = Jobs.CurrentBatch.Name;
+            Jobs.CurrentJob.Profile.IsBackgroundExport = true;
+            bool ended = false;
+            EventHandler<BatchStatusChangedEventArgs> changed = (sender, e) => ended |= Directory.Exists(Path.Combine(Eclipse.Instance.Folder, "release", job, batch)) && !Jobs.IsExportingOrQueued(job, batch);
+            Jobs.BatchStatusChanged += changed;
+            Export();
+            WaitFor(() => ended);
+            Jobs.BatchStatusChanged -= changed;
             Close();
         }
 
@@ -198,6 +210,21 @@ namespace Eclipse.Tests
                 bitmap.Save(file);
             }
             return file;
+        }
+
+        /// <summary>
+        /// Exports the current batch as the Export Batch item does it.
+        /// </summary>
+        private static void Export()
+        {
+            Jobs.SaveCurrentBatch();
+            var item = new ExportDataItem(Jobs.CurrentJob.Name, Jobs.CurrentBatch.Name);
+            item.UpdateItemWithJobExportSettings(Jobs.CurrentJob);
+            item.ExportType = Jobs.CurrentJob.Profile.IsBackgroundExport ? ExportType.Background : ExportType.Normal;
+            var exportData = new ExportDataCollection();
+            exportData.Items.Add(item);
+            exportData.Jobs[Jobs.CurrentJob.Name] = Jobs.CurrentJob;
+            Jobs.BeginExport(exportData);
         }
 
         private static string Value(int document)

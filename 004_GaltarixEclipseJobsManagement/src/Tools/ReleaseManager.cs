@@ -150,12 +150,14 @@ namespace Galtarix.Eclipse.Tools
         }
 
         /// <summary>
-        /// Reports how a batch's release ended: an error is logged and, unless the release was
-        /// an automatic one with nobody to tell, shown to the user; a failure is logged. A
-        /// released batch is then deleted and a new one made as the job's settings say.
+        /// Reports how a batch's release ended: the batch's status is told changed; an error is
+        /// logged and, unless the release was an automatic one with nobody to tell, shown to the
+        /// user; a failure is logged. A released batch is then deleted and a new one made as the
+        /// job's settings say.
         /// </summary>
         public void OnReleaseBatchStopped(ExportDataItem item, DiskBatch batch, ReleaseResult result, Exception ex)
         {
+            JobsManager.GetInstance().OnBatchStatusChanged(new BatchStatusChangedEventArgs(batch));
             if (result == ReleaseResult.Success)
             {
                 AfterRelease(item);

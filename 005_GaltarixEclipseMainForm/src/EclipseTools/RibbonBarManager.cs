@@ -242,6 +242,7 @@ namespace Galtarix.Eclipse.EclipseTools
                 jobsManager.CurrentPageChanged += JobsManager_Changed;
                 jobsManager.JobsListChanged += JobsManager_Changed;
                 jobsManager.BatchesListChanged += JobsManager_Changed;
+                jobsManager.BatchStatusChanged += JobsManager_Changed;
                 jobsManager.CurrentDocumentChanged += JobsManager_Changed;
                 jobsManager.DocumentsCreated += JobsManager_Changed;
                 jobsManager.DocumentsDeleted += JobsManager_Changed;
@@ -265,6 +266,7 @@ namespace Galtarix.Eclipse.EclipseTools
                 jobsManager.CurrentPageChanged -= JobsManager_Changed;
                 jobsManager.JobsListChanged -= JobsManager_Changed;
                 jobsManager.BatchesListChanged -= JobsManager_Changed;
+                jobsManager.BatchStatusChanged -= JobsManager_Changed;
                 jobsManager.CurrentDocumentChanged -= JobsManager_Changed;
                 jobsManager.DocumentsCreated -= JobsManager_Changed;
                 jobsManager.DocumentsDeleted -= JobsManager_Changed;
