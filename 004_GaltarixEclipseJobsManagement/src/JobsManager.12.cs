@@ -57,6 +57,8 @@ namespace Galtarix.Eclipse.JobsManagement
                     {
                         using (var image = Image.FromFile(fileName) as Bitmap)
                         {
+                            // The clip keeps no resolution under Mono; OCR is told the page's.
+                            image.SetResolution(page.Page.VrsResults.ImageHDPI, page.Page.VrsResults.ImageVDPI);
                             result = ZonalOCRHelper.DoZonalOCR(image, clip);
                         }
                     }
@@ -358,6 +360,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 var image = Image.FromFile(fileName) as Bitmap;
                 try
                 {
+                    image.SetResolution(page.Page.VrsResults.ImageHDPI, page.Page.VrsResults.ImageVDPI);
                     result = ZonalOCRHelper.DoZonalOCR(image, isClip);
                 }
                 finally
@@ -475,6 +478,8 @@ namespace Galtarix.Eclipse.JobsManagement
                     {
                         using (var image = Image.FromFile(fileName) as Bitmap)
                         {
+                            // The clip keeps no resolution under Mono; OCR is told the page's.
+                            image.SetResolution(page.Page.VrsResults.ImageHDPI, page.Page.VrsResults.ImageVDPI);
                             result = ZonalOCRHelper.DoZonalOCR(image, clip);
                         }
                     }
