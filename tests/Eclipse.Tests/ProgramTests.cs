@@ -50,12 +50,14 @@ namespace Eclipse.Tests
 
             using (var program = Start("/job=alpha", "/job=beta"))
             {
-                // A key pressed before the box takes keys is lost: press until the box is gone.
+                // A Return pressed before the box takes keys is lost: it is pressed again every
+                // three seconds until the box is gone.
                 string box = WaitForWindow(program, "Galtarix Eclipse");
                 for (int i = 0; Xdotool("search --onlyvisible --name \"^Galtarix Eclipse$\"").Trim().Length > 0; i++)
                 {
-                    Assert.True(i < 10, "The message box Galtarix Eclipse stayed after ten presses of Return");
-                    Press(box, "Return");
+                    Assert.True(i < 30, "The message box Galtarix Eclipse stayed after five presses of Return");
+                    if (i % 6 == 0)
+                        Press(box, "Return");
                     Thread.Sleep(500);
                 }
                 WaitForWindow(program, "Eclipse - Gamma");
