@@ -171,6 +171,24 @@ namespace Eclipse.Tests
         }
 
         [Fact]
+        public void OutputColoursAreUndoneAndRedoneStepByStep()
+        {
+            // The pages pasted are grey ones.
+            NewJob("PagesColourUndo", 1);
+            Jobs.SelectPages(Pages(1, 1));
+            foreach (ColorMode colour in new[] { ColorMode.Bw, ColorMode.Gray })
+                Eclipse.Run(() => Jobs.SetOutputColorOfSelectedPages(colour, true));
+            var colours = new List<ColorMode>();
+            foreach (bool undo in new[] { true, true, false, false })
+            {
+                Undo(undo);
+                colours.Add(Jobs.CurrentBatch.GetPage(1, 1).OutputImageColorMode);
+            }
+            Assert.Equal("Bw Gray Bw Gray", string.Join(" ", colours));
+            Jobs.CloseJob();
+        }
+
+        [Fact]
         public void MergesAndSplitsKeepEveryPageInOrder()
         {
             NewJob("PagesMergeSplit", 5);

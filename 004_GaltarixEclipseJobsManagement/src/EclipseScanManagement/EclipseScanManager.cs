@@ -248,12 +248,13 @@ namespace Galtarix.Eclipse.EclipseScanManagement
         }
 
         /// <summary>
-        /// Closes a session opened by Vrs_BeginBackgroundUndoSession. The background corrections
-        /// keep no undo data of their own (the action added to the session undoes them by applying
-        /// the earlier values again), so there is nothing to add to it.
+        /// Closes a session opened by Vrs_BeginBackgroundUndoSession: its actions become one undo
+        /// step. The background corrections keep no undo data of their own (the action added to the
+        /// session undoes them by applying the earlier values again).
         /// </summary>
         public void Vrs_CommitBackgroundUndoSession(UndoSession session)
         {
+            session.Commit();
         }
 
         #endregion Background corrections undo
