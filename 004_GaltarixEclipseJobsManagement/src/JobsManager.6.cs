@@ -32,6 +32,7 @@ namespace Galtarix.Eclipse.JobsManagement
             {
                 return;
             }
+            batch.ValidateDocumentCount(batch.DocumentCount + 1);
             var batchInfor = addToUndoList ? new BatchState(batch) : null;
 
             SortedList<int, int> pageMap;

@@ -228,15 +228,12 @@ namespace Eclipse.Tests
             for (int i = 1; i < 10; i++)
                 Jobs.NewDocument();
             AssertDemoLimits(() => Jobs.NewDocument());
-            Assert.Equal(10, Jobs.CurrentBatch.DocumentCount);
-            // Inserting a document is not checked: the batch is then neither exported nor opened.
             Jobs.SetCurrentDocument(1);
-            Jobs.InsertDocumentBefore();
-            AssertDemoLimits(() => JobsManager.IsBatchReadyToBeExported(Jobs.CurrentBatch, Jobs.CurrentJob, ToolkitManager.GetLicenseLevel(false)));
+            AssertDemoLimits(() => Jobs.InsertDocumentBefore());
             string batchName = Jobs.CurrentBatch.Name;
             Jobs.CloseJob();
             Jobs.OpenJob("PagesDemoLimits", batchName, false);
-            Assert.Null(Jobs.CurrentBatch);
+            Assert.Equal(10, Jobs.CurrentBatch.DocumentCount);
             Jobs.CloseJob();
         }
 
