@@ -55,6 +55,20 @@ namespace Eclipse.Tests
             }
         }
 
+        [Fact]
+        public void AJobWhoseBatchWasLeftOnALaterPageOpens()
+        {
+            // More pages than the thumbnails hold before they are first laid out.
+            Eclipse.NewJobWithPages("Delta", 20);
+            Eclipse.Jobs.SetCurrentPage(20);
+            Eclipse.Jobs.CloseJob();
+            using (var program = Start("/job=delta"))
+            {
+                WaitForWindow(program, "Eclipse - Delta");
+                Close(program);
+            }
+        }
+
         private static string SettingsFile
         {
             get { return Path.Combine(AppSettingsManager.DefaultAppDataPath, "Settings.xml"); }

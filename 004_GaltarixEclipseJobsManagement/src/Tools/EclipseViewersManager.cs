@@ -393,7 +393,6 @@ namespace Galtarix.Eclipse.Tools
                     if (object.ReferenceEquals(page, currentPage))
                     {
                         item.ForeColor = SystemColors.Highlight;
-                        item.Focused = true;
                         currentItem = item;
                     }
                 }
@@ -403,8 +402,12 @@ namespace Galtarix.Eclipse.Tools
                 _thumbnailsView.SelectedIndexChanged += ThumbnailsView_SelectedIndexChanged;
                 _thumbnailsView.EndUpdate();
             }
+            // Focused after EndUpdate: Mono's list finds its focused item where it laid it out.
             if (currentItem != null)
+            {
+                currentItem.Focused = true;
                 currentItem.EnsureVisible();
+            }
         }
 
         private ListViewItem AddThumbnail(DiskPage page)
