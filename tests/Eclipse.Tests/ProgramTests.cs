@@ -69,6 +69,24 @@ namespace Eclipse.Tests
             }
         }
 
+        [Fact]
+        public void AnArrowKeyInTheThumbnailsMovesOnePage()
+        {
+            Eclipse.NewJobWithPages("Epsilon", 3);
+            Eclipse.Jobs.CloseJob();
+            using (var program = Start("/job=epsilon"))
+            {
+                string window = WaitForWindow(program, "Eclipse - Epsilon");
+                // The first thumbnail, below the ribbon and right of the batches.
+                Xdotool("mousemove --window " + window + " 300 360 click 1");
+                Press(window, "Right");
+                Close(program);
+            }
+            Eclipse.Jobs.OpenJob("Epsilon");
+            Assert.Equal(2, Eclipse.Jobs.CurrentPageNumber);
+            Eclipse.Jobs.CloseJob();
+        }
+
         private static string SettingsFile
         {
             get { return Path.Combine(AppSettingsManager.DefaultAppDataPath, "Settings.xml"); }

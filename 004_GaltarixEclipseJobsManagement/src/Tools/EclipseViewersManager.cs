@@ -232,8 +232,8 @@ namespace Galtarix.Eclipse.Tools
         /// Takes the main form's panels: the first is filled with the thumbnails of the current
         /// batch's pages, the second with the current page. From then on the viewers follow the
         /// jobs manager's changes; the thumbnails selected are the pages selected, the one clicked
-        /// is current, and the keys move through the batch (Home, End, the arrows, Page Up and
-        /// Page Down for the documents, Ctrl+A to select all).
+        /// is current, and the keys move through the batch (Home, End, Left and Right, Up and Down
+        /// a row, Page Up and Page Down for the documents, Ctrl+A to select all).
         /// </summary>
         public void SetViewerPanels(Control thumbnailsPanel, Control pagePanel)
         {
@@ -248,6 +248,9 @@ namespace Galtarix.Eclipse.Tools
             };
             _thumbnailsView.SelectedIndexChanged += ThumbnailsView_SelectedIndexChanged;
             _thumbnailsView.KeyDown += ThumbnailsView_KeyDown;
+            // Mono's list moves its selection on the arrows before KeyDown: Up and Down stay its
+            // row moves, Left and Right are kept from it for KeyDown's page moves.
+            _thumbnailsView.PreviewKeyDown += (sender, e) => e.IsInputKey = e.KeyData == Keys.Left || e.KeyData == Keys.Right;
             thumbnailsPanel.Controls.Add(_thumbnailsView);
 
             _pageView = new PictureBox { Dock = DockStyle.Fill, SizeMode = PictureBoxSizeMode.Zoom };
@@ -586,11 +589,9 @@ namespace Galtarix.Eclipse.Tools
                     jobsManager.MoveToBottomOfBatch();
                     break;
                 case Keys.Left:
-                case Keys.Up:
                     jobsManager.MoveToPrevPage();
                     break;
                 case Keys.Right:
-                case Keys.Down:
                     jobsManager.MoveToNextPage();
                     break;
                 case Keys.PageUp:
