@@ -114,10 +114,10 @@ namespace Eclipse.Tests
         [Fact]
         public void ABatchOverTheDemoLimitsIsRefusedForExport()
         {
-            // The demo level allows 10 documents and 100 pages a batch; an inserted document is
-            // not checked.
+            // The demo level allows 10 documents and 100 pages a batch; the 11th document is put
+            // in as storage takes it, past the jobs manager's checks (as a batch made elsewhere).
             NewJob("ExportDemo", Enumerable.Range(1, 10).Select(i => i.ToString()).ToArray());
-            Jobs.InsertDocumentBefore();
+            Jobs.CurrentBatch.InsertDocumentBefore(1, out _);
             var refused = Assert.Throws<EclipseCommonException>(() => JobsManager.IsBatchReadyToBeExported(Jobs.CurrentBatch, Jobs.CurrentJob, ToolkitManager.GetLicenseLevel(false)));
             Assert.Equal((int)BatchExceptionEnum.BatchExceedsDemoVersionLimits, refused.ErrorCode);
             Assert.Contains("10", refused.Message);
