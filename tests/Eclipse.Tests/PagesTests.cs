@@ -45,11 +45,12 @@ namespace Eclipse.Tests
         [Fact]
         public void ABatchIsSavedEveryNumberOfScannedPagesTheSettingsSay()
         {
+            // The job first: the fixture points the settings at the tests' folder.
+            NewJob("PagesAutoSave", 0);
             AppSettingsManager settings = AppSettingsManager.GetInstance();
             settings.AutoSaveBatchPerScanningPages = 3;
             try
             {
-                NewJob("PagesAutoSave", 0);
                 Scanner(1);
                 Jobs.Scan(ScanMode.Append);
                 // The pages are counted anew in each batch opened.
@@ -208,6 +209,24 @@ namespace Eclipse.Tests
         }
 
         [Fact]
+        public void OutputColoursAreUndoneAndRedoneStepByStep()
+        {
+            // The pages pasted are grey ones.
+            NewJob("PagesColourUndo", 1);
+            Jobs.SelectPages(Pages(1, 1));
+            foreach (ColorMode colour in new[] { ColorMode.Bw, ColorMode.Gray })
+                Eclipse.Run(() => Jobs.SetOutputColorOfSelectedPages(colour, true));
+            var colours = new List<ColorMode>();
+            foreach (bool undo in new[] { true, true, false, false })
+            {
+                Undo(undo);
+                colours.Add(Jobs.CurrentBatch.GetPage(1, 1).OutputImageColorMode);
+            }
+            Assert.Equal("Bw Gray Bw Gray", string.Join(" ", colours));
+            Jobs.CloseJob();
+        }
+
+        [Fact]
         public void MergesAndSplitsKeepEveryPageInOrder()
         {
             NewJob("PagesMergeSplit", 5);
@@ -247,15 +266,12 @@ namespace Eclipse.Tests
             for (int i = 1; i < 10; i++)
                 Jobs.NewDocument();
             AssertDemoLimits(() => Jobs.NewDocument());
-            Assert.Equal(10, Jobs.CurrentBatch.DocumentCount);
-            // Inserting a document is not checked: the batch is then neither exported nor opened.
             Jobs.SetCurrentDocument(1);
-            Jobs.InsertDocumentBefore();
-            AssertDemoLimits(() => JobsManager.IsBatchReadyToBeExported(Jobs.CurrentBatch, Jobs.CurrentJob, ToolkitManager.GetLicenseLevel(false)));
+            AssertDemoLimits(() => Jobs.InsertDocumentBefore());
             string batchName = Jobs.CurrentBatch.Name;
             Jobs.CloseJob();
             Jobs.OpenJob("PagesDemoLimits", batchName, false);
-            Assert.Null(Jobs.CurrentBatch);
+            Assert.Equal(10, Jobs.CurrentBatch.DocumentCount);
             Jobs.CloseJob();
         }
 
