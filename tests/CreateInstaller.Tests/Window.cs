@@ -85,17 +85,25 @@ namespace CreateInstaller.Tests
         /// Answers the next modal form of type T that opens while action runs. Where the answer
         /// fails, the form is closed and the failure thrown once action returns: thrown through
         /// the form's message loop, it left that loop behind, and a later test's window waited for
-        /// ever.
+        /// ever. A modal form still open after a minute, T or one not expected, is closed and the
+        /// test fails.
         /// </summary>
         public static void Answer<T>(Action action, Action<T> answer) where T : Form
         {
             Exception failure = null;
-            EventHandler idle = null;
-            idle = (sender, e) =>
+            var answered = false;
+            var watch = Stopwatch.StartNew();
+            EventHandler idle = (sender, e) =>
             {
-                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal && f.Visible);
+                var open = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (open != null && watch.Elapsed > TimeSpan.FromMinutes(1))
+                {
+                    failure = failure ?? new TimeoutException("A window still open after a minute, answering " + typeof(T).Name + ": " + open.Text);
+                    open.Dispose();
+                }
+                var form = answered ? null : Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal && f.Visible);
                 if (form == null) return;
-                Application.Idle -= idle;
+                answered = true;
                 try
                 {
                     answer(form);
