@@ -50,16 +50,7 @@ namespace Eclipse.Tests
 
             using (var program = Start("/job=alpha", "/job=beta"))
             {
-                // A Return pressed before the box takes keys is lost: it is pressed again every
-                // three seconds until the box is gone.
-                string box = WaitForWindow(program, "Galtarix Eclipse");
-                for (int i = 0; Xdotool("search --onlyvisible --name \"^Galtarix Eclipse$\"").Trim().Length > 0; i++)
-                {
-                    Assert.True(i < 30, "The message box Galtarix Eclipse stayed after five presses of Return");
-                    if (i % 6 == 0)
-                        Press(box, "Return");
-                    Thread.Sleep(500);
-                }
+                Answer(program, "Galtarix Eclipse", "Return");
                 WaitForWindow(program, "Eclipse - Gamma");
                 Close(program);
             }
@@ -106,6 +97,9 @@ namespace Eclipse.Tests
             using (var program = Start("/job=epsilon"))
             {
                 string window = WaitForWindow(program, "Eclipse - Epsilon");
+                // A dialog first, opened and cancelled: the arrows still move the thumbnails after it.
+                Press(window, "ctrl+o");
+                Answer(program, "Open Job", "Escape");
                 // The first thumbnail, below the ribbon and right of the batches.
                 Xdotool("mousemove --window " + window + " 300 360 click 1");
                 Press(window, "Right");
@@ -147,6 +141,26 @@ namespace Eclipse.Tests
             program.Kill();
             Assert.Fail("No window showed " + title);
             return null;
+        }
+
+        /// <summary>
+        /// Waits for the program's box of the title and presses the key in it until it is gone: a
+        /// key pressed before the box takes keys is lost, so it is pressed again every three seconds.
+        /// </summary>
+        private static void Answer(Process program, string title, string key)
+        {
+            string box = WaitForWindow(program, title);
+            for (int i = 0; Xdotool("search --onlyvisible --name \"^" + title + "$\"").Trim().Length > 0; i++)
+            {
+                if (i == 30)
+                {
+                    program.Kill();
+                    Assert.Fail("The box " + title + " stayed after five presses of " + key);
+                }
+                if (i % 6 == 0)
+                    Press(box, key);
+                Thread.Sleep(500);
+            }
         }
 
         private static void Press(string window, string keys)

@@ -251,6 +251,9 @@ namespace Galtarix.Eclipse.Tools
             // Mono's list moves its selection on the arrows before KeyDown: Up and Down stay its
             // row moves, Left and Right are kept from it for KeyDown's page moves.
             _thumbnailsView.PreviewKeyDown += (sender, e) => e.IsInputKey = e.KeyData == Keys.Left || e.KeyData == Keys.Right;
+            // After a dialog Mono leaves the window with no focus, and a click makes the list's inner
+            // item control the active control without focusing it: the list takes the keys itself.
+            _thumbnailsView.MouseDown += (sender, e) => _thumbnailsView.Focus();
             thumbnailsPanel.Controls.Add(_thumbnailsView);
 
             _pageView = new PictureBox { Dock = DockStyle.Fill, SizeMode = PictureBoxSizeMode.Zoom };
