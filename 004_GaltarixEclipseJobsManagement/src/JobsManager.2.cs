@@ -664,11 +664,12 @@ namespace Galtarix.Eclipse.JobsManagement
                         clip = CloneClipboardContent(clip);
                         if (clip is List<DiskDocument>)
                         {
-                            // A cut only moves pages inside the batch, so the total page count
-                            // does not grow and no limit check is needed.
+                            // A cut only moves documents inside the batch, so the document and
+                            // page counts do not grow and no limit check is needed.
                             if (!isCutDocuments)
                             {
                                 List<DiskDocument> listDocs = clip as List<DiskDocument>;
+                                batch.ValidateDocumentCount(batch.DocumentCount + listDocs.Count);
                                 int totalPageCount = 0;
 
                                 foreach (DiskDocument doc in listDocs)

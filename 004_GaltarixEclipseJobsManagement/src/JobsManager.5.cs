@@ -866,6 +866,7 @@ namespace Galtarix.Eclipse.JobsManagement
 			// arriving before any page never creates a new document here.
 			if (pageNumber > 0)
 			{
+				CurrentBatch.ValidateDocumentCount(CurrentBatch.DocumentCount + 1);
 				// When the separation point is the last page, an empty document is inserted after
 				// the current one. Otherwise the current document is split at page pageNumber + 1,
 				// e.g. after page 3 of a 5-page document the split starts at page 4.

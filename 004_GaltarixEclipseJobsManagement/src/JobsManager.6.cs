@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
@@ -515,6 +516,8 @@ namespace Galtarix.Eclipse.JobsManagement
             {
                 return;
             }
+            // Each page listed past the first of its document starts one more document.
+            CurrentBatch.ValidateDocumentCount(CurrentBatch.DocumentCount + pages.Values.Sum(documentPages => documentPages.Count(pageNumber => pageNumber > 1)));
 
             BatchState batchStateBeforeSplit = new BatchState(CurrentBatch);
 

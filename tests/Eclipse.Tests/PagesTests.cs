@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseTools;
@@ -10,6 +11,7 @@ using Galtarix.Eclipse.JobsManagement;
 using Galtarix.Eclipse.Toolkit;
 using Galtarix.Eclipse.Toolkit.ScannerSetting;
 using Galtarix.Eclipse.Tools;
+using Galtarix.VRS.UI.Common.Tools;
 using Xunit;
 
 namespace Eclipse.Tests
@@ -262,16 +264,28 @@ namespace Eclipse.Tests
         [Fact]
         public void ABatchPastTheDemoLimitsIsRefused()
         {
-            NewJob("PagesDemoLimits", 1);
+            NewJob("PagesDemoLimits", 2);
             for (int i = 1; i < 10; i++)
                 Jobs.NewDocument();
             AssertDemoLimits(() => Jobs.NewDocument());
             Jobs.SetCurrentDocument(1);
             AssertDemoLimits(() => Jobs.InsertDocumentBefore());
+            Jobs.SelectPages(Pages(1, 2));
+            AssertDemoLimits(Jobs.SplitFromSelectedPages);
+            Jobs.SelectDocuments(new List<int> { 1 });
+            Eclipse.Run(Jobs.Copy);
+            AssertDemoLimits(Jobs.Paste);
+            // A scan separating every sheet shows the refusal at its second sheet and stops.
+            EclipseScanManager.GetInstance().EScanSettingsManager.DocumentSeparationEnable.Value = true;
+            Jobs.SetCurrentDocument(10);
+            Scanner(3);
+            Assert.Equal(1, MessageBoxesClosed(() => Jobs.Scan(ScanMode.Append)));
+            Assert.EndsWith("EclipseCommonException: The demo version allows batches of at most 10 documents and 100 pages.",
+                File.ReadAllLines(LogManager.GetInstance().LogFilePath).Last(line => line.Contains("[Error]")));
             string batchName = Jobs.CurrentBatch.Name;
             Jobs.CloseJob();
             Jobs.OpenJob("PagesDemoLimits", batchName, false);
-            Assert.Equal(10, Jobs.CurrentBatch.DocumentCount);
+            Assert.Equal("1:1,2 2: 3: 4: 5: 6: 7: 8: 9: 10:3", Layout());
             Jobs.CloseJob();
         }
 
@@ -279,6 +293,29 @@ namespace Eclipse.Tests
         {
             EclipseCommonException refusal = Assert.Throws<EclipseCommonException>(job);
             Assert.Equal((int)BatchExceptionEnum.BatchExceedsDemoVersionLimits, refusal.ErrorCode);
+        }
+
+        /// <summary>
+        /// Runs a job on this thread, closing the program's message boxes it shows, and gives how
+        /// many it showed.
+        /// </summary>
+        private static int MessageBoxesClosed(Action job)
+        {
+            int closed = 0;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(form => form.Text == EclipseMessageBox.Caption).ToList())
+                    {
+                        closed++;
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                job();
+            }
+            return closed;
         }
 
         /// <summary>
