@@ -68,6 +68,18 @@ namespace Eclipse.Tests
         }
 
         [Fact]
+        public void TemplateModeTogglesOnAJobMadeFromATemplate()
+        {
+            NewJob("ExportTemplateSource");
+            Jobs.SaveCurrentJobAsTemplate("ExportTemplate", false);
+            Jobs.NewJobFromTemplate("ExportFromTemplate", "ExportTemplate");
+            Jobs.UpdateOCRSettingsTemplateMode(true);
+            Assert.True(Jobs.CurrentJob.Profile.OCRSettings.TemplateZones);
+            Close();
+            Jobs.DeleteJobTemplate("ExportTemplate");
+        }
+
+        [Fact]
         public void ABarcodeIsTheZonesWhenMostOfItLiesInsideAndTheTopmostWins()
         {
             var low = new BarcodeDetected { Value = "LOW", X = 10, Y = 50, Width = 100, Height = 10 };
