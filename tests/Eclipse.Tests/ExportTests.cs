@@ -7,8 +7,10 @@ using System.Threading;
 using System.Windows.Forms;
 using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.DataContract;
+using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.EclipseStorage.Metadata;
+using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.JobsManagement;
 using Galtarix.Eclipse.JobsManagement.KCECRelease;
 using Galtarix.Eclipse.Toolkit;
@@ -65,6 +67,30 @@ namespace Eclipse.Tests
             Jobs.SetCurrentIndexFieldZone(new Rectangle(80, 80, 600, 120), false);
             Assert.Equal("INVOICE 4712", Value(1));
             Close();
+        }
+
+        [Fact]
+        public void AKeptZoneReadsTheDocumentAScanMakesCurrent()
+        {
+            NewJob("ExportScanZones", "INVOICE 4711");
+            var manager = new RibbonBarManager(new Ribbon());
+            try
+            {
+                manager.Execute(EclipseRibbonItemID.barButtonItemKeepZones);
+                Jobs.SetCurrentIndexFieldZone(new Rectangle(80, 80, 600, 120), false);
+                string folder = Path.Combine(Eclipse.Instance.Folder, "ExportScanZones");
+                Directory.CreateDirectory(folder);
+                File.Copy(PageImage("INVOICE 4712"), Path.Combine(folder, "1.png"));
+                EclipseScanManager.GetInstance().EScanSettingsManager.SetValue(ScanSettingsID.ScanElementsFolderPath, folder);
+                Jobs.NewBatch(true);
+                Jobs.Scan(ScanMode.Append);
+                Assert.Equal("INVOICE 4712", Value(1));
+            }
+            finally
+            {
+                manager.Exit();
+                Close();
+            }
         }
 
         [Fact]

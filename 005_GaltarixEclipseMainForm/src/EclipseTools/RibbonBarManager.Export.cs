@@ -39,7 +39,7 @@ namespace Galtarix.Eclipse.EclipseTools
             Add(EclipseRibbonItemID.barButtonItemZonalOCRSetup, ZonalOCRSetup, hasField);
             Add(EclipseRibbonItemID.barButtonItemDocumentSeparationBarCode, () => ChangeJob(SeparateByBarcode), hasJob);
             JobsManager.CurrentIndexFieldSettingsChanged += (sender, e) => UpdateUI();
-            JobsManager.CurrentDocumentChanged += (sender, e) => OcrAllIndexFields();
+            JobsManager.CurrentPageChanged += (sender, e) => OcrAllIndexFields();
 
             Func<bool> hasScript = () => JobsManager.CurrentJob != null && JobsManager.ValidationScriptExists(JobsManager.CurrentJob, ScriptType.JobValidationScript);
             Add(EclipseRibbonItemID.barButtonItemNewValidationScript, () => JobsManager.NewValidationScript(JobsManager.CurrentJob, ScriptType.JobValidationScript), () => hasJob() && !hasScript());
@@ -126,7 +126,8 @@ namespace Galtarix.Eclipse.EclipseTools
 
         /// <summary>
         /// Reads the index fields of the current page from their kept zones, when the job keeps
-        /// zones or works from a template, once a document becomes current.
+        /// zones or works from a template, once a page becomes current: a document made current
+        /// tells it too, and so does the page a scan adds to the document it made current.
         /// </summary>
         private static void OcrAllIndexFields()
         {
