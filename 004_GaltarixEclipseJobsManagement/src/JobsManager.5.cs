@@ -330,13 +330,14 @@ namespace Galtarix.Eclipse.JobsManagement
                     {
                         // A background export does not load documents and pages here. It only
                         // makes sure the job snapshot named by the item exists, then queues the
-                        // batch by its path.
+                        // batch by its path and tells its status changed.
                         if (!diskJob.JobSnapshotExists(item.JobProfileSnapShot))
                         {
                             diskJob.CreateJobSnapshot(item.JobProfileSnapShot);
                         }
 
                         ReleaseManager.GetInstance().ExportAsync(item, diskJob.CurrentReleaseScriptData, batch.BatchPath);
+                        OnBatchStatusChanged(new BatchStatusChangedEventArgs(batch));
                     }
                 }
             }

@@ -9,6 +9,7 @@ using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.DataContract;
 using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.EclipseStorage.Metadata;
+using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.JobsManagement;
 using Galtarix.Eclipse.JobsManagement.KCECRelease;
 using Galtarix.Eclipse.Toolkit;
@@ -140,21 +141,49 @@ namespace Eclipse.Tests
         }
 
         [Fact]
-        public void TheEndOfABackgroundExportIsToldSoThatTheExportItemIsShownAnew()
+        public void TheExportItemReadsStopExportWhileItsBatchIsQueuedOrExportedInTheBackground()
         {
             Environment.SetEnvironmentVariable("KCEC_RELEASE_FOLDER", Path.Combine(Eclipse.Instance.Folder, "release"));
             NewJob("ExportBackground", "A-1");
             RegisterFolderRelease();
             Jobs.SetCurrentReleaseScript("Folder Release");
-            string job = Jobs.CurrentJob.Name, batch = Jobs.CurrentBatch.Name;
             Jobs.CurrentJob.Profile.IsBackgroundExport = true;
-            bool ended = false;
-            EventHandler<BatchStatusChangedEventArgs> changed = (sender, e) => ended |= Directory.Exists(Path.Combine(Eclipse.Instance.Folder, "release", job, batch)) && !Jobs.IsExportingOrQueued(job, batch);
-            Jobs.BatchStatusChanged += changed;
-            Export();
-            WaitFor(() => ended);
-            Jobs.BatchStatusChanged -= changed;
-            Close();
+            // The job's document check holds each release until the test lets it go.
+            var held = new ManualResetEvent(false);
+            var hold = new ManualResetEvent(false);
+            AppDomain.CurrentDomain.SetData("ExportHeld", held);
+            AppDomain.CurrentDomain.SetData("ExportHold", hold);
+            Jobs.NewValidationScript(Jobs.CurrentJob, ScriptType.JobValidationScript);
+            CompileScript(Jobs.CurrentJob, "", "((System.Threading.EventWaitHandle)AppDomain.CurrentDomain.GetData(\"ExportHeld\")).Set(); " +
+                "((System.Threading.EventWaitHandle)AppDomain.CurrentDomain.GetData(\"ExportHold\")).WaitOne(30000);");
+            var ribbon = new Ribbon();
+            var manager = new RibbonBarManager(ribbon);
+            Func<string> caption = () => ribbon.GetText(EclipseRibbonItemID.barButtonItemReleaseBatch);
+            string job = Jobs.CurrentJob.Name, first = Jobs.CurrentBatch.Name;
+            try
+            {
+                manager.Execute(EclipseRibbonItemID.barButtonItemReleaseBatch);
+                WaitFor(() => held.WaitOne(0));
+                Assert.Equal("Stop Export", caption());
+
+                // A second batch waits behind the first.
+                Jobs.NewBatch(true);
+                Jobs.NewDocument();
+                Eclipse.Paste(Eclipse.Images(1));
+                Assert.Equal("Export Batch", caption());
+                manager.Execute(EclipseRibbonItemID.barButtonItemReleaseBatch);
+                WaitFor(() => caption() == "Stop Export");
+                Assert.True(Jobs.IsExporting(job, first));
+
+                hold.Set();
+                WaitFor(() => !Jobs.IsExportingOrQueued() && caption() == "Export Batch");
+            }
+            finally
+            {
+                hold.Set();
+                manager.Exit();
+                Close();
+            }
         }
 
         [Fact]

@@ -17,8 +17,9 @@ namespace Galtarix.Eclipse.Tools
     /// Releases batches through their job's release script: at once on the calling thread
     /// (Export), or queued and released one after another on a background thread (ExportAsync).
     /// A batch is released only after JobsManager.IsBatchReadyToBeExported accepts it at the
-    /// current licence level, which holds a demo licence to its limits. How each release ended is
-    /// reported through OnReleaseBatchStopped.
+    /// current licence level, which holds a demo licence to its limits. The batch's status is told
+    /// changed when its release starts; how each release ended is reported through
+    /// OnReleaseBatchStopped.
     /// </summary>
     public class ReleaseManager
     {
@@ -219,6 +220,7 @@ namespace Galtarix.Eclipse.Tools
             Exception error = null;
             try
             {
+                JobsManager.GetInstance().OnBatchStatusChanged(new BatchStatusChangedEventArgs(batch));
                 // The documents and pages are read, a batch loaded for its header having none.
                 batch.OpenForExport(Storage.UserName);
                 JobsManager.IsBatchReadyToBeExported(batch, batch.OfJob, licenseLevel);
