@@ -730,6 +730,8 @@ namespace Galtarix.Eclipse.JobsManagement
 			{
 				PageCreated(this, e);
 			}
+			// The thumbnail read for the event is not kept with the page once the event is over.
+			e.Page.Page.ThumbnailImage.ReleaseBitmap();
 		}
 
 		/// <summary>

@@ -131,6 +131,16 @@ namespace Galtarix.Eclipse.Toolkit.Pages
         }
 
         /// <summary>
+        /// Lets go of the image Bitmap read; it is read again when next asked for.
+        /// </summary>
+        public void ReleaseBitmap()
+        {
+            if (_bitmap != null)
+                _bitmap.Dispose();
+            _bitmap = null;
+        }
+
+        /// <summary>
         /// Moves the image file to a new name.
         /// </summary>
         public void Rename(string newFilename)
