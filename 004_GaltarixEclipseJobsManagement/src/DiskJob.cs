@@ -959,14 +959,6 @@ namespace Galtarix.Eclipse.JobsManagement
 
                 if (job.Session == null)
                     job.Session = new JobSession();
-
-                // The session keeps its own copy of every index field's zone, as NewIndexField
-                // gives it; a job made from a template or saved with no session has none yet.
-                foreach (IndexField indexField in job._indexFields)
-                {
-                    if (!job.Session.OCRZonesInfo.ContainsKey(indexField.Id))
-                        job.Session.OCRZonesInfo.Add(indexField.Id, indexField.ZoneInfo.Clone());
-                }
             }
 
             job._isTemplate = isTemplate;

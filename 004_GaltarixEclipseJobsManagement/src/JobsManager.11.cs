@@ -845,9 +845,9 @@ namespace Galtarix.Eclipse.JobsManagement
             {
                 foreach (Galtarix.Eclipse.JobsManagement.IndexField field in CurrentJob.IndexFields)
                 {
-                    // Template mode takes each field's zone from the session, so OCRZonesInfo
-                    // needs an entry for every index field.
-                    SetIndexFieldZoneInfoByMode(field.Id, CurrentJob.Session.OCRZonesInfo[field.Id], isTemplateMode);
+                    // Template mode takes each field's zone from the session, whose copy of it is
+                    // made the first time it is read (a job made from a template has none yet).
+                    SetIndexFieldZoneInfoByMode(field.Id, GetIndexFieldZoneInfoByMode(field.Id, false), isTemplateMode);
                 }
             }
             else
