@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
@@ -126,6 +127,32 @@ namespace Eclipse.Tests
         {
             Run(new JobsManager.PasteFilesWorkItem(Jobs.CurrentBatch, files, Jobs.CurrentPageNumber, true));
         }
+    }
+
+    /// <summary>
+    /// Closes each of the program's message boxes as it shows on this thread, until disposed, and
+    /// counts them.
+    /// </summary>
+    public sealed class MessageBoxes : IDisposable
+    {
+        private readonly System.Windows.Forms.Timer _timer = new System.Windows.Forms.Timer { Interval = 100 };
+
+        public MessageBoxes()
+        {
+            _timer.Tick += (sender, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(form => form.Text == EclipseMessageBox.Caption).ToList())
+                {
+                    Closed++;
+                    box.Close();
+                }
+            };
+            _timer.Start();
+        }
+
+        public int Closed { get; private set; }
+
+        public void Dispose() { _timer.Dispose(); }
     }
 
     /// <summary>

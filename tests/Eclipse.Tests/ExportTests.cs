@@ -362,26 +362,16 @@ namespace Eclipse.Tests
         /// </summary>
         private static void WaitFor(Func<bool> done)
         {
-            var boxes = new List<string>();
-            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            using (var boxes = new MessageBoxes())
             {
-                timer.Tick += (sender, e) =>
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(form => form.Text == Galtarix.VRS.UI.Common.Tools.EclipseMessageBox.Caption).ToList())
-                    {
-                        boxes.Add(box.Text);
-                        box.Close();
-                    }
-                };
-                timer.Start();
                 DateTime end = DateTime.Now.AddSeconds(60);
-                while (!done() && boxes.Count == 0 && DateTime.Now < end)
+                while (!done() && boxes.Closed == 0 && DateTime.Now < end)
                 {
                     Application.DoEvents();
                     Thread.Sleep(20);
                 }
+                Assert.Equal(0, boxes.Closed);
             }
-            Assert.Empty(boxes);
             Assert.True(done());
         }
     }

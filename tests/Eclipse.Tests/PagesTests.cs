@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Windows.Forms;
 using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseTools;
@@ -279,7 +278,11 @@ namespace Eclipse.Tests
             EclipseScanManager.GetInstance().EScanSettingsManager.DocumentSeparationEnable.Value = true;
             Jobs.SetCurrentDocument(10);
             Scanner(3);
-            Assert.Equal(1, MessageBoxesClosed(() => Jobs.Scan(ScanMode.Append)));
+            using (var boxes = new MessageBoxes())
+            {
+                Jobs.Scan(ScanMode.Append);
+                Assert.Equal(1, boxes.Closed);
+            }
             Assert.EndsWith("EclipseCommonException: The demo version allows batches of at most 10 documents and 100 pages.",
                 File.ReadAllLines(LogManager.GetInstance().LogFilePath).Last(line => line.Contains("[Error]")));
             string batchName = Jobs.CurrentBatch.Name;
@@ -293,29 +296,6 @@ namespace Eclipse.Tests
         {
             EclipseCommonException refusal = Assert.Throws<EclipseCommonException>(job);
             Assert.Equal((int)BatchExceptionEnum.BatchExceedsDemoVersionLimits, refusal.ErrorCode);
-        }
-
-        /// <summary>
-        /// Runs a job on this thread, closing the program's message boxes it shows, and gives how
-        /// many it showed.
-        /// </summary>
-        private static int MessageBoxesClosed(Action job)
-        {
-            int closed = 0;
-            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
-            {
-                timer.Tick += (sender, e) =>
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(form => form.Text == EclipseMessageBox.Caption).ToList())
-                    {
-                        closed++;
-                        box.Close();
-                    }
-                };
-                timer.Start();
-                job();
-            }
-            return closed;
         }
 
         /// <summary>
