@@ -162,24 +162,24 @@ namespace CI_Build.Common {
                 switch (product) {
                 case "Express":
                 case "Galtarix Express":
-                    valid = VersionsMatch(expressVersion, splitProductVersion);
+                    var adjustedVersion = (string[])expressVersion.Clone();
+                    valid = VersionsMatch(adjustedVersion, splitProductVersion);
 
                     // 10.2 page nesting is not totally compatible with Pages.Add, so workaround by telling connectors this is really 10.1 pages
                     if (!valid) {
-                        // This changes the caller's expressVersion array in place. The bump
-                        // persists into the following entries and to the caller, so 10.1 can end
-                        // up as 10.2 and then 10.3.
-                        if ((1 < expressVersion.Length) && ("1" == expressVersion[1])) {
-                            expressVersion[1] = "2";
-                            valid = VersionsMatch(expressVersion, splitProductVersion);
+                        // This changes a per-entry copy of expressVersion, so 10.1 can end up as
+                        // 10.2 and then 10.3 for this entry only.
+                        if ((1 < adjustedVersion.Length) && ("1" == adjustedVersion[1])) {
+                            adjustedVersion[1] = "2";
+                            valid = VersionsMatch(adjustedVersion, splitProductVersion);
                         }
                     }
                     // Only profiles may also treat 10.2 as 10.3. Because the 10.1 to 10.2 bump
                     // above comes first, a 10.1 install can reach 10.3 in one call.
                     if (expressProfile && !valid) {
-                        if ((1 < expressVersion.Length) && ("2" == expressVersion[1])) {
-                            expressVersion[1] = "3";
-                            valid = VersionsMatch(expressVersion, splitProductVersion);
+                        if ((1 < adjustedVersion.Length) && ("2" == adjustedVersion[1])) {
+                            adjustedVersion[1] = "3";
+                            valid = VersionsMatch(adjustedVersion, splitProductVersion);
                         }
                     }
                     break;
@@ -429,12 +429,12 @@ namespace CI_Build.Common {
                                 var name = (string)applicationKey.GetValue("Name");
                                 var installLocation = (string)applicationKey.GetValue("InstallLocation");
                                 var targets = (string)applicationKey.GetValue("Targets");
-                                // The FileVersionInfo call sits outside the try, so a missing
-                                // InstallLocation file throws out of the whole load.
-                                IDictionary<string, string[]> parameters = new Dictionary<string, string[]> {
-                                    { "CB.Id", new[] { "0", id, displayName, name, FileVersionInfo.GetVersionInfo(installLocation).FileVersion.ToString(), category, targets } }
-                                };
+                                // The FileVersionInfo call sits inside the try, so a missing
+                                // InstallLocation file skips only that connector.
                                 try {
+                                    IDictionary<string, string[]> parameters = new Dictionary<string, string[]> {
+                                        { "CB.Id", new[] { "0", id, displayName, name, FileVersionInfo.GetVersionInfo(installLocation).FileVersion.ToString(), category, targets } }
+                                    };
                                     connectorInfos.Add(new ConnectorInfo(displayName, id, name, parameters, installLocation));
                                 } catch (Exception) { // If the file is locked doing any action on the file, just ignore it.
                                 }

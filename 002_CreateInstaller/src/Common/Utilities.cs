@@ -946,23 +946,23 @@ namespace CreateInstaller.Common
                                 string name = (string) key.GetValue("Name");
                                 string directory = (string) key.GetValue("InstallLocation");
                                 string targets = (string) key.GetValue("Targets");
-                                IDictionary<string, string[]> keys = new Dictionary<string, string[]>();
-                                keys.Add("CB.Id",
-                                         new string[]
-                                         {
-                                             "0",
-                                             id,
-                                             displayName,
-                                             name,
-                                             FileVersionInfo.GetVersionInfo(directory).FileVersion
-                                                            .ToString(),
-                                             category,
-                                             targets
-                                         });
-                                // If one connector cannot be built, only that connector is
-                                // skipped.
+                                // If one connector cannot be built, or its file is missing or
+                                // has no version, only that connector is skipped.
                                 try
                                 {
+                                    IDictionary<string, string[]> keys = new Dictionary<string, string[]>();
+                                    keys.Add("CB.Id",
+                                             new string[]
+                                             {
+                                                 "0",
+                                                 id,
+                                                 displayName,
+                                                 name,
+                                                 FileVersionInfo.GetVersionInfo(directory).FileVersion
+                                                                .ToString(),
+                                                 category,
+                                                 targets
+                                             });
                                     infos.Add(new ConnectorInfo(displayName,
                                                                 id,
                                                                 name,
