@@ -73,10 +73,10 @@ namespace CI_Build.Modules.ExpressAutoBites
         {
             var mod = module as KxpAutoBites;
             if (null == mod) return false;
-            // A module read back without a version takes the installed product's version, so the
-            // comparison below is against what would be packaged now. This writes into the other
-            // module.
-            if (string.IsNullOrEmpty(mod.Version)) mod.Version = ProductInfo().Version;
+            // A module read back without a version takes the installed product's version, if the
+            // product is installed, so the comparison below is against what would be packaged now.
+            // This writes into the other module.
+            if (string.IsNullOrEmpty(mod.Version)) { var info = ProductInfo(); if (null != info) mod.Version = info.Version; }
             if (baseInstaller)
             {
                 // A base installer compares only the application flag and the version; profiles
