@@ -57,7 +57,11 @@ namespace CI_Build.Modules.ExpressCommander
       // An empty version on the other module is replaced by the installed one, so the comparison
       // then checks this module against what is installed.
       if(string.IsNullOrEmpty(commander.Version))
-        commander.Version = ProductInfo().Version;
+      {
+        var info = ProductInfo();
+        if(info == null) return false;
+        commander.Version = info.Version;
+      }
       if(string.Compare(Version,commander.Version,StringComparison.CurrentCultureIgnoreCase) != 0) return false;
 
       return true;
