@@ -89,7 +89,8 @@ namespace CI_Build.Modules.ExpressConnectors
       {
         if(string.Compare(ConnectorIds[connectorIndex],expConnector.ConnectorIds[connectorIndex],StringComparison.CurrentCultureIgnoreCase) != 0)
           return false;
-        if(string.Compare(ConnectorVersions[connectorIndex],expConnector.ConnectorVersions[connectorIndex],StringComparison.CurrentCultureIgnoreCase) != 0) return false;
+        var connectorVersion = ConnectorVersions != null ? ConnectorVersions[connectorIndex] : ConnectorInfo(Express33,ConnectorIds[connectorIndex],ConnectorNames[connectorIndex]).Version;
+        if(string.Compare(connectorVersion,expConnector.ConnectorVersions[connectorIndex],StringComparison.CurrentCultureIgnoreCase) != 0) return false;
       }
       return true;
     }
