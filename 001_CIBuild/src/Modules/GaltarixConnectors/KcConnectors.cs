@@ -42,11 +42,10 @@ namespace CI_Build.Modules.GaltarixConnectors
 			if (null == instModule) return false;
 			if (null == instModule.ConnectorVersions) {
 				instModule.ConnectorVersions = new string[instModule.ConnectorNames.Length];
-				// The loop runs over this module's names but writes into the other module's array,
-				// so both modules must list the same number of connectors or the index goes out of
-				// range.
-				for (var index = 0; index < ConnectorNames.Length; ++index) {
-					var connector = ConnectorInfo (ConnectorIds [index], ConnectorNames [index]);
+				// The loop runs over the other module's names and writes into the other module's
+				// array.
+				for (var index = 0; index < instModule.ConnectorNames.Length; ++index) {
+					var connector = ConnectorInfo (instModule.ConnectorIds [index], instModule.ConnectorNames [index]);
 					instModule.ConnectorVersions [index] = connector.Version;
 				}
 			}
@@ -62,7 +61,7 @@ namespace CI_Build.Modules.GaltarixConnectors
 				for (var i = 0; i < instModule.ConnectorNames.Length; ++i) {
 					// Names and ids are compared ignoring case under the current culture, matching
 					// the lookup in ProductInfo.
-					if (0 == string.Compare (ConnectorNames [i], productName, StringComparison.CurrentCultureIgnoreCase)) {
+					if (0 == string.Compare (instModule.ConnectorNames [i], productName, StringComparison.CurrentCultureIgnoreCase)) {
 						return 0 == string.Compare (instModule.ConnectorVersions [i], baseInfo.Version, StringComparison.CurrentCultureIgnoreCase);
 					}
 				}
@@ -79,7 +78,8 @@ namespace CI_Build.Modules.GaltarixConnectors
 				if (0 != string.Compare (ConnectorIds [i], instModule.ConnectorIds [i], StringComparison.CurrentCultureIgnoreCase)) {
 					return false;
 				}
-				if (0 != string.Compare (ConnectorVersions [i], instModule.ConnectorVersions [i], StringComparison.CurrentCultureIgnoreCase)) {
+				var connectorVersion = null != ConnectorVersions ? ConnectorVersions [i] : ConnectorInfo (ConnectorIds [i], ConnectorNames [i]).Version;
+				if (0 != string.Compare (connectorVersion, instModule.ConnectorVersions [i], StringComparison.CurrentCultureIgnoreCase)) {
 					return false;
 				}
 			}
