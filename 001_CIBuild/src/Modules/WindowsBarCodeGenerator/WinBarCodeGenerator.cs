@@ -109,7 +109,7 @@ namespace CI_Build.Modules.WindowsBarCodeGenerator
       if (other == null) { return false; }
       // This writes into the other module, so a module saved without a version takes the installed
       // version.
-      if (string.IsNullOrEmpty(other.Version)) { other.Version = ProductInfo().Version; }
+      if (string.IsNullOrEmpty(other.Version)) { var info = ProductInfo(); if (info != null) { other.Version = info.Version; } }
       // A base installer compares only the inclusion flag and the version, ignoring profiles.
       // Otherwise the flag is ignored and profiles count.
       if (baseInstaller)
