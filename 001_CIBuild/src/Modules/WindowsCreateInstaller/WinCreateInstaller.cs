@@ -94,7 +94,7 @@ namespace CI_Build.Modules.WindowsCreateInstaller
       if (other == null) { return false; }
       // This writes into the other module, so a module saved without a version is compared against
       // the installed version.
-      if (string.IsNullOrEmpty(other.Version)) { other.Version = ProductInfo().Version; }
+      if (string.IsNullOrEmpty(other.Version)) { var info = ProductInfo(); if (null != info) { other.Version = info.Version; } }
       if (0 != string.Compare(Version, other.Version, StringComparison.CurrentCultureIgnoreCase)) { return false; }
       return true;
     }
