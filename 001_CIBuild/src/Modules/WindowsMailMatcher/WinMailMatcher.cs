@@ -95,7 +95,7 @@ namespace CI_Build.Modules.WindowsMailMatcher
       if (other == null) { return false; }
       // This writes into the other module, so a module saved without a version takes the installed
       // version on later comparisons too.
-      if (string.IsNullOrEmpty(other.Version)) { other.Version = ProductInfo().Version; }
+      if (string.IsNullOrEmpty(other.Version)) { var info = ProductInfo(); if (null != info) { other.Version = info.Version; } }
       if (0 != string.Compare(Version, other.Version, StringComparison.CurrentCultureIgnoreCase)) { return false; }
       return true;
     }
