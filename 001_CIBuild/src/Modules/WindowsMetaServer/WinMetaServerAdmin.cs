@@ -82,7 +82,11 @@ namespace CI_Build.Modules.WindowsMetaServer
             if (null == that)
                 return false;
             if (string.IsNullOrEmpty(that.Version))
-                that.Version = ProductInfo().Version;
+            {
+                var info = ProductInfo();
+                if (null != info)
+                    that.Version = info.Version;
+            }
             if (string.Compare(Version, that.Version, StringComparison.CurrentCultureIgnoreCase) != 0)
                 return false;
             return true;
