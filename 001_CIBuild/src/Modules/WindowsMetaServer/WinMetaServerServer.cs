@@ -156,7 +156,7 @@ namespace CI_Build.Modules.WindowsMetaServer
                 return false;
             // An empty version on the other module is filled from the installed product, which
             // changes that module.
-            if (string.IsNullOrEmpty(that.Version))
+            if (string.IsNullOrEmpty(that.Version) && null != ProductInfo())
                 that.Version = ProductInfo().Version;
             if (baseInstaller)
             {
