@@ -246,7 +246,7 @@ namespace CI_Build.Modules.WindowsMetaServer
       {
         // Move files into common directory.
         var mcFolder = Path.Combine(Path.GetDirectoryName(folder), "MC");
-        Utilities.CreateDirectory(mvFolder);
+        Utilities.CreateDirectory(mcFolder);
         // This runs after signing, so any executable moved out of the folder is already signed.
         Utilities.MoveToCommonDirectory(mvFolder, mcFolder);
 
