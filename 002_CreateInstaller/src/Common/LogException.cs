@@ -36,8 +36,8 @@ namespace CreateInstaller.Common
             Utilities.CreateDirectory(path);
 
             StreamWriter writer;
-            // Retries until the file opens; the millisecond timestamp is fixed outside the loop,
-            // so a file that stays locked keeps this loop running.
+            // Opens the file once; the millisecond timestamp is fixed outside the loop,
+            // so a file that cannot be opened has its log output discarded.
             while (true)
             {
                 try
@@ -48,6 +48,8 @@ namespace CreateInstaller.Common
                 }
                 catch (Exception)
                 {
+                    writer = new StreamWriter(Stream.Null);
+                    break;
                 }
             }
 
