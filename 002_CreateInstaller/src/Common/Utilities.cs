@@ -405,16 +405,17 @@ namespace CreateInstaller.Common
                 {
                     case "Galtarix Express":
                     case "Express":
-                        result = VersionsMatch(expressVersion,
+                        string[] expressCopy = (string[]) expressVersion.Clone();
+                        result = VersionsMatch(expressCopy,
                                                version);
                         if (!result &&
-                            1 < expressVersion.Length &&
-                            "1" == expressVersion[1])
+                            1 < expressCopy.Length &&
+                            "1" == expressCopy[1])
                         {
-                            // This writes into the caller's array, so later entries and the caller
-                            // see the raised minor version.
-                            expressVersion[1] = "2";
-                            result = VersionsMatch(expressVersion,
+                            // This writes into a copy, so later entries and the caller still see
+                            // the installed minor version.
+                            expressCopy[1] = "2";
+                            result = VersionsMatch(expressCopy,
                                                    version);
                         }
                         // When expressProfile is set, a 3.2 install may also match a 3.3 target.
@@ -422,11 +423,11 @@ namespace CreateInstaller.Common
                         // step.
                         if (expressProfile &&
                             !result &&
-                            1 < expressVersion.Length &&
-                            "2" == expressVersion[1])
+                            1 < expressCopy.Length &&
+                            "2" == expressCopy[1])
                         {
-                            expressVersion[1] = "3";
-                            result = VersionsMatch(expressVersion,
+                            expressCopy[1] = "3";
+                            result = VersionsMatch(expressCopy,
                                                    version);
                         }
                         break;
