@@ -247,7 +247,24 @@ namespace CreateInstaller.Destination
         public void Close(bool succeeded)
         {
             m_DeleteFiles = !succeeded;
+            if (m_DeleteFiles && !disposed)
+                DeleteCreated();
             Dispose();
+        }
+
+        private void DeleteCreated()
+        {
+            foreach (var file in m_FilesCreated)
+            {
+                try { m_Ftp.DeleteFile(file); }
+                catch (Exception) { /* Ignore errors. */ }
+            }
+            // The list is deepest-first, so children are removed before their parents.
+            foreach (var directory in m_DirectoriesCreated)
+            {
+                try { m_Ftp.RemoveDirectory(directory); }
+                catch (Exception) { /* Ignore errors. */ }
+            }
         }
 
         /// <summary>
