@@ -94,7 +94,13 @@ namespace CreateInstaller.Modules.ExpressAutoBites
             {
                 // This writes into the other module, so comparing also fills its empty version
                 // with the installed version.
-                part.Version = ProductInfo().Version;
+                var productInfo = ProductInfo();
+                if (null == productInfo)
+                {
+                    return false;
+                }
+
+                part.Version = productInfo.Version;
             }
 
             // For a base installer only the application flag and version must match; the profile
