@@ -114,7 +114,7 @@ namespace CreateInstaller.Modules.ExpressAutoBites
 							// Every profile under "System Jobs" gets the same fixed display name,
 							// and its files are always read from that type's "Source Folder",
 							// whatever the folder is called.
-							string profileName = ("System Jobs" == jobType) ? LocalizedNameBySourceFolder : Path.GetFileNameWithoutExtension(Path.GetFileName(folder));
+							string profileName = ("System Jobs" == jobType) ? LocalizedNameBySourceFolder : Path.GetFileName(folder);
 							string profile = Path.Combine(jobType, profileName);
 							bool selected = -1 != Array.IndexOf(m_Module.ProfileNames, profile);
 							bool isNew = true;
