@@ -50,9 +50,9 @@ namespace CreateInstaller.Modules.ExpressConnectors
         }
 
         /// <summary>
-        /// Fills in x's versions from the installed connectors when they are missing, because
-        /// format 0 and 1 data stores none. This throws when one of x's connectors is not installed
-        /// for its Express line.
+        /// Fills in the versions of x and of this module from the installed connectors when they
+        /// are missing, because format 0 and 1 data stores none. This throws when one of those
+        /// connectors is not installed for its Express line.
         /// </summary>
         public bool Equals(IModule module, bool baseInstaller, string productName)
         {
@@ -99,6 +99,16 @@ namespace CreateInstaller.Modules.ExpressConnectors
             if (ConnectorNames.Length != x.ConnectorNames.Length)
             {
                 return false;
+            }
+
+            if (null == ConnectorVersions)
+            {
+                ConnectorVersions = new string[ConnectorNames.Length];
+
+                for (int index = 0; index < ConnectorNames.Length; index++)
+                {
+                    ConnectorVersions[index] = ConnectorInfo(Express33, ConnectorIds[index], ConnectorNames[index]).Version;
+                }
             }
 
             for (int index = 0; index < ConnectorNames.Length; index++)
