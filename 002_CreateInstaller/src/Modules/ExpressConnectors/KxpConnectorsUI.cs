@@ -122,7 +122,7 @@ namespace CreateInstaller.Modules.ExpressConnectors
 
                 foreach (DevExpress.XtraTreeList.Nodes.TreeListNode oNode in lstConnectors.Nodes)
                 {
-                    if ((bool)oNode[colSelected])
+                    if (oNode.Visible && (bool)oNode[colSelected])
                     {
                         ConnectorInfo cInfo = (ConnectorInfo)oNode[colConnector];
                         connectorNames.Add(cInfo.Name);
