@@ -102,6 +102,13 @@ namespace CreateInstaller.Modules.GaltarixConnectors
             // are not compared.
             if (ConnectorNames.Length != moduleKcConnectors.ConnectorNames.Length) return false;
 
+            if (null == ConnectorVersions)
+            {
+                ConnectorVersions = new string[ConnectorNames.Length];
+                for (var connectorIdsIndex = 0; connectorIdsIndex < ConnectorNames.Length; connectorIdsIndex++)
+                    ConnectorVersions[connectorIdsIndex] = ConnectorInfo(ConnectorIds[connectorIdsIndex], ConnectorNames[connectorIdsIndex]).Version;
+            }
+
             for (var connectorIdsIndex = 0; connectorIdsIndex < ConnectorNames.Length; connectorIdsIndex++)
             {
                 if (0 != string.Compare(ConnectorIds[connectorIdsIndex], moduleKcConnectors.ConnectorIds[connectorIdsIndex], StringComparison.CurrentCultureIgnoreCase))
