@@ -58,8 +58,8 @@ namespace CreateInstaller.Modules.InstallFiles
 				return false;
 			if(Files.Length != files.Files.Length)
 				return false;
-			// True means some pair differs; identical lists return false.
-			return Files.Where((file, index) => !file.Equals(files.Files[index])).Any();
+			// False means some pair differs; identical lists return true.
+			return !Files.Where((file, index) => !file.Equals(files.Files[index])).Any();
 		}
 
 		public ISerializable Deserialize(TextDeserializer reader)
