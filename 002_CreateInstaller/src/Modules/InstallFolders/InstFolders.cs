@@ -61,8 +61,8 @@ namespace CreateInstaller.Modules.InstallFolders
 				return false;
 			if(Folders.Length != folders.Folders.Length)
 				return false;
-			// Returns true when some element differs, so equal lists give false here.
-			return Folders.Where((folder, index) => !folder.Equals(folders.Folders[index])).Any();
+			// Returns true only when no element differs, so equal lists give true here.
+			return !Folders.Where((folder, index) => !folder.Equals(folders.Folders[index])).Any();
 		}
 
 		public ISerializable Deserialize(TextDeserializer reader)
