@@ -78,6 +78,9 @@ namespace CreateInstaller.Modules.WindowsBarCodeGenerator
                 return 0 == string.Compare(Version, moduleWinBarCodeGenerator.Version, StringComparison.CurrentCultureIgnoreCase);
             }
 
+            if (IncludeApplication != moduleWinBarCodeGenerator.IncludeApplication)
+                return false;
+
             if (0 != string.Compare(Version, moduleWinBarCodeGenerator.Version, StringComparison.CurrentCultureIgnoreCase))
                 return false;
 
