@@ -58,7 +58,8 @@ namespace CreateInstaller.Modules.WindowsBarCodeGenerator {
             // Both paths are built from the product's StringId, and SetProfile and the Explore
             // items need them set here before use.
             m_OnlineFileName = Path.Combine(Utilities.GetSpecialName(Utilities.SpecialName.ModuleDataDirectory, productInfo.StringId), productInfo.StringId + "Settings.xml");
-            m_OfflineFileName = Path.Combine(Path.Combine(m_OfflineFolder, productInfo.StringId), productInfo.StringId + "Settings.xml");
+            if (!string.IsNullOrEmpty(m_OfflineFolder))
+                m_OfflineFileName = Path.Combine(Path.Combine(m_OfflineFolder, productInfo.StringId), productInfo.StringId + "Settings.xml");
             // Live profiles are added first, so a name found in both files keeps its live row with
             // source "" and is then marked "B".
             AddProfiles(m_OnlineFileName, "");
