@@ -86,8 +86,11 @@ namespace CreateInstaller.Modules.WindowsMetaServer
 
             // The live folder is scanned before the offline one. A name that is found in both
             // keeps its live row, and that row is marked "B".
-            m_WorkflowsOfflineFolder = Path.Combine(m_OfflineFolder, "Workflows");
-            AddWorkflows(m_WorkflowsOfflineFolder, "O");
+            if (!string.IsNullOrEmpty(m_OfflineFolder))
+            {
+                m_WorkflowsOfflineFolder = Path.Combine(m_OfflineFolder, "Workflows");
+                AddWorkflows(m_WorkflowsOfflineFolder, "O");
+            }
 
             // The Add methods end by focusing the first row. This loop moves focus to the first
             // selected row instead, if there is one.
@@ -103,8 +106,11 @@ namespace CreateInstaller.Modules.WindowsMetaServer
             m_DatabasesRootFolder = Path.Combine(dataFolder, "Db");
             bool odbc = AddDatabases(m_DatabasesRootFolder, "");
 
-            m_DatabasesOfflineFolder = Path.Combine(m_OfflineFolder, "Databases");
-            odbc |= AddDatabases(m_DatabasesOfflineFolder, "O");
+            if (!string.IsNullOrEmpty(m_OfflineFolder))
+            {
+                m_DatabasesOfflineFolder = Path.Combine(m_OfflineFolder, "Databases");
+                odbc |= AddDatabases(m_DatabasesOfflineFolder, "O");
+            }
 
             // The ODBC column is only made visible here, and only when some listed database has an
             // extension that AllowsOdbc accepts.
@@ -125,8 +131,11 @@ namespace CreateInstaller.Modules.WindowsMetaServer
             m_TasksRootFolder = Path.Combine(dataFolder, "Tasks");
             AddTasks(m_TasksRootFolder, "");
 
-            m_TasksOfflineFolder = Path.Combine(m_OfflineFolder, "Tasks");
-            AddTasks(m_TasksOfflineFolder, "O");
+            if (!string.IsNullOrEmpty(m_OfflineFolder))
+            {
+                m_TasksOfflineFolder = Path.Combine(m_OfflineFolder, "Tasks");
+                AddTasks(m_TasksOfflineFolder, "O");
+            }
 
             foreach (var node in lstTasks.Nodes)
             {
