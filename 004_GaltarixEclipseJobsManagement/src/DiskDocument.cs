@@ -1326,9 +1326,9 @@ namespace Galtarix.Eclipse.JobsManagement
                 {
                     if (1 < PageCount)
                         if (isFront)
-                            if (_pages[PageCount - 2].SheetNumber == _pages[PageCount - 1].SheetNumber)
-                                return _pages[PageCount - 2];
-                    return (_pages[PageCount - 1]);
+                            if (_pages[_pages.Count - 2].SheetNumber == _pages[_pages.Count - 1].SheetNumber)
+                                return _pages[_pages.Count - 2];
+                    return (_pages[_pages.Count - 1]);
                 }
                 return (null);
             }
@@ -1342,7 +1342,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 {
                     if (isFront)
                         return _pages[0];
-                    if (!isFront && _pages[0].SheetNumber != _pages[1].SheetNumber)
+                    if (!isFront && (_pages.Count < 2 || _pages[0].SheetNumber != _pages[1].SheetNumber))
                         return _pages[0];
                     return (_pages[1]);
                 }
@@ -1623,10 +1623,11 @@ namespace Galtarix.Eclipse.JobsManagement
                         validPageNumbers.Add(pageNumbers[i]);
                 }
                 validPageNumbers.Sort();
+                int deletedPageCount = _pages.Count - PageCount;
                 for (int i = validPageNumbers.Count - 1; i >= 0; --i)
                 {
-                    deletedPages.Add(_pages[validPageNumbers[i] - 1]);
-                    _pages.RemoveAt(validPageNumbers[i] - 1);
+                    deletedPages.Add(_pages[validPageNumbers[i] - 1 + deletedPageCount]);
+                    _pages.RemoveAt(validPageNumbers[i] - 1 + deletedPageCount);
                 }
                 DeleteCachedBarCodes(pageNumbers);
             }
