@@ -110,8 +110,8 @@ namespace Galtarix.Eclipse.JobsManagement
                     // collected.
                     if (onPage == 0 || onPage == IndexFieldsList[index].OnPage)
                     {
-                        // onPage is offset by one here; for onPage 0 this checks page 1.
-                        if (CanClassificationPage(onPage + 1, false ))
+                        // The field's own page is checked, which equals onPage when it is not 0.
+                        if (CanClassificationPage(IndexFieldsList[index].OnPage, false ))
                         {
                             var indexClass = CurrentDocument.GetINDEXEDValueData(IndexFieldsList[index].Id);
                             // Without forceOCR, a field that already holds a value is left alone.
@@ -285,6 +285,7 @@ namespace Galtarix.Eclipse.JobsManagement
 
             try
             {
+                ZonalOCRHelper.SetLanguageList(languages);
                 //here is the barcode process area
                 if (page.Page.VrsResults.BarcodeNumFound > 0)
                 {
