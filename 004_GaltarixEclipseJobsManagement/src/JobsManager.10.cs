@@ -388,7 +388,8 @@ namespace Galtarix.Eclipse.JobsManagement
             _isCancel	= true;
             _isStopped	= true;   
 
-            _workItems.Clear();
+            lock (_workItems)
+                _workItems.Clear();
             _jobsManagerThreadInstance.Exit();
         }
 
@@ -425,7 +426,8 @@ namespace Galtarix.Eclipse.JobsManagement
 
             // Clear out any current cancel state
             this._isCancel = false;
-            this._workItems.Enqueue(workItem);
+            lock (this._workItems)
+                this._workItems.Enqueue(workItem);
 
             // Setting the event wakes the worker thread to take the queued item.
             this._jobsManagerThreadInstance.ManualResetEvent.Set();
@@ -438,7 +440,8 @@ namespace Galtarix.Eclipse.JobsManagement
 
             // Clear out any current cancel state
             this._isCancel = false;
-            this._workItems.Enqueue(workItem);
+            lock (this._workItems)
+                this._workItems.Enqueue(workItem);
 
             this._jobsManagerThreadInstance.ManualResetEvent.Set();
         }
@@ -459,7 +462,8 @@ namespace Galtarix.Eclipse.JobsManagement
         public void CancelAll()
         {
             this._isCancel = true;
-            this._workItems.Clear();
+            lock (this._workItems)
+                this._workItems.Clear();
             this._jobsManagerThreadInstance.ManualResetEvent.Set();
         }
 

@@ -210,16 +210,27 @@ namespace Galtarix.Eclipse.JobsManagement
 
                     BatchWorkItem item = null;
 
-                    if (Manager._workItems.Count > 0)
+                    lock (Manager._workItems)
                     {
-                        item = Manager._workItems.Dequeue();
+                        if (Manager._workItems.Count > 0)
+                        {
+                            item = Manager._workItems.Dequeue();
+                        }
                     }
 
                     // The queue is empty, so the event is reset and the next WaitOne blocks until
-                    // something sets it again. Without the reset the loop would spin.
+                    // something sets it again. Without the reset the loop would spin. An item
+                    // queued between the empty read and the reset sets the event again.
                     if (item == null)
                     {
                         ManualResetEvent.Reset();
+                        lock (Manager._workItems)
+                        {
+                            if (Manager._workItems.Count > 0)
+                            {
+                                ManualResetEvent.Set();
+                            }
+                        }
                     }
                     else
                     {
