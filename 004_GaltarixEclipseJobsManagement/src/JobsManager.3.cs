@@ -517,6 +517,13 @@ namespace Galtarix.Eclipse.JobsManagement
 
             string retImageTempPathMaster = CropFile(newPath, tempFolder, rc);
 
+            if (retImageTempPathOut == null || retImageTempPathMaster == null)
+            {
+                System.IO.Directory.Delete(tempFolder, true);
+                cropDp.DeleteImages();
+                return;
+            }
+
             #region SetPageImages
 
             // The cropped files are saved back under the original file names, so the page keeps
