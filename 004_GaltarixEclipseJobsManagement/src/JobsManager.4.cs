@@ -98,6 +98,7 @@ namespace Galtarix.Eclipse.JobsManagement
         public void Exit()
         {
             RemoteExportManager.GetInstance().StopProcesses();
+            RemotePDFCompressionProcessManager.GetInstance().StopProcesses();
             StopThread();
 
             _opened = false;

@@ -24,5 +24,10 @@ namespace Galtarix.Eclipse.EclipseStorage.Remote
         {
             m_ProcessCount = count;
         }
+
+        public void StopProcesses()
+        {
+            m_ProcessCount = 0;
+        }
     }
 }
