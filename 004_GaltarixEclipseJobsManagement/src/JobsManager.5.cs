@@ -610,6 +610,10 @@ namespace Galtarix.Eclipse.JobsManagement
             if (doc.Number > CurrentBatch.FirstDocumentNumber)
             {
                 DiskDocument previousDoc = CurrentBatch.GetDocument(doc.Number - 1);
+                if (previousDoc == null)
+                {
+                    return;
+                }
                 // Database fields also take the predecessor's OdbcIndexValues.
                 if (field.FieldType == IndexFieldInfo.Type.Database)
                 {
