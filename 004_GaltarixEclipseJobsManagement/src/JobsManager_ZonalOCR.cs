@@ -591,8 +591,8 @@ namespace Galtarix.Eclipse.JobsManagement
         /// <returns>Returns if there is a memorized zone or not</returns>
         public bool HasMemorizedZone(Guid id)
         {
-            // An empty id asks whether any job field has a non-empty memorized zone; this needs
-            // zone info for every field.
+            // An empty id asks whether any job field has a non-empty memorized zone; fields
+            // without zone info are skipped.
             if (CurrentJob == null) {
                 return false;
             }
@@ -601,7 +601,8 @@ namespace Galtarix.Eclipse.JobsManagement
             if (id.Equals(Guid.Empty)) {
                 foreach (IndexField aField in CurrentJob.IndexFields)
                 {
-                    if (this.GetIndexFieldZoneInfoByMode(aField.Id, this.CurrentJob.Profile.OCRSettings.TemplateZones).Zone != Rectangle.Empty) {
+                    OCRZoneInfo aZoneInfo = this.GetIndexFieldZoneInfoByMode(aField.Id, this.CurrentJob.Profile.OCRSettings.TemplateZones);
+                    if (aZoneInfo != null && aZoneInfo.Zone != Rectangle.Empty) {
                         return true;
                     }
                 }
@@ -609,7 +610,8 @@ namespace Galtarix.Eclipse.JobsManagement
             } else {
                 IndexField field = CurrentJob.GetIndexField(id);
                 if (field != null) {
-                    return !this.GetIndexFieldZoneInfoByMode(field.Id, this.CurrentJob.Profile.OCRSettings.TemplateZones).Zone.Equals(Rectangle.Empty);
+                    OCRZoneInfo aZoneInfo = this.GetIndexFieldZoneInfoByMode(field.Id, this.CurrentJob.Profile.OCRSettings.TemplateZones);
+                    return aZoneInfo != null && !aZoneInfo.Zone.Equals(Rectangle.Empty);
                 }
                 return false;
             }
