@@ -203,7 +203,6 @@ namespace Galtarix.Eclipse.JobsManagement
                 // clears the cache. This keeps buffers from the old batch out of the new one.
                 while (_requestingList.Count > 0 || AutoCacheRunning)
                 {
-                    _requestingList.Clear();
                     Thread.Sleep(250);
                 }
                 _batch = value;
@@ -405,8 +404,8 @@ namespace Galtarix.Eclipse.JobsManagement
 
                             lock (_lckCacheData)
                             {
-                                // LINQ evaluation is deferred, so the query runs again in the
-                                // removal loop below, outside _lckCacheData.
+                                // The keys are collected into a list here, so the removal loop
+                                // below does not enumerate the cache outside _lckCacheData.
                                 itemKeysForRemove = FindRemoveableItems();
                             }
                             if (itemKeysForRemove != null)
@@ -781,7 +780,7 @@ namespace Galtarix.Eclipse.JobsManagement
             return (from item in _cacheData
                     orderby item.Value.LastAccessedDataTime
                     select item.Key
-                    ).Take(ItemsTobeRemovedCount);
+                    ).Take(ItemsTobeRemovedCount).ToList();
         }
 
         /// <summary>
