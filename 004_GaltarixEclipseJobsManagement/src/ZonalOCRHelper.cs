@@ -304,7 +304,7 @@ namespace Galtarix.Eclipse.JobsManagement
             sample = Utilities.ToShortPathName(sample);              
             string currImage = Utilities.ToShortPathName(newImage);           
 
-            ClassifyAndAdjustZone(sample, currImage, ZonalOCRHelper.m_Classifier_MinimumConfidence,
+            returnedErrorCode = ClassifyAndAdjustZone(sample, currImage, ZonalOCRHelper.m_Classifier_MinimumConfidence,
                                     0, 0, 0, 0,
                                     ref outZoneX1, ref outZoneY1, ref outZoneX2, ref outZoneY2,
                                     ref outErrorNumber, ref outErrorMessage, ref matchValue);
@@ -376,7 +376,7 @@ namespace Galtarix.Eclipse.JobsManagement
             File.Copy(newImage, curr, true);
             curr = Utilities.ToShortPathName(curr);
 
-            ClassifyAndAdjustZone(sample, curr, ZonalOCRHelper.m_Classifier_MinimumConfidence,
+            returnedErrorCode = ClassifyAndAdjustZone(sample, curr, ZonalOCRHelper.m_Classifier_MinimumConfidence,
                                     0, 0, 0, 0,
                                     ref outZoneX1, ref outZoneY1, ref outZoneX2, ref outZoneY2,
                                     ref outErrorNumber, ref outErrorMessage, ref matchValue);
@@ -480,7 +480,7 @@ namespace Galtarix.Eclipse.JobsManagement
 
             // Zone.Right and Zone.Bottom are exclusive edges. For example, (10,20,100,50) is sent
             // as corners 10,20,110,70.
-            ClassifyAndAdjustZone(sample, currImage, ZonalOCRHelper.m_Classifier_MinimumConfidence,
+            returnedErrorCode = ClassifyAndAdjustZone(sample, currImage, ZonalOCRHelper.m_Classifier_MinimumConfidence,
                                     zone.Left, zone.Top, zone.Right, zone.Bottom, 
                                     ref outZoneX1, ref outZoneY1, ref outZoneX2, ref outZoneY2, 
                                     ref outErrorNumber, ref outErrorMessage, ref matchValue);
