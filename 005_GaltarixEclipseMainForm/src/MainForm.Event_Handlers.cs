@@ -539,7 +539,7 @@ namespace Galtarix.Eclipse.MainForm {
 
 			if (this.InvokeRequired) {
 				SetTextCallback d = new SetTextCallback(SetText);
-				this.BeginInvoke(d, new object[] { ribbonItemID, string.Copy(strText) });
+				this.BeginInvoke(d, new object[] { ribbonItemID, strText == null ? null : string.Copy(strText) });
 			}
 			else {
 				BarItem barItem = GetRibbonItem(ribbonItemID);
