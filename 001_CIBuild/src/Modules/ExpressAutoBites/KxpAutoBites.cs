@@ -84,6 +84,7 @@ namespace CI_Build.Modules.ExpressAutoBites
                 if (IncludeApplication != mod.IncludeApplication) return false;
                 return 0 == string.Compare(Version, mod.Version, StringComparison.CurrentCultureIgnoreCase);
             }
+            if (IncludeApplication != mod.IncludeApplication) return false;
             if (0 != string.Compare(Version, mod.Version, StringComparison.CurrentCultureIgnoreCase)) return false;
             // Profiles must match in count and in order, case-insensitively; the same names in a
             // different order count as a different module.

@@ -111,13 +111,14 @@ namespace CI_Build.Modules.WindowsBarCodeGenerator
       // version.
       if (string.IsNullOrEmpty(other.Version)) { var info = ProductInfo(); if (info != null) { other.Version = info.Version; } }
       // A base installer compares only the inclusion flag and the version, ignoring profiles.
-      // Otherwise the flag is ignored and profiles count.
+      // Otherwise the profiles count too.
       if (baseInstaller)
       {
         if (IncludeApplication != other.IncludeApplication) { return false; }
         if (0 != string.Compare(Version, other.Version, StringComparison.CurrentCultureIgnoreCase)) { return false; }
         return true;
       }
+      if (IncludeApplication != other.IncludeApplication) { return false; }
       if (0 != string.Compare(Version, other.Version, StringComparison.CurrentCultureIgnoreCase)) { return false; }
       // Profiles must match in count and order. The same names in a different order compare
       // unequal.

@@ -96,6 +96,8 @@ namespace CI_Build.Modules.WindowsMetaServer
                     return false;
                 return string.Compare(Version, that.Version, StringComparison.CurrentCultureIgnoreCase) == 0;
             }
+            if (IncludeApplication != that.IncludeApplication)
+                return false;
             if (string.Compare(Version, that.Version, StringComparison.CurrentCultureIgnoreCase) != 0)
                 return false;
             if (Languages.Length != that.Languages.Length)

@@ -147,7 +147,8 @@ namespace CI_Build.Modules.WindowsMetaServer
 
         /// <summary>
         /// With baseInstaller only the application flag and the version are compared; otherwise the
-        /// version, each list in order, case-insensitively, and each database field must match.
+        /// flag, the version, each list in order, case-insensitively, and each database field must
+        /// match.
         /// </summary>
         public bool Equals(IModule module, bool baseInstaller, string productName)
         {
@@ -164,6 +165,8 @@ namespace CI_Build.Modules.WindowsMetaServer
                     return false;
                 return string.Compare(Version, that.Version, StringComparison.CurrentCultureIgnoreCase) == 0;
             }
+            if (IncludeApplication != that.IncludeApplication)
+                return false;
             if (string.Compare(Version, that.Version, StringComparison.CurrentCultureIgnoreCase) != 0)
                 return false;
             if (WorkflowNames.Length != that.WorkflowNames.Length)

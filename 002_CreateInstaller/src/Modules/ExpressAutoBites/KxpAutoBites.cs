@@ -115,6 +115,11 @@ namespace CreateInstaller.Modules.ExpressAutoBites
                 return 0 == string.Compare(Version, part.Version, StringComparison.CurrentCultureIgnoreCase);
             }
 
+            if (IncludeApplication != part.IncludeApplication)
+            {
+                return false;
+            }
+
             if (0 != string.Compare(Version, part.Version, StringComparison.CurrentCultureIgnoreCase))
             {
                 return false;

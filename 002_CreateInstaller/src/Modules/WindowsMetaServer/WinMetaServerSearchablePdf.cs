@@ -88,6 +88,11 @@ namespace CreateInstaller.Modules.WindowsMetaServer
                 }
             }
 
+            if (IncludeApplication != winMetaServerSearchablePdf.IncludeApplication)
+            {
+                return false;
+            }
+
             if (0 != String.Compare(Version, winMetaServerSearchablePdf.Version,
                     StringComparison.CurrentCultureIgnoreCase))
             {

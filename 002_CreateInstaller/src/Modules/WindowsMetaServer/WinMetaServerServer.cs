@@ -145,6 +145,9 @@ namespace CreateInstaller.Modules.WindowsMetaServer
                     return 0 == String.Compare(this.Version, rhs.Version, StringComparison.CurrentCultureIgnoreCase);
             }
 
+            if (this.IncludeApplication != rhs.IncludeApplication)
+                return false;
+
             if (0 != String.Compare(this.Version, rhs.Version, StringComparison.CurrentCultureIgnoreCase))
                 return false;
 
