@@ -88,7 +88,7 @@ namespace CI_Build.Modules.WindowsMetaServer
             var that = module as WinMetaServerSearchablePdf;
             if (null == that)
                 return false;
-            if (string.IsNullOrEmpty(that.Version))
+            if (string.IsNullOrEmpty(that.Version) && null != ProductInfo())
                 that.Version = ProductInfo().Version;
             if (baseInstaller)
             {

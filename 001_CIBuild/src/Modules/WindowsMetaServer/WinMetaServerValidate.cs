@@ -100,7 +100,7 @@ namespace CI_Build.Modules.WindowsMetaServer
       if (other == null) { return false; }
       // This writes into the other module, so a module saved without a version takes the installed
       // product's version from then on.
-      if (string.IsNullOrEmpty(other.Version)) { other.Version = ProductInfo().Version; }
+      if (string.IsNullOrEmpty(other.Version) && null != ProductInfo()) { other.Version = ProductInfo().Version; }
       // Versions are compared ignoring case in the current culture. Null on both sides counts as
       // equal.
       if (0 != string.Compare(Version, other.Version, StringComparison.CurrentCultureIgnoreCase)) { return false; }

@@ -45,7 +45,7 @@ namespace CreateInstaller.Modules.ExpressCommander
                 return false;
             }
 
-            if (String.IsNullOrEmpty(x.Version))
+            if (String.IsNullOrEmpty(x.Version) && null != ProductInfo())
             {
                 x.Version = ProductInfo().Version;
             }

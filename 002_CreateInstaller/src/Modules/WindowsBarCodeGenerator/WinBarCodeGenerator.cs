@@ -66,7 +66,7 @@ namespace CreateInstaller.Modules.WindowsBarCodeGenerator
             if (!(module is WinBarCodeGenerator moduleWinBarCodeGenerator)) return false;
             // A blank version on the other module is filled from the installed product, which
             // changes that module.
-            if (string.IsNullOrEmpty(moduleWinBarCodeGenerator.Version))
+            if (string.IsNullOrEmpty(moduleWinBarCodeGenerator.Version) && null != ProductInfo())
                 moduleWinBarCodeGenerator.Version = ProductInfo().Version;
 
             // For a base installer only the application part and version count; profiles are

@@ -54,7 +54,7 @@ namespace CreateInstaller.Modules.WindowsCreateInstaller
             // A blank version on the other module is filled in from the installed product before
             // comparing, so a module read from the version-0 format compares against what is
             // installed now; this writes into the other module.
-            if (string.IsNullOrEmpty(moduleWinCreateInstaller.Version))
+            if (string.IsNullOrEmpty(moduleWinCreateInstaller.Version) && null != ProductInfo())
                 moduleWinCreateInstaller.Version = ProductInfo().Version;
             return 0 == string.Compare(Version, moduleWinCreateInstaller.Version, StringComparison.CurrentCultureIgnoreCase);
         }

@@ -97,8 +97,8 @@ namespace CreateInstaller.Modules.WindowsMailMatcher
                 return false;
 
             // Fills in a missing version on the argument itself from the installed product. If the
-            // product is not installed this throws, because ProductInfo() returns null.
-            if (String.IsNullOrEmpty(rhs.Version))
+            // product is not installed, ProductInfo() returns null and the version stays empty.
+            if (String.IsNullOrEmpty(rhs.Version) && null != this.ProductInfo())
                 rhs.Version = this.ProductInfo().Version;
 
             if (0 != String.Compare(this.Version, rhs.Version, StringComparison.CurrentCultureIgnoreCase))

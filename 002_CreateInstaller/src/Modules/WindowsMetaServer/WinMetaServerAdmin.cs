@@ -58,7 +58,7 @@ namespace CreateInstaller.Modules.WindowsMetaServer
 
             // A profile without a recorded version adopts the installed one, mutating the other
             // module, so an unversioned profile compares equal to whatever is installed now.
-            if (String.IsNullOrEmpty(winMetaServerAdmin.Version))
+            if (String.IsNullOrEmpty(winMetaServerAdmin.Version) && null != ProductInfo())
                 winMetaServerAdmin.Version = ProductInfo()
                     .Version;
             if (0 != String.Compare(Version, winMetaServerAdmin.Version, StringComparison.CurrentCultureIgnoreCase))

@@ -66,7 +66,7 @@ namespace CreateInstaller.Modules.WindowsMetaServer
 
             // As in the admin module, an empty version on the other side is filled from the
             // installed product before comparing.
-            if (String.IsNullOrEmpty(winMetaServerSearchablePdf.Version))
+            if (String.IsNullOrEmpty(winMetaServerSearchablePdf.Version) && null != ProductInfo())
                 winMetaServerSearchablePdf.Version = ProductInfo()
                     .Version;
 

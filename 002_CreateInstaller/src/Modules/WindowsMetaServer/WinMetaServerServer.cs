@@ -131,8 +131,8 @@ namespace CreateInstaller.Modules.WindowsMetaServer
 
             // A module read without a version is given the installed version. This writes into the
             // argument, so the change persists on rhs. ProductInfo() returns null when the product
-            // is missing, and the call would then throw.
-            if (String.IsNullOrEmpty(rhs.Version))
+            // is missing, and the version then stays empty.
+            if (String.IsNullOrEmpty(rhs.Version) && null != ProductInfo())
                 rhs.Version = ProductInfo().Version;
 
             // For a base installer only the application flag and the version count. Workflows,
