@@ -248,21 +248,24 @@ namespace CreateInstaller.Destination
         {
             m_DeleteFiles = !succeeded;
             if (m_DeleteFiles && !disposed)
-                DeleteCreated();
+                DeleteCreated(m_Ftp, m_FilesCreated, m_DirectoriesCreated);
             Dispose();
         }
 
-        private void DeleteCreated()
+        /// <summary>
+        /// Also used by DestRebexSftp, whose session keeps the same lists.
+        /// </summary>
+        internal static void DeleteCreated(IFtp ftp, List<string> filesCreated, List<string> directoriesCreated)
         {
-            foreach (var file in m_FilesCreated)
+            foreach (var file in filesCreated)
             {
-                try { m_Ftp.DeleteFile(file); }
+                try { ftp.DeleteFile(file); }
                 catch (Exception) { /* Ignore errors. */ }
             }
             // The list is deepest-first, so children are removed before their parents.
-            foreach (var directory in m_DirectoriesCreated)
+            foreach (var directory in directoriesCreated)
             {
-                try { m_Ftp.RemoveDirectory(directory); }
+                try { ftp.RemoveDirectory(directory); }
                 catch (Exception) { /* Ignore errors. */ }
             }
         }

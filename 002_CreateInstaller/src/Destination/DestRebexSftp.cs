@@ -235,6 +235,8 @@ namespace CreateInstaller.Destination
         public void Close(bool succeeded)
         {
             m_DeleteFiles = !succeeded;
+            if (m_DeleteFiles && !disposed)
+                DestRebexFtps.DeleteCreated(m_Ftp, m_FilesCreated, m_DirectoriesCreated);
             Dispose();
         }
 
