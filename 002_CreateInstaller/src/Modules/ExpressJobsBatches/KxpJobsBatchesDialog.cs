@@ -147,7 +147,8 @@ namespace CreateInstaller.Modules.ExpressJobsBatches
                 // only marked "B". Jobs found only offline get "O". Swapping these calls would
                 // mark live-only jobs as offline-only.
                 AddJobs(Path.Combine(m_ExpressDb, "Jobs"),    "");
-                AddJobs(Path.Combine(m_OfflineFolder, "Jobs"), "O");
+                if (!string.IsNullOrEmpty(m_OfflineFolder))
+                    AddJobs(Path.Combine(m_OfflineFolder, "Jobs"), "O");
                 }
             // Focuses the first listed job that already has a selection, which also loads its
             // batches through FocusedNodeChanged.
@@ -218,7 +219,8 @@ namespace CreateInstaller.Modules.ExpressJobsBatches
                 // Add express batches
                 AddBatches(jobName, Path.Combine(Path.Combine(m_ExpressDb,     "Batches"), jobName),  "");
                 // Add offline batches
-                AddBatches(jobName, Path.Combine(Path.Combine(m_OfflineFolder, "Batches"), jobName),  "O");
+                if (!string.IsNullOrEmpty(m_OfflineFolder))
+                    AddBatches(jobName, Path.Combine(Path.Combine(m_OfflineFolder, "Batches"), jobName),  "O");
                 }
             }
 
