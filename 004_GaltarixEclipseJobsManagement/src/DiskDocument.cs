@@ -1586,14 +1586,15 @@ namespace Galtarix.Eclipse.JobsManagement
                     validPageNumbers.Add(pageNumbers[i]);
             }
             validPageNumbers.Sort();
+            int deletedPageCount = _pages.Count - PageCount;
             for (int i = 0; i < validPageNumbers.Count; ++i)
             {
-                copiedPages.Add(_pages[validPageNumbers[i] - 1].Clone());
+                copiedPages.Add(_pages[validPageNumbers[i] - 1 + deletedPageCount].Clone());
 
-                currentProcessingInfo.CurrentItemName = String.Format(Properties.Resources.Waiting_ImageItem, _pages[validPageNumbers[i] - 1].Number);
+                currentProcessingInfo.CurrentItemName = String.Format(Properties.Resources.Waiting_ImageItem, _pages[validPageNumbers[i] - 1 + deletedPageCount].Number);
                 currentProcessingInfo.TotalItemsProcessedOfCurrentTask = i+1;
-                currentProcessingInfo.CurrentTaskName = String.Format(Properties.Resources.Waiting_DocumentTask, _pages[validPageNumbers[i] - 1].OfDocument.Number);
-                currentProcessingInfo.TotalItemsOfCurrentTask = _pages[validPageNumbers[i] - 1].OfDocument.SelectedPages().Count;
+                currentProcessingInfo.CurrentTaskName = String.Format(Properties.Resources.Waiting_DocumentTask, _pages[validPageNumbers[i] - 1 + deletedPageCount].OfDocument.Number);
+                currentProcessingInfo.TotalItemsOfCurrentTask = _pages[validPageNumbers[i] - 1 + deletedPageCount].OfDocument.SelectedPages().Count;
 
                 if (actionCallBack != null)
                 {
