@@ -9,6 +9,7 @@ using CI_Build;
 using CI_Build.Common;
 using CI_Build.Common.Exceptions;
 using CI_Build.Modules;
+using CI_Build.Modules.ExpressAutoBites;
 using CI_Build.Modules.ExpressJobsBatches;
 using CI_Build.Modules.ExpressScannerProfiles;
 using CI_Build.Modules.GaltarixConnectors;
@@ -16,6 +17,7 @@ using CI_Build.Modules.InstallFiles;
 using CI_Build.Modules.InstallFolders;
 using CI_Build.Modules.WindowsMetaServer;
 using CreateInstaller.Dialogs;
+using CreateInstaller.Modules.ExpressAutoBites;
 using CreateInstaller.Modules.ExpressJobsBatches;
 using CreateInstaller.Modules.ExpressScannerProfiles;
 using CreateInstaller.Modules.GaltarixConnectors;
@@ -43,6 +45,8 @@ namespace CreateInstaller.Tests
         const string MailMatcherKey = @"SOFTWARE\DorreNia\9006f149-aa49-4b8e-ba69-386d945fa738";
         const string SearchablePdfKey = @"SOFTWARE\DorreNia\9940efc6-2cd5-4bd1-b635-a21401f912b1";
         const string ConnectorKey = @"SOFTWARE\DorreNia\0c1f8e2a-5d3b-4b7e-9a61-2f4c8d9e7b10";
+        const string GoneConnectorKey = @"SOFTWARE\DorreNia\1c1f8e2a-5d3b-4b7e-9a61-2f4c8d9e7b10";
+        const string AutoBitesKey = @"SOFTWARE\DorreNia\53cdbf86-b8be-47e1-9ee2-8ed2c053c2ba";
         static readonly string OfflinePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "DorreNia/Programs/CreateInstaller/Data/Offline");
 
         readonly string m_Folder = Path.Combine(Path.GetTempPath(), "prof-" + Guid.NewGuid());
@@ -387,6 +391,13 @@ namespace CreateInstaller.Tests
             var scannerProfile = MakeFile(@"Db/Scanners/Profiles/Fujitsu/Color.ScannerProfile", "<SerializedRoot><ScanSettings><Members><ScannerName>FolderScan</ScannerName></Members></ScanSettings></SerializedRoot>");
             Seed(ExpressKey, "ApplicationPath", bin, "InstallationType", "CLIENTSERVER", "KXP_DatabaseLocation", db);
             Seed(ConnectorKey, "DisplayName", "prof PDF Connector", "Name", "ProfPdfConnector", "Category", "Galtarix,Export Connectors", "InstallLocation", Path.Combine(bin, "GaltarixExpress.exe"), "Targets", "Galtarix Capture,*");
+            // A connector whose file is gone is left out; the others are still offered.
+            Seed(GoneConnectorKey, "DisplayName", "prof Gone Connector", "Name", "ProfGoneConnector", "Category", "Galtarix,Export Connectors", "InstallLocation", Path.Combine(bin, "Gone.dll"), "Targets", "Galtarix Capture,*");
+            // An AutoBites job profile is kept by its folder's whole name, dot and all.
+            Product(AutoBitesKey, KxpAutoBites.DisplayName, "AutoBites");
+            var jobProfile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "DorreNia/Express/Programs/AutoBites/Data/Jobs/Invoices.2024");
+            Folder(jobProfile);
+            File.WriteAllText(Path.Combine(jobProfile, "AutoBites.CBABJobSettings"), "");
             using (var window = new Window())
             {
                 Select(window, "prof Express");
@@ -414,6 +425,13 @@ namespace CreateInstaller.Tests
                         connectors.Nodes[0][Get<TreeListColumn>(dialog, "colSelected")] = true;
                         Get<SimpleButton>(dialog, "btnOK").PerformClick();
                     });
+                    Window.Answer<KxpAutoBitesDialog>(() => window.Field<BarButtonItem>("btnAutoBites").PerformClick(), dialog =>
+                    {
+                        var profiles = Get<TreeList>(dialog, "lstJobProfiles");
+                        Window.Pump(() => profiles.Nodes.Count != 0);
+                        profiles.Nodes.Single()[Get<TreeListColumn>(dialog, "colSelected")] = true;
+                        Get<SimpleButton>(dialog, "btnOK").PerformClick();
+                    });
                 }, DialogResult.OK));
 
                 var modules = Modules(window);
@@ -423,6 +441,7 @@ namespace CreateInstaller.Tests
                 var scanner = (KxpScannerProfiles) modules[1];
                 Assert.Equal(new[] {Path.Combine("Fujitsu", "Color")}, scanner.ProfileNames);
                 Assert.Equal(new[] {"prof PDF Connector"}, ((KcConnectors) modules[2]).ConnectorNames);
+                Assert.Equal(new[] {Path.Combine("Jobs", "Invoices.2024")}, ((KxpAutoBites) modules[3]).ProfileNames);
 
                 // A scanner profile gone from Express is named as one when the installer is built.
                 File.Delete(scannerProfile);
