@@ -1326,9 +1326,9 @@ namespace Galtarix.Eclipse.JobsManagement
                 {
                     if (1 < PageCount)
                         if (isFront)
-                            if (_pages[PageCount - 2].SheetNumber == _pages[PageCount - 1].SheetNumber)
-                                return _pages[PageCount - 2];
-                    return (_pages[PageCount - 1]);
+                            if (_pages[_pages.Count - 2].SheetNumber == _pages[_pages.Count - 1].SheetNumber)
+                                return _pages[_pages.Count - 2];
+                    return (_pages[_pages.Count - 1]);
                 }
                 return (null);
             }
@@ -1342,7 +1342,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 {
                     if (isFront)
                         return _pages[0];
-                    if (!isFront && _pages[0].SheetNumber != _pages[1].SheetNumber)
+                    if (!isFront && (_pages.Count < 2 || _pages[0].SheetNumber != _pages[1].SheetNumber))
                         return _pages[0];
                     return (_pages[1]);
                 }
@@ -1586,14 +1586,15 @@ namespace Galtarix.Eclipse.JobsManagement
                     validPageNumbers.Add(pageNumbers[i]);
             }
             validPageNumbers.Sort();
+            int deletedPageCount = _pages.Count - PageCount;
             for (int i = 0; i < validPageNumbers.Count; ++i)
             {
-                copiedPages.Add(_pages[validPageNumbers[i] - 1].Clone());
+                copiedPages.Add(_pages[validPageNumbers[i] - 1 + deletedPageCount].Clone());
 
-                currentProcessingInfo.CurrentItemName = String.Format(Properties.Resources.Waiting_ImageItem, _pages[validPageNumbers[i] - 1].Number);
+                currentProcessingInfo.CurrentItemName = String.Format(Properties.Resources.Waiting_ImageItem, _pages[validPageNumbers[i] - 1 + deletedPageCount].Number);
                 currentProcessingInfo.TotalItemsProcessedOfCurrentTask = i+1;
-                currentProcessingInfo.CurrentTaskName = String.Format(Properties.Resources.Waiting_DocumentTask, _pages[validPageNumbers[i] - 1].OfDocument.Number);
-                currentProcessingInfo.TotalItemsOfCurrentTask = _pages[validPageNumbers[i] - 1].OfDocument.SelectedPages().Count;
+                currentProcessingInfo.CurrentTaskName = String.Format(Properties.Resources.Waiting_DocumentTask, _pages[validPageNumbers[i] - 1 + deletedPageCount].OfDocument.Number);
+                currentProcessingInfo.TotalItemsOfCurrentTask = _pages[validPageNumbers[i] - 1 + deletedPageCount].OfDocument.SelectedPages().Count;
 
                 if (actionCallBack != null)
                 {
@@ -1623,10 +1624,11 @@ namespace Galtarix.Eclipse.JobsManagement
                         validPageNumbers.Add(pageNumbers[i]);
                 }
                 validPageNumbers.Sort();
+                int deletedPageCount = _pages.Count - PageCount;
                 for (int i = validPageNumbers.Count - 1; i >= 0; --i)
                 {
-                    deletedPages.Add(_pages[validPageNumbers[i] - 1]);
-                    _pages.RemoveAt(validPageNumbers[i] - 1);
+                    deletedPages.Add(_pages[validPageNumbers[i] - 1 + deletedPageCount]);
+                    _pages.RemoveAt(validPageNumbers[i] - 1 + deletedPageCount);
                 }
                 DeleteCachedBarCodes(pageNumbers);
             }

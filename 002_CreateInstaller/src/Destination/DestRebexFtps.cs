@@ -247,7 +247,27 @@ namespace CreateInstaller.Destination
         public void Close(bool succeeded)
         {
             m_DeleteFiles = !succeeded;
+            if (m_DeleteFiles && !disposed)
+                DeleteCreated(m_Ftp, m_FilesCreated, m_DirectoriesCreated);
             Dispose();
+        }
+
+        /// <summary>
+        /// Also used by DestRebexSftp, whose session keeps the same lists.
+        /// </summary>
+        internal static void DeleteCreated(IFtp ftp, List<string> filesCreated, List<string> directoriesCreated)
+        {
+            foreach (var file in filesCreated)
+            {
+                try { ftp.DeleteFile(file); }
+                catch (Exception) { /* Ignore errors. */ }
+            }
+            // The list is deepest-first, so children are removed before their parents.
+            foreach (var directory in directoriesCreated)
+            {
+                try { ftp.RemoveDirectory(directory); }
+                catch (Exception) { /* Ignore errors. */ }
+            }
         }
 
         /// <summary>

@@ -100,7 +100,7 @@ namespace CI_Build.Modules.WindowsMetaServer
       if (other == null) { return false; }
       // This writes into the other module, so a module saved without a version takes the installed
       // product's version from then on.
-      if (string.IsNullOrEmpty(other.Version)) { other.Version = ProductInfo().Version; }
+      if (string.IsNullOrEmpty(other.Version) && null != ProductInfo()) { other.Version = ProductInfo().Version; }
       // Versions are compared ignoring case in the current culture. Null on both sides counts as
       // equal.
       if (0 != string.Compare(Version, other.Version, StringComparison.CurrentCultureIgnoreCase)) { return false; }
@@ -246,7 +246,7 @@ namespace CI_Build.Modules.WindowsMetaServer
       {
         // Move files into common directory.
         var mcFolder = Path.Combine(Path.GetDirectoryName(folder), "MC");
-        Utilities.CreateDirectory(mvFolder);
+        Utilities.CreateDirectory(mcFolder);
         // This runs after signing, so any executable moved out of the folder is already signed.
         Utilities.MoveToCommonDirectory(mvFolder, mcFolder);
 

@@ -66,7 +66,7 @@ namespace CreateInstaller.Modules.WindowsBarCodeGenerator
             if (!(module is WinBarCodeGenerator moduleWinBarCodeGenerator)) return false;
             // A blank version on the other module is filled from the installed product, which
             // changes that module.
-            if (string.IsNullOrEmpty(moduleWinBarCodeGenerator.Version))
+            if (string.IsNullOrEmpty(moduleWinBarCodeGenerator.Version) && null != ProductInfo())
                 moduleWinBarCodeGenerator.Version = ProductInfo().Version;
 
             // For a base installer only the application part and version count; profiles are
@@ -77,6 +77,9 @@ namespace CreateInstaller.Modules.WindowsBarCodeGenerator
                     return false;
                 return 0 == string.Compare(Version, moduleWinBarCodeGenerator.Version, StringComparison.CurrentCultureIgnoreCase);
             }
+
+            if (IncludeApplication != moduleWinBarCodeGenerator.IncludeApplication)
+                return false;
 
             if (0 != string.Compare(Version, moduleWinBarCodeGenerator.Version, StringComparison.CurrentCultureIgnoreCase))
                 return false;

@@ -66,7 +66,7 @@ namespace CreateInstaller.Modules.WindowsMetaServer
 
             // As in the admin module, an empty version on the other side is filled from the
             // installed product before comparing.
-            if (String.IsNullOrEmpty(winMetaServerSearchablePdf.Version))
+            if (String.IsNullOrEmpty(winMetaServerSearchablePdf.Version) && null != ProductInfo())
                 winMetaServerSearchablePdf.Version = ProductInfo()
                     .Version;
 
@@ -86,6 +86,11 @@ namespace CreateInstaller.Modules.WindowsMetaServer
                 {
                     return true;
                 }
+            }
+
+            if (IncludeApplication != winMetaServerSearchablePdf.IncludeApplication)
+            {
+                return false;
             }
 
             if (0 != String.Compare(Version, winMetaServerSearchablePdf.Version,
