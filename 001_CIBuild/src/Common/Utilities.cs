@@ -353,7 +353,7 @@ namespace CI_Build.Common {
         /// were written.
         /// </summary>
         public static bool CopyFile(string source, string destination, CopyMode copyMode = CopyMode.Overwrite, bool stop = true) {
-            var copied = true;
+            var incomplete = true;
             if (!File.Exists(source)) {
                 if (stop)
                     throw new FileNotFoundException("Unable to copy, file not found: " + source);
@@ -387,14 +387,13 @@ namespace CI_Build.Common {
                             dstream.Write(buffer, 0, read);
                             copiedCount += read;
                         }
-                        // The variable's meaning is inverted: copied becomes false on a complete
-                        // copy, and the return value negates it.
+                        // The copy is complete only when every byte of the source was written.
                         if (sstream.Length == copiedCount)
-                            copied = false;
+                            incomplete = false;
                     }
                 }
             }
-            return !copied;
+            return !incomplete;
         }
         public static string UserName {
             get =>

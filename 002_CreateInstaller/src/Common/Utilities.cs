@@ -364,14 +364,14 @@ namespace CreateInstaller.Common
                         return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
                                             @"Galtarix\Galtarix Express " + ExpressVer());
                     case ExpressInstallationType.Server:
-                        string keyname = RegistryValue(@"SOFTWARE\Galtarix\Galtarix Express",
-                                                       "KXP_DatabaseLocation");
-                        if (string.IsNullOrEmpty(keyname))
+                        string databasePath = RegistryValue(@"SOFTWARE\Galtarix\Galtarix Express",
+                                                            "KXP_DatabaseLocation");
+                        if (string.IsNullOrEmpty(databasePath))
                         {
-                            keyname = RegistryValue(@"SOFTWARE\Galtarix\Galtarix Express",
-                                                    "DatabasePath");
+                            databasePath = RegistryValue(@"SOFTWARE\Galtarix\Galtarix Express",
+                                                         "DatabasePath");
                         }
-                        return keyname;
+                        return databasePath;
                     default:
                         return string.Empty;
                 }
@@ -721,7 +721,7 @@ namespace CreateInstaller.Common
                                       CopyMode copyMode = CopyMode.Overwrite,
                                       bool stop = true)
         {
-            bool retry = true;
+            bool incomplete = true;
 
             if (!File.Exists(source))
             {
@@ -784,7 +784,7 @@ namespace CreateInstaller.Common
                                                                       ? FileMode.CreateNew
                                                                       : FileMode.Create))
                     {
-                        long bytesToWrite = 0;
+                        long bytesWritten = 0;
                         int bytesRead = 0;
                         byte[] buffer = new byte[1024 * 64];
 
@@ -795,18 +795,18 @@ namespace CreateInstaller.Common
                             fileWriter.Write(buffer,
                                              0,
                                              bytesRead);
-                            bytesToWrite += bytesRead;
+                            bytesWritten += bytesRead;
                         }
 
-                        if (fileReader.Length == bytesToWrite)
+                        if (fileReader.Length == bytesWritten)
                         {
-                            retry = false;
+                            incomplete = false;
                         }
                     }
                 }
             }
 
-            return !retry;
+            return !incomplete;
         }
 
         /// <summary>
