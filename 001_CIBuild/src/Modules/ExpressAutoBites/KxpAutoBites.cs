@@ -280,15 +280,15 @@ namespace CI_Build.Modules.ExpressAutoBites
                 writer.Write(productInfoAb.Category);
                 writer.Write(productInfoAb.FileName);
                 writer.Write(productInfoAb.Version);
-                string directorySource = Path.Combine(folder, "AB");
-                Utilities.CreateDirectory(directorySource);
+                string applicationFolder = Path.Combine(folder, "AB");
+                Utilities.CreateDirectory(applicationFolder);
                 // The whole install folder, including subfolders, is copied into "AB" before
                 // signing, so the signed executables are the copies and not the installed files.
-                Utilities.CopyDirectory(Path.GetDirectoryName(Utilities.ApplicationInfoInstallLocation(ApplicationId, DisplayName)), directorySource, null, true);
+                Utilities.CopyDirectory(Path.GetDirectoryName(Utilities.ApplicationInfoInstallLocation(ApplicationId, DisplayName)), applicationFolder, null, true);
                 foreach (string exe in new string[] { "AutoBites.exe", "AutoBites_MsgHandler.exe", "AutoBites_Restart.exe", "CB_AutoBites_Ext.exe" })
-                    Utilities.Sign(Path.Combine(directorySource, exe), signProgram, signPfxCertificate, signPfxFileName, signPfxPassword, signCommandLine, signDescription, signUrl, "program");
+                    Utilities.Sign(Path.Combine(applicationFolder, exe), signProgram, signPfxCertificate, signPfxFileName, signPfxPassword, signCommandLine, signDescription, signUrl, "program");
                 // The installed uninstaller is removed from the packaged copy.
-                Utilities.DeleteFile(Path.Combine(directorySource, "uninstaller.exe"), false);
+                Utilities.DeleteFile(Path.Combine(applicationFolder, "uninstaller.exe"), false);
                 { // File Processing Files
                     string directory = Path.Combine(folder, "FP");
                     Utilities.CreateDirectory(directory);

@@ -195,10 +195,10 @@ namespace CI_Build.Modules.GaltarixConnectors
 					// Each connector must provide a "CB.Id" product info entry with at least seven
 					// values; entries 5 and 6 feed the product fields, and entry 6 is a
 					// ';'-separated list.
-					var productInfo = connectorInfo.ProductInfos["CB.Id"];
+					var idProductInfo = connectorInfo.ProductInfos["CB.Id"];
 					return new ProductInfo (ConnectorIds[index], ConnectorNames[index],
-						ConnectorStringIds[index], productInfo[5], Path.GetFileName (connectorInfo.DllFileName),
-						connectorInfo.Version, productInfo[6].Split (';'));
+						ConnectorStringIds[index], idProductInfo[5], Path.GetFileName (connectorInfo.DllFileName),
+						connectorInfo.Version, idProductInfo[6].Split (';'));
 				}
 			}
 			return null;
@@ -282,13 +282,13 @@ namespace CI_Build.Modules.GaltarixConnectors
 				}
 
 				// Copy PostInstall.
-				var productInstallFolder = Path.Combine (folder, "PI");
-				productInstallFolder = Path.Combine (productInstallFolder, stringId);
+				var postInstallFolder = Path.Combine (folder, "PI");
+				postInstallFolder = Path.Combine (postInstallFolder, stringId);
 				// Post-install content is taken from a fixed folder per connector under the common
 				// application data folder.
 				sourceFolder = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
 				sourceFolder = Path.Combine (sourceFolder, @"DorreNia\Galtarix\ExportConnectors\" + stringId + @"\PostInstall");
-				Utilities.CopyDirectory (sourceFolder, productInstallFolder, null, true);
+				Utilities.CopyDirectory (sourceFolder, postInstallFolder, null, true);
 
 				// Serialize ProductInfo.
 				var dictionary = connectorInfo.ProductInfos;

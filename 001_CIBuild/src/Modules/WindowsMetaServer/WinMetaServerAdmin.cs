@@ -42,7 +42,7 @@ namespace CI_Build.Modules.WindowsMetaServer
             // Reads the "MA" record from Build: skips name, id, string id, category and file name,
             // keeps the version, then skips the targets.
             case 1000: // DorreNia installers
-                string productFileName = null;
+                string productVersion = null;
                 for (; ; )
                 {
                     // Tags other than "MA" and "XX" are ignored; only "XX" ends the loop.
@@ -55,11 +55,11 @@ namespace CI_Build.Modules.WindowsMetaServer
                         reader.ReadString();
                         reader.ReadString();
                         reader.ReadString();
-                        productFileName = reader.ReadString();
+                        productVersion = reader.ReadString();
                         reader.ReadArrayString();
                         break;
                     case "XX":
-                        return (new WinMetaServerAdmin(productFileName));
+                        return (new WinMetaServerAdmin(productVersion));
                     }
                 }
             default: throw (new Exception("Deserialization: Unexpected version."));
@@ -158,10 +158,10 @@ namespace CI_Build.Modules.WindowsMetaServer
             }
 
             // common files
-            var console2Folder = Path.Combine(Path.GetDirectoryName(folder), "MC");
+            var commonFolder = Path.Combine(Path.GetDirectoryName(folder), "MC");
             Utilities.CreateDirectory(adminFolder);
             // Shares the "MC" folder beside folder with the server module.
-            Utilities.MoveToCommonDirectory(adminFolder, console2Folder);
+            Utilities.MoveToCommonDirectory(adminFolder, commonFolder);
             Utilities.DeleteFile(Path.Combine(adminFolder, "uninstaller.exe"), false);
 
             // actions

@@ -41,7 +41,7 @@ namespace CI_Build.Modules.WindowsMetaServer
             case 1000:
                 bool includeApplication = false;
                 string[] languageNames = new string[] { };
-                string productFileName = null;
+                string productVersion = null;
 
                 // Skips the product id and the targets that Build writes before its tagged
                 // sections.
@@ -61,14 +61,14 @@ namespace CI_Build.Modules.WindowsMetaServer
                         reader.ReadString();
                         reader.ReadString();
                         reader.ReadString();
-                        productFileName = reader.ReadString();
+                        productVersion = reader.ReadString();
                         break;
                     case "LG":
                         // languages
                         languageNames = reader.ReadArrayString();
                         break;
                     case "XX":
-                        return (new WinMetaServerSearchablePdf(includeApplication, languageNames, productFileName));
+                        return (new WinMetaServerSearchablePdf(includeApplication, languageNames, productVersion));
                     }
                 }
 

@@ -66,7 +66,7 @@ namespace CI_Build.Modules.WindowsMetaServer
                         string[] workflowNames = new string[] { };
                         string[] taskNames = new string[] { };
                         ServerDatabase[] databases = new ServerDatabase[] { };
-                        string productFileName = null;
+                        string productVersion = null;
 
                         // Skips the product id and the targets written by Build after the version
                         // number.
@@ -89,7 +89,7 @@ namespace CI_Build.Modules.WindowsMetaServer
                                 reader.ReadString();
                                 reader.ReadString();
                                 reader.ReadString();
-                                productFileName = reader.ReadString();
+                                productVersion = reader.ReadString();
                                 break;
                             case "WF":
                                 // workflows
@@ -104,7 +104,7 @@ namespace CI_Build.Modules.WindowsMetaServer
                                 taskNames = reader.ReadArrayString();
                                 break;
                             case "XX":
-                                return (new WinMetaServerServer(includeApplication, workflowNames, taskNames, databases, productFileName));
+                                return (new WinMetaServerServer(includeApplication, workflowNames, taskNames, databases, productVersion));
                             }
                         }
                     }
@@ -307,30 +307,30 @@ namespace CI_Build.Modules.WindowsMetaServer
                         workflowNames2.Add(workflowName);
 
                         // source
-                        var sourceWk = Path.Combine(dataFolder, @"Workflows");
-                        var offlineFolderWK = Path.Combine(offlineFolder, @"Workflows");
-                        var wklv = Path.Combine(sourceWk, workflowName + ".CBMSWorkflow");
-                        var wkl = Path.Combine(offlineFolderWK, workflowName + ".CBMSWorkflow");
+                        var workflowsFolder = Path.Combine(dataFolder, @"Workflows");
+                        var offlineWorkflowsFolder = Path.Combine(offlineFolder, @"Workflows");
+                        var liveWorkflowFile = Path.Combine(workflowsFolder, workflowName + ".CBMSWorkflow");
+                        var workflowFile = Path.Combine(offlineWorkflowsFolder, workflowName + ".CBMSWorkflow");
                         // A copy in the offline folder is preferred; the live data folder is the
                         // fallback, and a name found in neither stops the build.
-                        if (false == File.Exists(wkl))
+                        if (false == File.Exists(workflowFile))
                         {
-                            wkl = wklv;
-                            if (false == File.Exists(wkl))
+                            workflowFile = liveWorkflowFile;
+                            if (false == File.Exists(workflowFile))
                                 throw (new CI_Build.Common.Exceptions.NoMoreException(DisplayName + " workflow not found: " + workflowName));
                         }
 
-                        // copy wkl file
+                        // copy workflow file
                         var wkdest = Path.Combine(folder, workflowIndex + "");
-                        CI_Build.Common.Utilities.CopyFile(wkl, wkdest, CI_Build.Common.Utilities.CopyMode.Overwrite);
+                        CI_Build.Common.Utilities.CopyFile(workflowFile, wkdest, CI_Build.Common.Utilities.CopyMode.Overwrite);
 
                         // get workflow id
-                        var workflowId = WorkflowId(wkl);
+                        var workflowId = WorkflowId(workflowFile);
 
                         // copy master images
-                        var sourceWkaster = Path.Combine(Path.Combine(dataFolder, @"Masters"), workflowId.ToString());
-                        var destINF = Path.Combine(folder, workflowIndex + "M");
-                        CI_Build.Common.Utilities.CopyDirectory(sourceWkaster, destINF);
+                        var sourceMastersFolder = Path.Combine(Path.Combine(dataFolder, @"Masters"), workflowId.ToString());
+                        var destinationMastersFolder = Path.Combine(folder, workflowIndex + "M");
+                        CI_Build.Common.Utilities.CopyDirectory(sourceMastersFolder, destinationMastersFolder);
                     }
 
                     if (0 < workflowNames2.Count)
@@ -350,21 +350,21 @@ namespace CI_Build.Modules.WindowsMetaServer
                         var sourceDB = Path.Combine(dataFolder, @"DB");
                         var offlineFolderDB = Path.Combine(offlineFolder, @"Databases");
 
-                        var dbv = Path.Combine(sourceDB, database.Name);
-                        var db = Path.Combine(offlineFolderDB, database.Name);
+                        var liveDatabaseFile = Path.Combine(sourceDB, database.Name);
+                        var databaseFile = Path.Combine(offlineFolderDB, database.Name);
                         // The offline folder is checked first, then the live DB folder; a name in
                         // neither stops the build.
-                        if (false == File.Exists(db))
+                        if (false == File.Exists(databaseFile))
                         {
-                            db = dbv;
-                            if (false == File.Exists(db))
+                            databaseFile = liveDatabaseFile;
+                            if (false == File.Exists(databaseFile))
                                 throw (new CI_Build.Common.Exceptions.NoMoreException(DisplayName + " database not found: " + database.Name));
                         }
 
                         // Database files are renamed "D" plus their index, e.g. the third becomes
                         // "D2".
                         var dbdest = Path.Combine(folder, "D" + databaseIndex);
-                        CI_Build.Common.Utilities.CopyFile(db, dbdest, CI_Build.Common.Utilities.CopyMode.Overwrite);
+                        CI_Build.Common.Utilities.CopyFile(databaseFile, dbdest, CI_Build.Common.Utilities.CopyMode.Overwrite);
                     }
 
                     if (Databases.Length != 0)
@@ -387,19 +387,19 @@ namespace CI_Build.Modules.WindowsMetaServer
                         var sourceTask = Path.Combine(dataFolder, @"Tasks");
                         var offlineFolderTask = Path.Combine(offlineFolder, @"Tasks");
 
-                        var tasklv = Path.Combine(sourceTask, taskName + ".CBMSTask");
-                        var taskl = Path.Combine(offlineFolderTask, taskName + ".CBMSTask");
-                        if (false == File.Exists(taskl))
+                        var liveTaskFile = Path.Combine(sourceTask, taskName + ".CBMSTask");
+                        var taskFile = Path.Combine(offlineFolderTask, taskName + ".CBMSTask");
+                        if (false == File.Exists(taskFile))
                         {
-                            taskl = tasklv;
-                            if (false == File.Exists(taskl))
+                            taskFile = liveTaskFile;
+                            if (false == File.Exists(taskFile))
                                 throw (new CI_Build.Common.Exceptions.NoMoreException(DisplayName + " task not found: " + taskName));
                         }
 
                         // Task files are renamed "T" plus their index, in the same order as the
                         // recorded names.
                         var taskdest = Path.Combine(folder, "T" + taskIndex);
-                        CI_Build.Common.Utilities.CopyFile(taskl, taskdest, CI_Build.Common.Utilities.CopyMode.Overwrite);
+                        CI_Build.Common.Utilities.CopyFile(taskFile, taskdest, CI_Build.Common.Utilities.CopyMode.Overwrite);
                     }
                     taskNames2 = taskNames2List.ToArray();
 

@@ -209,9 +209,9 @@ namespace CI_Build.Modules.WindowsMetaServer
       if (null == info) { throw new NoMoreException(DisplayName + " is not installed on your system."); }
 
       // Get application information.
-      string folderName = Utilities.ApplicationInfoInstallLocation(ApplicationId, DisplayName);
+      string applicationFileName = Utilities.ApplicationInfoInstallLocation(ApplicationId, DisplayName);
       // Refuse if the program is running.
-      if (Process.GetProcessesByName("Validate").Any(process => process.MainModule.FileName == folderName)) { throw new NoMoreException("Please close the MetaServer Operator Client and try again."); }
+      if (Process.GetProcessesByName("Validate").Any(process => process.MainModule.FileName == applicationFileName)) { throw new NoMoreException("Please close the MetaServer Operator Client and try again."); }
       // Limit installer to specific product.
       if (null != productInfo && productInfo.Id != info.Id) { return 0; }
 
