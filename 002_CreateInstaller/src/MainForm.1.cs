@@ -42,7 +42,7 @@ namespace CreateInstaller
         private ProfileDefinition m_ProfileDefinition;
         private Guid m_SelectedProfile;
 
-        private bool m_TrackCFocusChange = true;
+        private bool m_TrackFocusChange = true;
         private bool m_DeleteProfilesFolder = true;
         private bool m_ListPublishableOnly;
         private bool m_HandlePublishableCheckedChanged;
@@ -280,7 +280,7 @@ namespace CreateInstaller
             chkUninstaller.Checked = profileDefinition?.IncludeUninstaller ?? false;
             chkInstallDemo.Checked = profileDefinition?.DemoFiles ?? false;
 
-            m_TrackCFocusChange = false;
+            m_TrackFocusChange = false;
             lstModules.BeginUnboundLoad();
             lstModules.ClearNodes();
             foreach (var module in profileDefinition?.Modules ?? new CI_Build.Modules.IModule[0])
@@ -288,7 +288,7 @@ namespace CreateInstaller
                 AppendNewModule(module);
             }
             lstModules.EndUnboundLoad();
-            m_TrackCFocusChange = true;
+            m_TrackFocusChange = true;
             lstModules.FocusedNode = null;
             btnEdit.Enabled = btnDelete.Enabled = btnMoveUp.Enabled = btnMoveDown.Enabled = false;
 

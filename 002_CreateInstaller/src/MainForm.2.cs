@@ -237,7 +237,7 @@ namespace CreateInstaller
             finally
             {
                 lstModules.EndUnboundLoad();
-                m_TrackCFocusChange = true;
+                m_TrackFocusChange = true;
                 lstModules.FocusedNode = null;
                 lstModules.FocusedNode = lstModules.Nodes[focNodeIndex];
             }
@@ -309,10 +309,10 @@ namespace CreateInstaller
             if (node != null)
             {
                 var module = (CI_Build.Modules.IModule)node[colModule];
-                var compiler = ModuleUI(module);
+                var moduleUI = ModuleUI(module);
                 try
                 {
-                    if (compiler != null && compiler.Setup(m_ProfileDefinition.Name, m_ProfileDefinition.ProfileId, false, OfflineFolder, module))
+                    if (moduleUI != null && moduleUI.Setup(m_ProfileDefinition.Name, m_ProfileDefinition.ProfileId, false, OfflineFolder, module))
                     {
                         btnSave.Enabled = true;
 
@@ -352,7 +352,7 @@ namespace CreateInstaller
                     btnSave.Enabled = true;
                 }
 
-                m_TrackCFocusChange = false;
+                m_TrackFocusChange = false;
                 var focNodeIndex = lstModules.Nodes.IndexOf(lstModules.FocusedNode);
                 lstModules.FocusedNode = null;
                 try
@@ -378,7 +378,7 @@ namespace CreateInstaller
                 finally
                 {
                     lstModules.EndUnboundLoad();
-                    m_TrackCFocusChange = true;
+                    m_TrackFocusChange = true;
                     lstModules.FocusedNode = null;
                     lstModules.FocusedNode = lstModules.Nodes[focNodeIndex];
                 }
@@ -394,7 +394,7 @@ namespace CreateInstaller
                     btnSave.Enabled = true;
                 }
 
-                m_TrackCFocusChange = false;
+                m_TrackFocusChange = false;
                 var focNodeIndex = lstModules.Nodes.IndexOf(lstModules.FocusedNode);
                 lstModules.FocusedNode = null;
                 try
@@ -419,7 +419,7 @@ namespace CreateInstaller
                 finally
                 {
                     lstModules.EndUnboundLoad();
-                    m_TrackCFocusChange = true;
+                    m_TrackFocusChange = true;
                     lstModules.FocusedNode = null;
                     lstModules.FocusedNode = lstModules.Nodes[focNodeIndex + 1];
                 }
@@ -723,27 +723,27 @@ namespace CreateInstaller
                 var productInfo = ProductInfo(profileDefinition);
                 if (productInfo != null)
                 {
-                    var copyPublish = new CreateInstaller.Evaluate.MasterFilename.EvaluateMasterFileName(settings.CopyInstaller, CreateInstaller.Common.EvaluateText.Syntax.WindowsPath);
-                    copyPublish.ProfileName = name;
-                    copyPublish.ProfileDescription = description;
-                    copyPublish.ProfileVersion = profileDefinition.Version;
-                    copyPublish.ProfileCategory = productInfo.Category.Split(',')[0];
-                    copyFileName = copyPublish.Evaluate(CI_Build.Common.Utilities.UserName, CI_Build.Common.Utilities.ComputerName);
-                    var basePublish = new CreateInstaller.Evaluate.MasterFilename.EvaluateMasterFileName(settings.BaseInstaller, CreateInstaller.Common.EvaluateText.Syntax.WindowsPath);
-                    basePublish.ProfileName = name;
-                    basePublish.ProfileDescription = description;
-                    basePublish.ProfileVersion = profileDefinition.Version;
-                    basePublish.ProfileCategory = productInfo.Category.Split(',')[0];
-                    baseFileName = basePublish.Evaluate(CI_Build.Common.Utilities.UserName, CI_Build.Common.Utilities.ComputerName);
+                    var masterEvaluate = new CreateInstaller.Evaluate.MasterFilename.EvaluateMasterFileName(settings.CopyInstaller, CreateInstaller.Common.EvaluateText.Syntax.WindowsPath);
+                    masterEvaluate.ProfileName = name;
+                    masterEvaluate.ProfileDescription = description;
+                    masterEvaluate.ProfileVersion = profileDefinition.Version;
+                    masterEvaluate.ProfileCategory = productInfo.Category.Split(',')[0];
+                    copyFileName = masterEvaluate.Evaluate(CI_Build.Common.Utilities.UserName, CI_Build.Common.Utilities.ComputerName);
+                    var baseEvaluate = new CreateInstaller.Evaluate.MasterFilename.EvaluateMasterFileName(settings.BaseInstaller, CreateInstaller.Common.EvaluateText.Syntax.WindowsPath);
+                    baseEvaluate.ProfileName = name;
+                    baseEvaluate.ProfileDescription = description;
+                    baseEvaluate.ProfileVersion = profileDefinition.Version;
+                    baseEvaluate.ProfileCategory = productInfo.Category.Split(',')[0];
+                    baseFileName = baseEvaluate.Evaluate(CI_Build.Common.Utilities.UserName, CI_Build.Common.Utilities.ComputerName);
                 }
                 else if (profileDefinition.Pack)
                 {
-                    var copyPublish = new CreateInstaller.Evaluate.MasterFilename.EvaluateMasterFileName(settings.CopyInstaller, CreateInstaller.Common.EvaluateText.Syntax.WindowsPath);
-                    copyPublish.ProfileName = name;
-                    copyPublish.ProfileDescription = description;
-                    copyPublish.ProfileVersion = profileDefinition.Version;
-                    copyPublish.ProfileCategory = "Pack";
-                    copyFileName = copyPublish.Evaluate(CI_Build.Common.Utilities.UserName, CI_Build.Common.Utilities.ComputerName);
+                    var masterEvaluate = new CreateInstaller.Evaluate.MasterFilename.EvaluateMasterFileName(settings.CopyInstaller, CreateInstaller.Common.EvaluateText.Syntax.WindowsPath);
+                    masterEvaluate.ProfileName = name;
+                    masterEvaluate.ProfileDescription = description;
+                    masterEvaluate.ProfileVersion = profileDefinition.Version;
+                    masterEvaluate.ProfileCategory = "Pack";
+                    copyFileName = masterEvaluate.Evaluate(CI_Build.Common.Utilities.UserName, CI_Build.Common.Utilities.ComputerName);
                 }
             }
 
@@ -761,8 +761,8 @@ namespace CreateInstaller
             {
                 return string.Empty;
             }
-            var expended = Path.Combine(folder, fileName + ".exe");
-            return Path.Combine(Path.GetDirectoryName(expended), Path.GetFileName(expended).Replace(' ', '_'));
+            var fullName = Path.Combine(folder, fileName + ".exe");
+            return Path.Combine(Path.GetDirectoryName(fullName), Path.GetFileName(fullName).Replace(' ', '_'));
         }
 
         private void chkKeepOnDisk_CheckedChanged(object sender, DevExpress.XtraBars.ItemClickEventArgs e)

@@ -46,7 +46,7 @@ namespace CreateInstaller
         {
             // While this flag is off, focus changes leave the buttons untouched, for example while
             // the list is being refilled.
-            if (m_TrackCFocusChange)
+            if (m_TrackFocusChange)
             {
                 bool enable = lstModules.FocusedNode != null;
                 btnEdit.Enabled = enable;
@@ -571,12 +571,12 @@ namespace CreateInstaller
                 string folder = "/downloads_beta";
                 if (!beta)
                 {
-                    string proxyServer = string.Empty;
+                    string logFile = string.Empty;
                     // An FtpSecurity of 2 or higher selects SFTP. Below that, FTPS is used, with
                     // security enabled for any nonzero value, so a value of 0 means plain FTP.
                     using (IDestination destination = 2 <= m_Settings.FtpSecurity ? 
-                        (IDestination)new DestRebexSftp(m_Settings.FtpAddress, m_Settings.FtpPort, m_Settings.FtpUserName, m_Settings.FtpPassword, proxyServer) :
-                                            new DestRebexFtps(m_Settings.FtpAddress, m_Settings.FtpPort, m_Settings.FtpUserName, m_Settings.FtpPassword, m_Settings.FtpSecurity != 0, proxyServer))
+                        (IDestination)new DestRebexSftp(m_Settings.FtpAddress, m_Settings.FtpPort, m_Settings.FtpUserName, m_Settings.FtpPassword, logFile) :
+                                            new DestRebexFtps(m_Settings.FtpAddress, m_Settings.FtpPort, m_Settings.FtpUserName, m_Settings.FtpPassword, m_Settings.FtpSecurity != 0, logFile))
                     {
                         folder = destination.BrowseForFolder(true, string.Empty);
                     }

@@ -61,10 +61,10 @@ namespace CreateInstaller
 		/// </summary>
 		internal static Product Product(RegistryKey subKey)
 		{
-			var parts = System.IO.Path.GetFileName(subKey.Name);
+			var keyName = System.IO.Path.GetFileName(subKey.Name);
 
 			foreach (var item in OldStyleInfo)
-				if (parts == item[3])
+				if (keyName == item[3])
 				{
 					// A missing or non-string DisplayVersion gives null, which ToVersion turns
 					// into 0.0.0.0.
@@ -73,7 +73,7 @@ namespace CreateInstaller
 					return new Product(item[0], item[1], item[2], "Galtarix Express,3.2", productVersion, "");
 				}
 
-			XtraMessageBox.Show("Not found: " + parts);
+			XtraMessageBox.Show("Not found: " + keyName);
 
 			return null;
 		}

@@ -154,10 +154,10 @@ namespace CreateInstaller.Controls
                 // and re-enters ShowPreview, which then finds equal text and stops.
                 if (string.Compare(text, txtValue.Text) != 0) txtValue.Text = text;
 
-                var enclose = m_Menu.Evaluate(txtValue.Text);
+                var evaluated = m_Menu.Evaluate(txtValue.Text);
                 // An empty or whitespace result shows no preview rather than the prefix and
                 // postfix alone.
-                if (m_Preview) txtPreview.Text = string.IsNullOrWhiteSpace(enclose) ? string.Empty : (PreviewPrefix + enclose + PreviewPostfix);
+                if (m_Preview) txtPreview.Text = string.IsNullOrWhiteSpace(evaluated) ? string.Empty : (PreviewPrefix + evaluated + PreviewPostfix);
 
                 txtValue.Properties.Appearance.ForeColor = m_ValidForeColor;
             }

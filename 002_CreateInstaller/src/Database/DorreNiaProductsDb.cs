@@ -70,16 +70,16 @@ namespace CreateInstaller.Database {
       Records records = Find(lists, table, recordField, recordValue, fields);
       if (records.Ids.Length == 0) {
         XmlDocument doc = new XmlDocument();
-        XmlElement field = doc.CreateElement("Batch");
+        XmlElement batch = doc.CreateElement("Batch");
         // With Continue the service runs every method even if one fails and reports errors in the
         // result instead.
-        field.SetAttribute("OnError", "Continue");
-        field.SetAttribute("ListVersion", "1");
-        field.InnerXml = string.Empty;
+        batch.SetAttribute("OnError", "Continue");
+        batch.SetAttribute("ListVersion", "1");
+        batch.InnerXml = string.Empty;
         for (var i = 0; i < fields.Length; i++) {
-          field.InnerXml += string.Format("<Method ID='{0}' Cmd='New'>\r\n" + "  <Field Name='{2}'>{3}</Field>\r\n" + "</Method>\r\n", i + 1, string.Empty, records.Fields[0].InternalName, EscapeValue(recordValue));
+          batch.InnerXml += string.Format("<Method ID='{0}' Cmd='New'>\r\n" + "  <Field Name='{2}'>{3}</Field>\r\n" + "</Method>\r\n", i + 1, string.Empty, records.Fields[0].InternalName, EscapeValue(recordValue));
         }
-        XmlNode result = lists.UpdateListItems(table.Name, field);
+        XmlNode result = lists.UpdateListItems(table.Name, batch);
         // Each method reports its own code, and 0x00000000 means success; any text left after
         // removing those codes is an error.
         if (!string.IsNullOrEmpty(result.InnerText.Replace("0x00000000", ""))) {
@@ -96,14 +96,14 @@ namespace CreateInstaller.Database {
       fields = GetFields(lists, table, fieldNames);
       {
         XmlDocument doc = new XmlDocument();
-        XmlElement field = doc.CreateElement("Batch");
-        field.SetAttribute("OnError", "Continue");
-        field.SetAttribute("ListVersion", "1");
-        field.InnerXml = string.Empty;
+        XmlElement batch = doc.CreateElement("Batch");
+        batch.SetAttribute("OnError", "Continue");
+        batch.SetAttribute("ListVersion", "1");
+        batch.InnerXml = string.Empty;
         for (var i = 0; i < fields.Length; i++) {
-          field.InnerXml += string.Format("<Method ID='{0}' Cmd='Update'>\r\n" + "  <Field Name='ID'>{1}</Field>\r\n" + "  <Field Name='{2}'>{3}</Field>\r\n" + "</Method>\r\n", i + 1, records.Ids[0], fields[i].InternalName, EscapeValue(fieldValues[i]));
+          batch.InnerXml += string.Format("<Method ID='{0}' Cmd='Update'>\r\n" + "  <Field Name='ID'>{1}</Field>\r\n" + "  <Field Name='{2}'>{3}</Field>\r\n" + "</Method>\r\n", i + 1, records.Ids[0], fields[i].InternalName, EscapeValue(fieldValues[i]));
         }
-        XmlNode result = lists.UpdateListItems(table.Name, field);
+        XmlNode result = lists.UpdateListItems(table.Name, batch);
         if (!string.IsNullOrEmpty(result.InnerText.Replace("0x00000000", ""))) {
           throw new Exception("Failed to update 'Program Versions' on products.example:\r\n\r\n" + result.InnerText);
         }
@@ -159,7 +159,7 @@ namespace CreateInstaller.Database {
     /// with a display name wins.
     /// </summary>
     static Field[] GetFields(Lists lists, TableName table, string[] fieldNames) {
-      SortedList<string, Field> list = new SortedList<string, Field>();
+      SortedList<string, Field> fieldsByName = new SortedList<string, Field>();
       // A table without a display name yields an empty map, so every requested name fails.
       if (!string.IsNullOrEmpty(table.DisplayName)) {
         foreach (XmlNode node in lists.GetList(table.Name).ChildNodes[0].ChildNodes) {
@@ -194,19 +194,19 @@ namespace CreateInstaller.Database {
             }
             if (null != type) {
               Field field = new Field(attributes["DisplayName"].Value, attributes["Name"].Value, type);
-              if (!list.ContainsKey(field.Name)) {
-                list.Add(field.Name, field);
+              if (!fieldsByName.ContainsKey(field.Name)) {
+                fieldsByName.Add(field.Name, field);
               }
             }
           }
         }
       }
 
-      Field[] list2 = new Field[fieldNames.Length];
-      for (int i = 0; i < list2.Length; i++) {
+      Field[] requestedFields = new Field[fieldNames.Length];
+      for (int i = 0; i < requestedFields.Length; i++) {
         string text = fieldNames[i];
         try {
-          list2[i] = list[text];
+          requestedFields[i] = fieldsByName[text];
           continue;
         }
         catch (Exception) {
@@ -214,27 +214,27 @@ namespace CreateInstaller.Database {
         }
       }
 
-      return list2;
+      return requestedFields;
     }
 
     static Records Find(Lists lists, TableName table, string filterFieldName, string filterValue, Field[] fields) {
       XmlDocument doc = new XmlDocument();
       XmlElement query = doc.CreateElement("Query");
       if (!string.IsNullOrEmpty(filterFieldName)) {
-        List<string> list = new List<string>();
+        List<string> conditions = new List<string>();
         // Values go in as escaped text so quotes or angle brackets cannot break the query XML.
-        list.Add(string.Format("<Eq>\r\n" + "<FieldRef Name='{0}' />\r\n" + "<Value Type='Text'>{1}</Value>\r\n" + "</Eq>\r\n", InternalName(table, fields, filterFieldName), EscapeValue(filterValue)));
+        conditions.Add(string.Format("<Eq>\r\n" + "<FieldRef Name='{0}' />\r\n" + "<Value Type='Text'>{1}</Value>\r\n" + "</Eq>\r\n", InternalName(table, fields, filterFieldName), EscapeValue(filterValue)));
         string text = string.Empty;
-        if (0 < list.Count) {
+        if (0 < conditions.Count) {
           text = "<Where>\r\n";
           // With n conditions this opens n-1 And elements and closes one after each condition from
           // the second, e.g. two give Where(And(c0, c1)).
-          for (int i = 1; i < list.Count; i++) {
+          for (int i = 1; i < conditions.Count; i++) {
             text += "<And>\r\n";
           }
 
-          for (int j = 0; j < list.Count; j++) {
-            text += list[j];
+          for (int j = 0; j < conditions.Count; j++) {
+            text += conditions[j];
             if (0 < j) {
               text += "</And>\r\n";
             }
@@ -255,13 +255,13 @@ namespace CreateInstaller.Database {
       // Without this only the requested columns are returned, and dates come back in UTC.
       queryOptions.InnerXml = "<IncludeMandatoryColumns>FALSE</IncludeMandatoryColumns>\r\n" + "<DateInUtc>TRUE</DateInUtc>\r\n";
       XmlNode xmlNode = lists.GetListItems(table.Name, null, query, viewFields, Convert.ToString(0), queryOptions, null);
-      List<string> list2 = new List<string>();
-      List<string[]> list3 = new List<string[]>();
+      List<string> ids = new List<string>();
+      List<string[]> lines = new List<string[]>();
       foreach (XmlNode item in xmlNode) {
         if ("rs:data" == item.Name) {
           foreach (XmlNode childNode in item.ChildNodes) {
             if ("z:row" == childNode.Name) {
-              string[] array = new string[fields.Length];
+              string[] line = new string[fields.Length];
               for (int j = 0; j < fields.Length; j++) {
                 // Each row attribute is named ows_ plus the column's internal name; a missing
                 // attribute gives an empty string.
@@ -270,29 +270,29 @@ namespace CreateInstaller.Database {
                   case "MultiChoice":
                     // Strips the leading and trailing ;# and puts each choice on its own line:
                     // ";#A;#B;#" becomes "A\r\nB".
-                    array[j] = attribute == null || attribute.Value == null ? string.Empty : attribute.Value.Substring(2, attribute.Value.Length - 4).Replace(";#", "\r\n").Replace("\r\n", "\n").Replace("\r", "\n").Replace("\n", "\r\n");
+                    line[j] = attribute == null || attribute.Value == null ? string.Empty : attribute.Value.Substring(2, attribute.Value.Length - 4).Replace(";#", "\r\n").Replace("\r\n", "\n").Replace("\r", "\n").Replace("\n", "\r\n");
                     break;
                   case "Lookup":
                     // Keeps the text after the first ;#: "12;#Name" becomes "Name".
-                    array[j] = attribute == null || attribute.Value == null ? string.Empty : attribute.Value.Split(new[] {";#"}, StringSplitOptions.None)[1].Replace("\r\n", "\n").Replace("\r", "\n").Replace("\n", "\r\n");
+                    line[j] = attribute == null || attribute.Value == null ? string.Empty : attribute.Value.Split(new[] {";#"}, StringSplitOptions.None)[1].Replace("\r\n", "\n").Replace("\r", "\n").Replace("\n", "\r\n");
                     break;
                   default:
                     // Every line break is normalised to CRLF, so "a\nb" and "a\rb" both become
                     // "a\r\nb".
-                    array[j] = attribute == null || attribute.Value == null ? string.Empty : attribute.Value.Replace("\r\n", "\n").Replace("\r", "\n").Replace("\n", "\r\n");
+                    line[j] = attribute == null || attribute.Value == null ? string.Empty : attribute.Value.Replace("\r\n", "\n").Replace("\r", "\n").Replace("\n", "\r\n");
                     break;
                 }
               }
 
               // Ids and Lines stay parallel: Ids[i] belongs to row Lines[i].
-              list2.Add(childNode.Attributes["ows_ID"].Value);
-              list3.Add(array);
+              ids.Add(childNode.Attributes["ows_ID"].Value);
+              lines.Add(line);
             }
           }
         }
       }
 
-      return new Records(fields, list2.ToArray(), list3.ToArray());
+      return new Records(fields, ids.ToArray(), lines.ToArray());
     }
 
     static string InternalName(TableName table, IEnumerable<Field> fields, string fieldName) {

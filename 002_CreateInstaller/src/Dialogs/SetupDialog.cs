@@ -300,7 +300,7 @@ namespace CreateInstaller.Dialogs
 
 			try
 			{
-				string errorMessage = string.Empty;
+				string logFile = string.Empty;
 
 				using (new WaitCursor(this))
 				{
@@ -311,8 +311,8 @@ namespace CreateInstaller.Dialogs
 					// An empty port makes Convert.ToInt32 throw, and the general handler below
 					// reports it.
 					destination = 2 <= lstFtpSecurity.SelectedIndex
-						? (IDestination)new DestRebexSftp(txtFtpServerAddress.Text.Trim(), Convert.ToInt32(txtFtpPort.Text.Trim()), txtFtpUserName.Text.Trim(), txtFtpPassword.Text.Trim(), errorMessage)
-						: new DestRebexFtps(txtFtpServerAddress.Text.Trim(), Convert.ToInt32(txtFtpPort.Text.Trim()), txtFtpUserName.Text.Trim(), txtFtpPassword.Text.Trim(), 0 != lstFtpSecurity.SelectedIndex, errorMessage);
+						? (IDestination)new DestRebexSftp(txtFtpServerAddress.Text.Trim(), Convert.ToInt32(txtFtpPort.Text.Trim()), txtFtpUserName.Text.Trim(), txtFtpPassword.Text.Trim(), logFile)
+						: new DestRebexFtps(txtFtpServerAddress.Text.Trim(), Convert.ToInt32(txtFtpPort.Text.Trim()), txtFtpUserName.Text.Trim(), txtFtpPassword.Text.Trim(), 0 != lstFtpSecurity.SelectedIndex, logFile);
 
 					// Tell user.
 					if (!noSuccessMessage)

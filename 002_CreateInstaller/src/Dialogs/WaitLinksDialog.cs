@@ -121,11 +121,11 @@ namespace CreateInstaller.Dialogs
                 {
                     dlg.Progress = "Retrieving list of installers";
 
-                    string publicFolder= string.Empty;
+                    string logFile= string.Empty;
 
                     // m_Security of 2 or above selects SFTP; otherwise FTPS, with security != 0
                     // passed as its flag.
-                    IDestinationWithFolders destination = 2 <= m_Security ? (IDestinationWithFolders)new DestRebexSftp(address, port, userName, password, publicFolder) : new DestRebexFtps(address, port, userName, password, security != 0, publicFolder);
+                    IDestinationWithFolders destination = 2 <= m_Security ? (IDestinationWithFolders)new DestRebexSftp(address, port, userName, password, logFile) : new DestRebexFtps(address, port, userName, password, security != 0, logFile);
 
                     try
                     {
@@ -161,9 +161,9 @@ namespace CreateInstaller.Dialogs
                 {
                     dlg.Progress = "Archiving expired installers";
 
-                    string publicFolder = string.Empty;
+                    string logFile = string.Empty;
 
-                    IDestinationWithFolders destination = 2 <= m_Security ? (IDestinationWithFolders)new DestRebexSftp(address, port, userName, password, publicFolder) : new DestRebexFtps(address, port, userName, password, security != 0, publicFolder);
+                    IDestinationWithFolders destination = 2 <= m_Security ? (IDestinationWithFolders)new DestRebexSftp(address, port, userName, password, logFile) : new DestRebexFtps(address, port, userName, password, security != 0, logFile);
 
                     try
                     {

@@ -40,31 +40,31 @@ namespace CreateInstaller.Modules.ExpressAutoBites
                 throw new NoMoreException(KxpAutoBites.DisplayName + " is not installed on your system.");
             }
 
-            // Each profile name is a backslash-separated path whose first segment is taken as the
-            // process name.
-            foreach (string fqp in ((KxpAutoBites)module).ProfileNames)
+            // Each profile name is a backslash-separated path whose first segment is the job type,
+            // "System Jobs" or "Jobs".
+            foreach (string profileName in ((KxpAutoBites)module).ProfileNames)
             {
-                string processName = fqp.Split(new[] { '\\' })[0];
-                // For "System Jobs" entries only that process's shared "Source Folder" is copied.
+                string jobType = profileName.Split(new[] { '\\' })[0];
+                // For "System Jobs" entries only that job type's shared "Source Folder" is copied.
                 // For example, "System Jobs\A" copies Data\System Jobs\Source Folder into
                 // AutoBites\System Jobs\Source Folder.
-                bool bSystemjob = "System Jobs" == processName;
+                bool isSystemJobs = "System Jobs" == jobType;
 
                 string source;
-                string parent = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
+                string dataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
                     "DorreNia\\Express\\Programs\\" + pInfo.StringId + "\\Data");
                 string target;
-                string parentsource = Path.Combine(offlineFolder, "AutoBites");
+                string offlineAutoBitesFolder = Path.Combine(offlineFolder, "AutoBites");
 
-                if (bSystemjob)
+                if (isSystemJobs)
                 {
-                    source = Path.Combine(Path.Combine(parent, processName), @"Source Folder");
-                    target = Path.Combine(Path.Combine(parentsource, processName), @"Source Folder");
+                    source = Path.Combine(Path.Combine(dataFolder, jobType), @"Source Folder");
+                    target = Path.Combine(Path.Combine(offlineAutoBitesFolder, jobType), @"Source Folder");
                 }
                 else
                 {
-                    source = Path.Combine(parent, fqp);
-                    target = Path.Combine(parentsource, fqp);
+                    source = Path.Combine(dataFolder, profileName);
+                    target = Path.Combine(offlineAutoBitesFolder, profileName);
                 }
 
                 // An existing target is never overwritten, so a folder shared by several profiles

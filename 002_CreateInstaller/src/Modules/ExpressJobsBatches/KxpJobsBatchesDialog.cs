@@ -175,7 +175,7 @@ namespace CreateInstaller.Modules.ExpressJobsBatches
                     if (File.Exists(Path.Combine(dir, @"D\Job.JobHeader")))
                         {
                         string  jobName  = Path.GetFileName(dir);
-                        bool    doNotAdd  = true;
+                        bool    isNew     = true;
                         // The name comparison is ordinal and case-sensitive, so folders that
                         // differ only in case give two rows.
                         IEnumerable<TreeListNode> nodes = from node in lstJobs.Nodes where String.Compare(jobName, node[colJob] as string) == 0 select node;
@@ -183,10 +183,10 @@ namespace CreateInstaller.Modules.ExpressJobsBatches
                             {
                             // Node already added: its setting overrides new one
                             node[colJobInTwoSources] = "B";
-                            doNotAdd                 = false;
+                            isNew                    = false;
                             break;
                             }
-                        if (doNotAdd)
+                        if (isNew)
                             {
                             // A job counts as selected only when its list holds the empty-string
                             // entry. hasBatches then needs more than that entry. Example: {"",
@@ -237,16 +237,16 @@ namespace CreateInstaller.Modules.ExpressJobsBatches
                     if (File.Exists(Path.Combine(dir, @"D\Batch.BatchHeader")))
                         {
                         string  batchName = Path.GetFileName(dir);
-                        bool    doNotAdd  = true;
+                        bool    isNew     = true;
                         IEnumerable<TreeListNode> nodes = from node in lstBatches.Nodes where String.Compare(batchName, node[colBatch] as string) == 0 select node;
                         foreach (TreeListNode node in nodes)
                             {
                             // Node already added: its setting overrides new one
                             node[colBatchInTwoSources] = "B";
-                            doNotAdd                   = false;
+                            isNew                      = false;
                             break;
                             }
-                        if (doNotAdd)
+                        if (isNew)
                             {
                             lstBatches.AppendNode(new object[] { batchName, m_Batches.ContainsKey(jobName) && m_Batches[jobName].Contains(batchName), source }, -1);
                             }

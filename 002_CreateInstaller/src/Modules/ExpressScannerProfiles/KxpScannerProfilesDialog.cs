@@ -174,10 +174,10 @@ namespace CreateInstaller.Modules.ExpressScannerProfiles
                         foreach (string profile in selectedProfiles)
                         {
                             string profilePath = Path.Combine(Path.Combine(m_ExpressDb, "Scanners\\Profiles"), profile + ".ScannerProfile");
-                            string offilePath = Path.Combine(Path.Combine(m_OfflineFolder, "Scanners\\Profiles"), profile + ".ScannerProfile");
+                            string offlinePath = Path.Combine(Path.Combine(m_OfflineFolder, "Scanners\\Profiles"), profile + ".ScannerProfile");
 
-                            if (!File.Exists(offilePath))
-                                KxpScannerProfiles.CopyProfile(profilePath, offilePath);
+                            if (!File.Exists(offlinePath))
+                                KxpScannerProfiles.CopyProfile(profilePath, offlinePath);
                         }
                     }
 
@@ -248,14 +248,14 @@ namespace CreateInstaller.Modules.ExpressScannerProfiles
                 string scannerName = profileNode[colScanner] as string;
                 string profileName = profileNode[colProfile] as string;
                 string profilePath = Path.Combine(Path.Combine(Path.Combine(m_ExpressDb, "Scanners\\Profiles"), scannerName), profileName + ".ScannerProfile");
-                string offilePath = Path.Combine(Path.Combine(Path.Combine(m_OfflineFolder, "Scanners\\Profiles"), scannerName), profileName + ".ScannerProfile");
+                string offlinePath = Path.Combine(Path.Combine(Path.Combine(m_OfflineFolder, "Scanners\\Profiles"), scannerName), profileName + ".ScannerProfile");
 
                 // When the live profile still exists it replaces the offline copy. When it does
                 // not, the row can only have come from the offline folder, so the offline file and
                 // its row are removed.
                 if (File.Exists(profilePath))
                 {
-                    KxpScannerProfiles.CopyProfile(profilePath, offilePath);
+                    KxpScannerProfiles.CopyProfile(profilePath, offlinePath);
 
                     profileNode[colInTwoSources] = "B";
 
@@ -263,7 +263,7 @@ namespace CreateInstaller.Modules.ExpressScannerProfiles
                 }
                 else		// We have to remove the profile from the offline folder, because it does not exist anymore in the express.mdb folder.
                 {
-                    Utilities.DeleteFile(offilePath, true);
+                    Utilities.DeleteFile(offlinePath, true);
 
                     lstProfiles.Nodes.Remove(profileNode);
 

@@ -137,10 +137,10 @@ namespace CreateInstaller.Modules.InstallFiles {
                 }
                 // A data source name is capped at 32 characters, so a base name of 35 characters
                 // reports 3 too long; the extension and folder do not count.
-                int remaining = Path.GetFileNameWithoutExtension(name).Length - 32;
-                if(chkOdbcDsn.Checked && 0 < remaining) {
+                int excess = Path.GetFileNameWithoutExtension(name).Length - 32;
+                if(chkOdbcDsn.Checked && 0 < excess) {
                     txtSource.Focus();
-                    throw new NoMoreException(string.Format("The file name is an invalid data source name. It is {0} {1} too long.", remaining, 1 == remaining ? "character" : "characters"));
+                    throw new NoMoreException(string.Format("The file name is an invalid data source name. It is {0} {1} too long.", excess, 1 == excess ? "character" : "characters"));
                 }
                 name = txtDestination1.Text.Trim();
                 if(0 == name.Length) {

@@ -47,26 +47,26 @@ namespace CreateInstaller.Modules.WindowsBarCodeGenerator
 
             // Both paths are built from the product's StringId, so the offline copy sits under a
             // folder of that name inside offlineFolder.
-            var linkFile = Path.Combine( Utilities.GetSpecialName( Utilities.SpecialName.ModuleDataDirectory, productInfo.StringId ), productInfo.StringId + "Settings.xml" );
-            var linkFileOffline = Path.Combine(Path.Combine(offlineFolder, productInfo.StringId), productInfo.StringId + "Settings.xml");
+            var settingsFile = Path.Combine( Utilities.GetSpecialName( Utilities.SpecialName.ModuleDataDirectory, productInfo.StringId ), productInfo.StringId + "Settings.xml" );
+            var offlineSettingsFile = Path.Combine(Path.Combine(offlineFolder, productInfo.StringId), productInfo.StringId + "Settings.xml");
 
-            XmlDocument linkDoc = new XmlDocument();
-            linkDoc.Load( linkFile );
-            if ( "BarCodeGeneratorSettings" != linkDoc.DocumentElement.Name )
+            XmlDocument settingsDocument = new XmlDocument();
+            settingsDocument.Load( settingsFile );
+            if ( "BarCodeGeneratorSettings" != settingsDocument.DocumentElement.Name )
             {
                 throw new NoMoreException( "Bar Code Generator Settings.xml: Invalid format." );
             }
-            XmlNodeList linkIds = linkDoc.SelectNodes( "//BarCodeGeneratorSettings/Profiles/I/Name" );
+            XmlNodeList profileNameNodes = settingsDocument.SelectNodes( "//BarCodeGeneratorSettings/Profiles/I/Name" );
             // A missing offline file is seeded with an empty Profiles element so the root check
             // and the append below always find their nodes.
-            if ( !File.Exists( linkFileOffline ) )
+            if ( !File.Exists( offlineSettingsFile ) )
             {
-                Utilities.CreateDirectory( Path.GetDirectoryName( linkFileOffline ) );
-                File.WriteAllLines( linkFileOffline, new string[] { "<BarCodeGeneratorSettings>", "  <Version>0</Version>", "  <Profiles />", "</BarCodeGeneratorSettings>" } );
+                Utilities.CreateDirectory( Path.GetDirectoryName( offlineSettingsFile ) );
+                File.WriteAllLines( offlineSettingsFile, new string[] { "<BarCodeGeneratorSettings>", "  <Version>0</Version>", "  <Profiles />", "</BarCodeGeneratorSettings>" } );
             }
-            XmlDocument linkDocOffline = new XmlDocument();
-            linkDocOffline.Load( linkFileOffline );
-            if ( "BarCodeGeneratorSettings" != linkDocOffline.DocumentElement.Name )
+            XmlDocument offlineDocument = new XmlDocument();
+            offlineDocument.Load( offlineSettingsFile );
+            if ( "BarCodeGeneratorSettings" != offlineDocument.DocumentElement.Name )
             {
                 throw new NoMoreException( $"Bar Code Generator Settings.xml: Invalid format." );
             }
@@ -77,12 +77,12 @@ namespace CreateInstaller.Modules.WindowsBarCodeGenerator
             {
                 // The offline list is queried again on each pass so that a profile added earlier
                 // counts as present and is not added twice.
-                XmlNodeList linkIdsOffline = linkDocOffline.SelectNodes( "//BarCodeGeneratorSettings/Profiles/I/Name" );
-                var xmlNodeOnline = linkIds.Cast<XmlNode>().FirstOrDefault( xmlNode => profileName == xmlNode.InnerText );
-                var xmlNodeOffline = linkIdsOffline.Cast<XmlNode>().FirstOrDefault( xmlNode => profileName == xmlNode.InnerText );
+                XmlNodeList offlineProfileNameNodes = offlineDocument.SelectNodes( "//BarCodeGeneratorSettings/Profiles/I/Name" );
+                var xmlNodeOnline = profileNameNodes.Cast<XmlNode>().FirstOrDefault( xmlNode => profileName == xmlNode.InnerText );
+                var xmlNodeOffline = offlineProfileNameNodes.Cast<XmlNode>().FirstOrDefault( xmlNode => profileName == xmlNode.InnerText );
                 if ( xmlNodeOnline != null && xmlNodeOffline == null )
                 {
-                    linkDocOffline.DocumentElement.SelectSingleNode( "Profiles" ).AppendChild( linkDocOffline.ImportNode( xmlNodeOnline.ParentNode, true ) );
+                    offlineDocument.DocumentElement.SelectSingleNode( "Profiles" ).AppendChild( offlineDocument.ImportNode( xmlNodeOnline.ParentNode, true ) );
                     save = true;
                 }
             }
@@ -90,7 +90,7 @@ namespace CreateInstaller.Modules.WindowsBarCodeGenerator
             // that is already up to date is left as it is.
             if ( save )
             {
-                linkDocOffline.Save( linkFileOffline );
+                offlineDocument.Save( offlineSettingsFile );
             }
         }
     }

@@ -44,7 +44,7 @@ namespace CreateInstaller.Modules.WindowsMetaServer
 
         #region Constructors
 
-        public WinMetaServerSearchablePdfDialog(WinMetaServerSearchablePdf module, string workflowName, Guid profileId, bool create, string offlineFolder)
+        public WinMetaServerSearchablePdfDialog(WinMetaServerSearchablePdf module, string profileName, Guid profileId, bool create, string offlineFolder)
         {
             m_Module = module;
             m_Create = create;
