@@ -57,13 +57,13 @@ namespace CreateInstaller
 
             try
             {
-                var tempModules  = Path.Combine(shortPath, "Modules");         Utilities.CreateDirectory(tempModules);
-                var tempModules1 = tempModules  + "64";                        Utilities.CreateDirectory(tempModules1);
-                var tempSettings = tempModules  + ".Settings";
+                var tempModules   = Path.Combine(shortPath, "Modules");        Utilities.CreateDirectory(tempModules);
+                var tempModules64 = tempModules   + "64";                      Utilities.CreateDirectory(tempModules64);
+                var tempSettings  = tempModules   + ".Settings";
                 // Derived names under shortPath: "Modules", "Modules64", "Modules.Settings" and
                 // "Modules64.Zip". The settings file and the zip sit beside the folders, so
                 // neither is swept into the zip.
-                var tempZipFile  = tempModules1 + ".Zip";
+                var tempZipFile   = tempModules64 + ".Zip";
 
                 if (profileDefinition.IncludeUninstaller)
                 {
@@ -128,9 +128,9 @@ namespace CreateInstaller
                 //Prepare and compress
                 waitDialog.Progress = "Compressing files...";
                 // The zip is built from the renamed copy in Modules64, not from Modules itself.
-                ToBase64(tempModules, tempModules1);
+                ToBase64(tempModules, tempModules64);
 
-                ZipFile.CreateFromDirectory(tempModules1, tempZipFile);
+                ZipFile.CreateFromDirectory(tempModules64, tempZipFile);
 
                 //Create
                 waitDialog.Progress = "Updating installer...";

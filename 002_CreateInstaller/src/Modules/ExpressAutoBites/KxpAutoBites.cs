@@ -458,11 +458,11 @@ namespace CreateInstaller.Modules.ExpressAutoBites
             if (null == productInfo &&
                 0 < ProfileNames.Length)
             {
-                var middleFolders = new System.Collections.Generic.List<string>();
+                var profileNames = new System.Collections.Generic.List<string>();
                 for (var i = 0; i < ProfileNames.Length; i++)
                 {
                     var profileName = ProfileNames[i];
-                    middleFolders.Add(profileName);
+                    profileNames.Add(profileName);
                     var profileFolder = profileName.Split('\\')[0];
 
                     var isSystemJobs = ("System Jobs" == profileFolder);
@@ -513,10 +513,10 @@ namespace CreateInstaller.Modules.ExpressAutoBites
 
                 // "JP" is written only when there is at least one profile, so Deserialize keeps an
                 // empty list otherwise.
-                if (0 < middleFolders.Count)
+                if (0 < profileNames.Count)
                 {
                     writer.Write("JP");
-                    writer.Write(middleFolders.ToArray());
+                    writer.Write(profileNames.ToArray());
                 }
             }
 

@@ -142,7 +142,7 @@ namespace CreateInstaller.Modules.WindowsMetaServer
                     // product.
                     return new WinMetaServerSearchablePdf(reader.ReadBoolean(), reader.ReadArrayString());
                 case 1000:
-                    var sp = false;
+                    var includeApplication = false;
                     var languages = new string[0];
                     string releaseVersion = null;
 
@@ -156,7 +156,7 @@ namespace CreateInstaller.Modules.WindowsMetaServer
                             case @"SP":
                                 // The presence of an SP record alone means the application was
                                 // included.
-                                sp = true;
+                                includeApplication = true;
                                 reader.ReadString(); // name
                                 reader.ReadString(); // id
                                 reader.ReadString(); // category
@@ -170,7 +170,7 @@ namespace CreateInstaller.Modules.WindowsMetaServer
                                 break;
                         }
 
-                        return new WinMetaServerSearchablePdf(sp, languages, releaseVersion);
+                        return new WinMetaServerSearchablePdf(includeApplication, languages, releaseVersion);
                 default:
                     throw new Exception(@"Deserialization: Unexpected version.");
             }

@@ -502,8 +502,8 @@ namespace CreateInstaller.Modules.WindowsMetaServer
                         // Bundled files are named by index: "0", "1" and so on for workflows, "i"M
                         // for their master folders, "D"i for databases and "T"i for tasks. The
                         // reader relies on the order of the name arrays to match these indexes.
-                        string sourceFileName = Path.Combine(folder, i.ToString());
-                        Utilities.CopyFile(fileTarget, sourceFileName, Utilities.CopyMode.Overwrite, true);
+                        string destinationFileName = Path.Combine(folder, i.ToString());
+                        Utilities.CopyFile(fileTarget, destinationFileName, Utilities.CopyMode.Overwrite, true);
 
                         // If the workflow file cannot be parsed, the id is Guid.Empty, and the
                         // masters are then taken from a folder named with the all-zero GUID.
@@ -540,8 +540,8 @@ namespace CreateInstaller.Modules.WindowsMetaServer
                                 throw new NoMoreException(DisplayName + " database not found: " + database.Name);
                         }
 
-                        string sourceFileName = Path.Combine(folder, "D" + i.ToString());
-                        Utilities.CopyFile(fileTarget, sourceFileName, Utilities.CopyMode.Overwrite, true);
+                        string destinationFileName = Path.Combine(folder, "D" + i.ToString());
+                        Utilities.CopyFile(fileTarget, destinationFileName, Utilities.CopyMode.Overwrite, true);
                     }
 
                     // The "DB" section reuses the same count-plus-records layout that
@@ -576,8 +576,8 @@ namespace CreateInstaller.Modules.WindowsMetaServer
                                 throw new NoMoreException(DisplayName + " task not found: " + taskName);
                         }
 
-                        string sourceFileName = Path.Combine(folder, "T" + i.ToString());
-                        Utilities.CopyFile(fileTarget, sourceFileName, Utilities.CopyMode.Overwrite, true);
+                        string destinationFileName = Path.Combine(folder, "T" + i.ToString());
+                        Utilities.CopyFile(fileTarget, destinationFileName, Utilities.CopyMode.Overwrite, true);
                     }
                     if (0 < writeableTaskNames.Count)
                     {
