@@ -21,7 +21,7 @@ namespace CI_Build.Common
             }
         }
 
-        readonly string ControlA = "\x1".ToString();
+        readonly string ControlA = "\x1";
 
         public TextDeserializer(Stream stream)
         {

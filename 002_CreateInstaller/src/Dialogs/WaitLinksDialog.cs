@@ -200,7 +200,7 @@ namespace CreateInstaller.Dialogs
                             foreach (var file in files)
                                 destination.DeleteFile(file.Name);
 
-                            ((IDestination)destination).DeleteFolder(folder);
+                            destination.DeleteFolder(folder);
                         }
                     }
                     finally

@@ -333,7 +333,7 @@ namespace CI_Build.Modules.WindowsBarCodeGenerator
         writer.Write("BP");
         // The profile names are recorded so that Deserialize can rebuild ProfileNames from the
         // "BP" section.
-        writer.Write(ProfileNames.ToArray());
+        writer.Write(ProfileNames);
       }
 
       // The terminator is written even when no section was written, so Deserialize still ends.

@@ -52,7 +52,7 @@ namespace CI_Build.Modules.WindowsMetaServer
         {
             // Versions 0 to 2 are the settings format written by Serialize; each later version
             // adds one field, and older ones fill the missing lists with empty arrays.
-            int version = (int)reader.ReadInt32();
+            int version = reader.ReadInt32();
             switch (version)
             {
             case 0: return (new WinMetaServerServer(reader.ReadBoolean(), reader.ReadArrayString(), new string[] { }, new ServerDatabase[] { }));
@@ -448,7 +448,7 @@ namespace CI_Build.Modules.WindowsMetaServer
         public bool Overwrite = true;
         public ISerializable Deserialize(TextDeserializer reader)
         {
-            var version = (int)reader.ReadInt32();
+            var version = reader.ReadInt32();
             if (version == 0) return (new ServerDatabase() { Name = reader.ReadString(), Odbc = reader.ReadBoolean(), Overwrite = reader.ReadBoolean() });
             else throw (new System.Exception("Deserialization: Unexpected version."));
         }

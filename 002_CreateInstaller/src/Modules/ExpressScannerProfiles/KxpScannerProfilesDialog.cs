@@ -227,7 +227,7 @@ namespace CreateInstaller.Modules.ExpressScannerProfiles
 
             // Opens the menu only for a plain right click with no modifier keys while the tree is
             // not editing or dragging, and only over a cell, after focusing that row.
-            if ((MouseButtons.Right == e.Button) && ((Keys)Control.ModifierKeys == Keys.None) && (tree.State == TreeListState.Regular))
+            if ((MouseButtons.Right == e.Button) && (Control.ModifierKeys == Keys.None) && (tree.State == TreeListState.Regular))
             {
                 TreeListHitInfo hit = tree.CalcHitInfo(new Point(e.X, e.Y));
 
