@@ -19,8 +19,7 @@ namespace CreateInstaller.Modules.WindowsBarCodeGenerator
         {
             get
             {
-                Module module = new Module();
-                return module.TypeId;
+                return new Module().TypeId;
             }
         }
 

@@ -15,8 +15,7 @@ namespace CreateInstaller.Modules.WindowsCreateInstaller
         {
             get
             {
-                Module module = new Module();
-                return module.TypeId;
+                return new Module().TypeId;
             }
         }
 

@@ -15,8 +15,7 @@ namespace CreateInstaller.Modules.WindowsMetaServer
         {
             get
             {
-                Module module = new Module();
-                return module.TypeId;
+                return new Module().TypeId;
             }
         }
 
