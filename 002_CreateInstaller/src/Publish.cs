@@ -41,7 +41,7 @@ namespace CreateInstaller
 							// Uploading is static and reads this field, so it must be set before
 							// the upload starts.
 							Publish.m_WaitDialog = waitDialog;
-							destinationFtp.UploadFile(fileName, destination, 1, false);
+							destinationFtp.UploadFile(fileName, destination, (int)OverwriteDestinations.Overwrite, false);
 						}
 						finally
 						{

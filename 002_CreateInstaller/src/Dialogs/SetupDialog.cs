@@ -555,25 +555,25 @@ namespace CreateInstaller.Dialogs
 			{
 				// Description and URL apply to the disk and USB methods, but not to the command
 				// line.
-				c.Visible = c.Enabled = 2 != lstSignPfxCertificate.SelectedIndex;
+				c.Visible = c.Enabled = (int)Utilities.Certificate.CommandLine != lstSignPfxCertificate.SelectedIndex;
 			}
 
 			foreach (Control c in new Control[] { lblSignPfxFileName, txtSignPfxFileName, lblSignPfxPassword, txtSignPfxPassword })
 			{
 				// The PFX file and password fields apply only to the disk method.
-				c.Visible = c.Enabled = 0 == lstSignPfxCertificate.SelectedIndex;
+				c.Visible = c.Enabled = (int)Utilities.Certificate.Disk == lstSignPfxCertificate.SelectedIndex;
 			}
 
 			foreach (Control c in new Control[] { lblSignCommandLineUsb, txtSignCommandLineUsb })
 			{
 				// The USB and command-line memos share space with other fields, so each is shown
 				// only for its own method.
-				c.Visible = c.Enabled = 1 == lstSignPfxCertificate.SelectedIndex;
+				c.Visible = c.Enabled = (int)Utilities.Certificate.Usb == lstSignPfxCertificate.SelectedIndex;
 			}
 
 			foreach (Control c in new Control[] { lblSignCommandLineOnline, txtSignCommandLineOnline })
 			{
-				c.Visible = c.Enabled = 2 == lstSignPfxCertificate.SelectedIndex;
+				c.Visible = c.Enabled = (int)Utilities.Certificate.CommandLine == lstSignPfxCertificate.SelectedIndex;
 			}
 		}
 
