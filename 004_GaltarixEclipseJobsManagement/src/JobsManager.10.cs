@@ -592,19 +592,19 @@ namespace Galtarix.Eclipse.JobsManagement
                 }
 
                 // if the viewer isn't in the proper location we need to move it there
-                EclipseWorkingMode workId = 
+                EclipseWorkingMode workingMode = 
                     ((action as UndoableBatchAction).ViewerState.WorkingMode);
                 // The working mode is switched first. The tab and image viewer are restored only
                 // when the saved mode is not NONE.
-                if (_viewersManager.WorkingMode != workId && workId != EclipseWorkingMode.NONE)
+                if (_viewersManager.WorkingMode != workingMode && workingMode != EclipseWorkingMode.NONE)
                 {
-                    _viewersManager.SetCurrentWorkingMode(workId);
+                    _viewersManager.SetCurrentWorkingMode(workingMode);
                 }
 
                 // if the viewer isn't in the proper location we need to move it there
                 EclipseRibbonTabID tabId = 
                     ((action as UndoableBatchAction).ViewerState.SelectedTab);
-                if(_viewersManager.CurrentRibbonTabID != tabId && workId != EclipseWorkingMode.NONE)
+                if(_viewersManager.CurrentRibbonTabID != tabId && workingMode != EclipseWorkingMode.NONE)
                 {
                     _viewersManager.SetCurrentRibbonTab(tabId);
                 }
@@ -612,7 +612,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 // if the viewer isn't in the proper location we need to move it there
                 EclipseImageViewerID imageViewerId = 
                     ((action as UndoableBatchAction).ViewerState.SelectedImageViewer);
-                if (_viewersManager.CurrentImageViewerID != imageViewerId && workId != EclipseWorkingMode.NONE)
+                if (_viewersManager.CurrentImageViewerID != imageViewerId && workingMode != EclipseWorkingMode.NONE)
                 {
                     _viewersManager.SetCurrentImageViewer(imageViewerId);
                 }
@@ -685,10 +685,10 @@ namespace Galtarix.Eclipse.JobsManagement
                 }
                 else if (action is SplitDocumentsAction)
                 {
-                    SplitDocumentsAction msa = (action as SplitDocumentsAction);
-                    for (int i = msa.Actions.Count - 1; 0 <= i; --i)
+                    SplitDocumentsAction splitDocumentsAction = (action as SplitDocumentsAction);
+                    for (int i = splitDocumentsAction.Actions.Count - 1; 0 <= i; --i)
                     {
-                        StartUndo(msa.Actions[i]);
+                        StartUndo(splitDocumentsAction.Actions[i]);
                     }
                 }
                 else if (action is CropPagesAction)

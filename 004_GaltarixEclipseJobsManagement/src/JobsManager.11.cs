@@ -646,9 +646,9 @@ namespace Galtarix.Eclipse.JobsManagement
                 {
                     foreach (string ocrLangName in ocrSettings.Languages)
                     {
-                        IOCR.OCRLanguage oo = OCR.OCREngineLoader.GetInstance().GetLanguage(ocrLangName);
-                        if (oo != null && !String.IsNullOrEmpty(oo.DisplayName))
-                            ocrEngine.Settings.Languages.Add(oo);
+                        IOCR.OCRLanguage language = OCR.OCREngineLoader.GetInstance().GetLanguage(ocrLangName);
+                        if (language != null && !String.IsNullOrEmpty(language.DisplayName))
+                            ocrEngine.Settings.Languages.Add(language);
                     }
                 }
                 // Print type is always Machine here. The per-field print type is applied in

@@ -79,7 +79,7 @@ namespace Galtarix.Eclipse.JobsManagement
             }
             finally
             {
-                RaiseOcrCompleled(true);
+                RaiseOcrCompleted(true);
             }
             return null;
         }
@@ -96,12 +96,12 @@ namespace Galtarix.Eclipse.JobsManagement
                 return;
             }
 
-            var clsOcrPage = string.Empty;
+            var classificationImagePath = string.Empty;
             try
             {
                 //Produce image for classification OCR zone                            
                 DiskPage page = CurrentDocument.GetPage(onPage);
-                clsOcrPage = CreateImageForClassification(page, false);             
+                classificationImagePath = CreateImageForClassification(page, false);             
 
                 Dictionary<Int32, List<Guid>> indexDictionary = new Dictionary<int, List<Guid>>();
                 for (int index = 0; index < IndexFieldsList.Length; index++)
@@ -130,7 +130,7 @@ namespace Galtarix.Eclipse.JobsManagement
                                 Rectangle adjustedRectangle = Rectangle.Empty;
                                 adjustedRectangle = ZonalOCRHelper.AdjustZone(IndexFieldsList[index].IndexFieldInfo.
                                     OCRSetting, CurrentDocument.GetIndexAdjustedZone(IndexFieldsList[index].Id),
-                                    clsOcrPage, GetIndexFieldZoneInfoByMode(IndexFieldsList[index].Id,
+                                    classificationImagePath, GetIndexFieldZoneInfoByMode(IndexFieldsList[index].Id,
                                     CurrentJob.Profile.OCRSettings.TemplateZones).Image );
                                 if (adjustedRectangle.Equals(Rectangle.Empty))
                                 {
@@ -178,15 +178,15 @@ namespace Galtarix.Eclipse.JobsManagement
             finally
             {
                 if (_ocrRunning)
-                    RaiseOcrCompleled(false);
+                    RaiseOcrCompleted(false);
                 _ocrRunning = false;
                 // The classification image is temporary and is deleted on every path; a failed
                 // delete is ignored so it cannot hide the real outcome.
-                if (File.Exists(clsOcrPage))
+                if (File.Exists(classificationImagePath))
                 {
                     try
                     {
-                        File.Delete(clsOcrPage);
+                        File.Delete(classificationImagePath);
                     }
                     catch { }
                 }
@@ -501,7 +501,7 @@ namespace Galtarix.Eclipse.JobsManagement
             }
             finally
             {
-                RaiseOcrCompleled(true);
+                RaiseOcrCompleted(true);
             }
             return null;
         }
@@ -544,7 +544,7 @@ namespace Galtarix.Eclipse.JobsManagement
         /// Event ocr ended
         /// </summary>
         public event EventHandler<OcrEventArgs> OcrCompleted;
-        private void RaiseOcrCompleled(bool onlyCurrentZone)
+        private void RaiseOcrCompleted(bool onlyCurrentZone)
         {
             if (OcrCompleted != null)
                 OcrCompleted(this, new OcrEventArgs(onlyCurrentZone));

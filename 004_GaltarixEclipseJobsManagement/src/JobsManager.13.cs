@@ -503,7 +503,7 @@ namespace Galtarix.Eclipse.JobsManagement
 
                 // The rotation is applied first, and the returned snapshot is what the undo action
                 // uses to reverse it.
-                SortedList<int, List<int>> _undoSnapShot = item.TheBatch.RotatePages(actionCallback, item.Pages, item.RotateAngle);
+                SortedList<int, List<int>> rotatedPages = item.TheBatch.RotatePages(actionCallback, item.Pages, item.RotateAngle);
                 
                 // Unlike color and swap, the state here is captured after the rotation has already
                 // been applied.
@@ -513,12 +513,12 @@ namespace Galtarix.Eclipse.JobsManagement
                 {
                     // Recorded directly in the undo manager rather than through a background
                     // session, and recorded even when the snapshot is empty.
-                    var RotateAction = new RotatePagesAction(
+                    var rotateAction = new RotatePagesAction(
                         batchState,
-                        _undoSnapShot,
+                        rotatedPages,
                         item.RotateAngle,
                         Manager._viewersManager.GetCurrentViewerState());
-                    UndoRedoManager.GetInstance().Add(Manager, RotateAction);
+                    UndoRedoManager.GetInstance().Add(Manager, rotateAction);
 
                 }
 
@@ -560,11 +560,11 @@ namespace Galtarix.Eclipse.JobsManagement
                 
                 if (item.Undoable)
                 {
-                    var RotateAction = new AutoRotatePagesAction(
+                    var rotateAction = new AutoRotatePagesAction(
                                                        batchState,
                                                        pagesCorrectedData,
                                                        Manager._viewersManager.GetCurrentViewerState());
-                    UndoRedoManager.GetInstance().Add(Manager, RotateAction);
+                    UndoRedoManager.GetInstance().Add(Manager, rotateAction);
 
                 }
 

@@ -1043,10 +1043,10 @@ namespace Galtarix.Eclipse.JobsManagement
                 // The previous clipboard content and mode are kept, so undoing the copy can put
                 // them back.
                 BatchState preState = new BatchState(batch);
-                List<DiskDocument> cuttedDocuments = batch.CopyDocuments(docNumbers);
+                List<DiskDocument> copiedDocuments = batch.CopyDocuments(docNumbers);
                 object oldClip = _clipboardManager.Get();
                 bool oldCopied = _clipboardManager.IsCopied();
-                _clipboardManager.Set(cuttedDocuments, isCopied);
+                _clipboardManager.Set(copiedDocuments, isCopied);
                 // A cut marks the source documents and clears every other mark. A copy clears all
                 // document marks. Page marks are cleared either way.
                 if (!isCopied)
@@ -1059,7 +1059,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 }
                 MarkPages(new SortedList<int, List<int>>(), false);
                 CopyDocumentsAction copyDocumentsAction
-                    = new CopyDocumentsAction(preState, cuttedDocuments, oldClip, oldCopied, isCopied, docNumbers, _viewersManager.GetCurrentViewerState());
+                    = new CopyDocumentsAction(preState, copiedDocuments, oldClip, oldCopied, isCopied, docNumbers, _viewersManager.GetCurrentViewerState());
                 _undoRedoManager.Add(this, copyDocumentsAction);
             }
             catch

@@ -445,7 +445,7 @@ namespace Galtarix.Eclipse.JobsManagement
         /// </summary>
         public void Crop(DiskPage dp, Rectangle rc)
         {
-            IImageStorage testImage = Storage.GetImage(StorageMode.Local);
+            IImageStorage imageStorage = Storage.GetImage(StorageMode.Local);
             string tempFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName());
             System.IO.Directory.CreateDirectory(tempFolder);
 
@@ -528,10 +528,10 @@ namespace Galtarix.Eclipse.JobsManagement
 
             // The cropped files are saved back under the original file names, so the page keeps
             // its names and only the content changes.
-            dp.PageInfo.Page.MasterImage.Filename = testImage.SavePageImage(retImageTempPathMaster, dp.OfBatch.OfJob.Name, dp.OfBatch.BatchPath, System.IO.Path.GetFileName(oldMasterPath),
+            dp.PageInfo.Page.MasterImage.Filename = imageStorage.SavePageImage(retImageTempPathMaster, dp.OfBatch.OfJob.Name, dp.OfBatch.BatchPath, System.IO.Path.GetFileName(oldMasterPath),
                 true, PageMetaData.MasterImage);
 
-            dp.PageInfo.OutputFileName = testImage.SavePageImage(retImageTempPathOut, dp.OfBatch.OfJob.Name, dp.OfBatch.BatchPath, System.IO.Path.GetFileName(oldOutPath),
+            dp.PageInfo.OutputFileName = imageStorage.SavePageImage(retImageTempPathOut, dp.OfBatch.OfJob.Name, dp.OfBatch.BatchPath, System.IO.Path.GetFileName(oldOutPath),
                 true, PageMetaData.OutputImage);
 
             // The license validator is rebuilt for the new master file, since the old validator
@@ -599,7 +599,7 @@ namespace Galtarix.Eclipse.JobsManagement
         /// </summary>
         private void UndoRedoCrop(CropPagesAction action, bool bUndo)
         {
-            IImageStorage testImage = Storage.GetImage(StorageMode.Local);
+            IImageStorage imageStorage = Storage.GetImage(StorageMode.Local);
 
             DiskPage oldDp = CurrentDocument.GetPage(action.OldPage.Number);
 
@@ -616,10 +616,10 @@ namespace Galtarix.Eclipse.JobsManagement
 
             }
 
-            oldDp.PageInfo.Page.MasterImage.Filename = testImage.SavePageImage(tmpDp.Page.MasterImage.Filename, oldDp.OfBatch.OfJob.Name, oldDp.OfBatch.BatchPath,
+            oldDp.PageInfo.Page.MasterImage.Filename = imageStorage.SavePageImage(tmpDp.Page.MasterImage.Filename, oldDp.OfBatch.OfJob.Name, oldDp.OfBatch.BatchPath,
                     System.IO.Path.GetFileName(oldDp.PageInfo.Page.MasterImage.Filename), true, PageMetaData.MasterImage);
 
-            oldDp.PageInfo.OutputFileName = testImage.SavePageImage(tmpDp.Page.OutputImage.Filename, oldDp.OfBatch.OfJob.Name, oldDp.OfBatch.BatchPath,
+            oldDp.PageInfo.OutputFileName = imageStorage.SavePageImage(tmpDp.Page.OutputImage.Filename, oldDp.OfBatch.OfJob.Name, oldDp.OfBatch.BatchPath,
                 System.IO.Path.GetFileName(oldDp.PageInfo.OutputFileName),
                 true, PageMetaData.OutputImage);
 

@@ -393,11 +393,11 @@ namespace Galtarix.Eclipse.JobsManagement
 
         public void BeginExport(ExportDataCollection exportData)
         {
-            ExportDelegate ExportDel = Export;
+            ExportDelegate exportDelegate = Export;
             AsyncCallback cb = EndExportCallBack;
             // Export runs on a thread pool thread. The collection is passed as the state so the
             // callback can read its items.
-            ExportDel.BeginInvoke(exportData, cb, exportData);
+            exportDelegate.BeginInvoke(exportData, cb, exportData);
         }
 
         private void EndExportCallBack(IAsyncResult result)

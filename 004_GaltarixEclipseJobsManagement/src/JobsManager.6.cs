@@ -34,7 +34,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 return;
             }
             batch.ValidateDocumentCount(batch.DocumentCount + 1);
-            var batchInfor = addToUndoList ? new BatchState(batch) : null;
+            var batchState = addToUndoList ? new BatchState(batch) : null;
 
             SortedList<int, int> pageMap;
             DiskDocument diskDocument = batch.InsertDocumentBefore(docNumber, out pageMap);
@@ -56,7 +56,7 @@ namespace Galtarix.Eclipse.JobsManagement
             // add to undo list
             if (addToUndoList)
             {
-                var createDocumentAction = new CreateDocumentAction(batchInfor, newDocs, selectedDocs, _viewersManager.GetCurrentViewerState()); 
+                var createDocumentAction = new CreateDocumentAction(batchState, newDocs, selectedDocs, _viewersManager.GetCurrentViewerState()); 
                 _undoRedoManager.Add(this, createDocumentAction);
             }
         }
@@ -70,7 +70,7 @@ namespace Galtarix.Eclipse.JobsManagement
             {
                 return;
             }
-            var batchInfor = addToUndoList ? new BatchState(batch) : null;
+            var batchState = addToUndoList ? new BatchState(batch) : null;
 
             SortedList<int, int> pageMap;
             DiskDocument diskDocument = batch.InsertDocumentAfter(docNumber, out pageMap);
@@ -94,7 +94,7 @@ namespace Galtarix.Eclipse.JobsManagement
             // add to undo list
             if (addToUndoList)
             {
-                var createDocumentAction = new CreateDocumentAction(batchInfor, newDocs, selectedDocs, _viewersManager.GetCurrentViewerState());
+                var createDocumentAction = new CreateDocumentAction(batchState, newDocs, selectedDocs, _viewersManager.GetCurrentViewerState());
                 _undoRedoManager.Add(this, createDocumentAction);
             }
             else
@@ -184,7 +184,7 @@ namespace Galtarix.Eclipse.JobsManagement
             bool deletedCurrentDocument = documentNumbers.Contains(CurrentDocumentNumber);
             // A null addToUndoList means "build the action but don't register it", so the batch
             // state is still captured. Only an explicit false skips both.
-            var batchInfor = !addToUndoList.HasValue || addToUndoList.Value ? new BatchState(batch) : null;
+            var batchState = !addToUndoList.HasValue || addToUndoList.Value ? new BatchState(batch) : null;
 
             // Cancel cut operation
             if (addToUndoList.HasValue && addToUndoList.Value)
@@ -221,7 +221,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 return null;
             }
 
-            DeleteDocumentsAction deleteDocumentsAction = new DeleteDocumentsAction(batchInfor,deletedDocs,
+            DeleteDocumentsAction deleteDocumentsAction = new DeleteDocumentsAction(batchState,deletedDocs,
                                                         documentNumbers, _viewersManager.GetCurrentViewerState());
 
             // add to undo list
@@ -270,7 +270,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 return null;
             }
 
-            var batchInfor = addToUndoList ? new BatchState(batch) : null;
+            var batchState = addToUndoList ? new BatchState(batch) : null;
 
             // Only interactive merges cancel a pending cut. Undo and redo replays pass false and
             // leave the cut as it is.
@@ -300,7 +300,7 @@ namespace Galtarix.Eclipse.JobsManagement
             if (addToUndoList)
             {
 
-                var mergeDocumentsAction = new MergeDocumentsAction(batchInfor, docNumbers, dest,
+                var mergeDocumentsAction = new MergeDocumentsAction(batchState, docNumbers, dest,
                                                         newPages, deletedDocuments, _viewersManager.GetCurrentViewerState());
                 return mergeDocumentsAction;
             }
@@ -317,11 +317,11 @@ namespace Galtarix.Eclipse.JobsManagement
             }
 
             SortedList<int, int> pages;
-            List<int> undeletedDcocuments;
+            List<int> undeletedDocuments;
 
-            batch.UnmergeDocuments(source, pageMap, docNumbers, deletedDocs, out undeletedDcocuments, out pages);
+            batch.UnmergeDocuments(source, pageMap, docNumbers, deletedDocs, out undeletedDocuments, out pages);
 
-            OnDocumentsCreated(new DocumentsCreatedEventArgs(undeletedDcocuments, pages));
+            OnDocumentsCreated(new DocumentsCreatedEventArgs(undeletedDocuments, pages));
             OnDocumentsChanged(new DocumentsChangedEventArgs(pageMap.Keys));
             OnBatchDocumentCountChanged();
             OnBatchSelectedDocumentCountChanged();
@@ -830,8 +830,8 @@ namespace Galtarix.Eclipse.JobsManagement
                 return false;
             }
 
-            DiskDocument docInFisrtPage = CurrentBatch.GetDocument(CurrentBatch.FirstDocumentNumber);
-            return docInFisrtPage != null && docInFisrtPage != CurrentDocument;
+            DiskDocument firstDocument = CurrentBatch.GetDocument(CurrentBatch.FirstDocumentNumber);
+            return firstDocument != null && firstDocument != CurrentDocument;
         }
         #endregion
 

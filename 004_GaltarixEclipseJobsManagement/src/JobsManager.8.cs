@@ -1022,9 +1022,9 @@ namespace Galtarix.Eclipse.JobsManagement
 				DiskDocument diskDocument = batch.GetDocument(kvp.Key);
 				if (diskDocument != null)
 				{
-					foreach (int pageNumebr in kvp.Value)
+					foreach (int pageNumber in kvp.Value)
 					{
-						DiskPage diskPage = diskDocument.GetPage(pageNumebr);
+						DiskPage diskPage = diskDocument.GetPage(pageNumber);
 						if (diskPage != null)
 						{
 							Rotate(diskPage, rotateAngle);

@@ -718,8 +718,8 @@ namespace Galtarix.Eclipse.JobsManagement
             DiskPage aDiskPage = CurrentDocument.Pages[onPage - 1];
             // Horizontal and vertical DPI are averaged with integer division, e.g. 200 and 100
             // give 150, and 95 and 96 give 95.
-            int docHDPI = (aDiskPage.Page.VrsResults.ImageHDPI + aDiskPage.Page.VrsResults.ImageVDPI) / 2;
-            if (docHDPI >= 96)
+            int averageDpi = (aDiskPage.Page.VrsResults.ImageHDPI + aDiskPage.Page.VrsResults.ImageVDPI) / 2;
+            if (averageDpi >= 96)
             {
                 return true;
             }

@@ -120,7 +120,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 if(suggestedValue !=null )
                 {
                     m_SuggestedValues.Remove( suggestedValue );
-                    ReoderSuggestedValues();
+                    RenumberSuggestedValues();
                 }
             }
             else if ( vntIndexKey is int )
@@ -131,7 +131,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 if ( index >= 0 && index < m_SuggestedValues.Count )
                 {
                     m_SuggestedValues.RemoveAt( index );
-                    ReoderSuggestedValues();
+                    RenumberSuggestedValues();
                 }
             }
             else
@@ -150,7 +150,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 }
                 // Runs even when nothing matched, which is harmless since numbering is already
                 // contiguous.
-                ReoderSuggestedValues();
+                RenumberSuggestedValues();
             }
         }
 
@@ -175,7 +175,7 @@ namespace Galtarix.Eclipse.JobsManagement
         /// <summary>
         /// Renumbers the suggested values in the collection.
         /// </summary>
-        private void ReoderSuggestedValues()
+        private void RenumberSuggestedValues()
         {
             int count = 0;
             foreach ( SuggestedValue suggestedValue in m_SuggestedValues )

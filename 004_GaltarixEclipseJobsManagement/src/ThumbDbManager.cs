@@ -265,7 +265,7 @@ namespace Galtarix.Eclipse.JobsManagement
 
         public ThumbDbManager()
         {
-            Inititalize();
+            Initialize();
 
             // initialize members
             _cacheData = new Dictionary<string, CacheItemInfo>();
@@ -724,8 +724,8 @@ namespace Galtarix.Eclipse.JobsManagement
             }
         }
 
-        // Inititalize
-        void Inititalize()
+        // Initialize
+        void Initialize()
         {
             Capacity = 1000;
             VisualRangeItemCount = 150;

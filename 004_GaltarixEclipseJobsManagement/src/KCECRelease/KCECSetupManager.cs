@@ -270,40 +270,40 @@ namespace Galtarix.Eclipse.JobsManagement.KCECRelease
 
         public static void NotifyDeleteEvent(DiskJob job)
         {
-            using (KCECSetupManager eme = new KCECSetupManager(job))
+            using (KCECSetupManager setupManager = new KCECSetupManager(job))
             {
-                eme.AddEvent(KfxActionValue.KfxDelete, job.Name, string.Empty);
-                eme.NotifyEvents();
+                setupManager.AddEvent(KfxActionValue.KfxDelete, job.Name, string.Empty);
+                setupManager.NotifyEvents();
             }
         }
 
         public static void NotifyRenameEvent(DiskJob job, string oldName, string newName)
         {
-            using (KCECSetupManager eme = new KCECSetupManager(job))
+            using (KCECSetupManager setupManager = new KCECSetupManager(job))
             {
-                eme.AddEvent(KfxActionValue.KfxRename, oldName, newName);
+                setupManager.AddEvent(KfxActionValue.KfxRename, oldName, newName);
                 // A job rename sends both KfxRename and KfxRedefine with the same old and new
                 // names.
-                eme.AddEvent(KfxActionValue.KfxRedefine, oldName, newName);
-                eme.NotifyEvents();
+                setupManager.AddEvent(KfxActionValue.KfxRedefine, oldName, newName);
+                setupManager.NotifyEvents();
             }
         }
 
         public static void NotifyIndexDeleteEvent(DiskJob job, string indexName)
         {
-            using (KCECSetupManager eme = new KCECSetupManager(job))
+            using (KCECSetupManager setupManager = new KCECSetupManager(job))
             {
-                eme.AddEvent(KfxActionValue.KfxFieldDelete, indexName, string.Empty);
-                eme.NotifyEvents();
+                setupManager.AddEvent(KfxActionValue.KfxFieldDelete, indexName, string.Empty);
+                setupManager.NotifyEvents();
             }
         }
 
         public static void NotifyIndexRenameEvent(DiskJob job, string indexOldName, string indexNewName)
         {
-            using (KCECSetupManager eme = new KCECSetupManager(job))
+            using (KCECSetupManager setupManager = new KCECSetupManager(job))
             {
-                eme.AddEvent(KfxActionValue.KfxFieldRename, indexOldName, indexNewName);
-                eme.NotifyEvents();
+                setupManager.AddEvent(KfxActionValue.KfxFieldRename, indexOldName, indexNewName);
+                setupManager.NotifyEvents();
             }
         }
 
@@ -369,7 +369,7 @@ namespace Galtarix.Eclipse.JobsManagement.KCECRelease
         /// </summary>
         private ReleaseScriptData GetReleaseScriptData()
         {
-            ReleaseScriptData rsds = null;
+            ReleaseScriptData releaseScriptData = null;
 
             Guid releaseScriptId = m_oJob.Profile.CurrentReleaseScriptId;
             Guid NoneScript = Guid.Empty;
@@ -378,19 +378,19 @@ namespace Galtarix.Eclipse.JobsManagement.KCECRelease
                 if (!m_oJob.Profile.ReleaseScriptDataList.ContainsKey(releaseScriptId))
                     m_oJob.Profile.ReleaseScriptDataList.Add(releaseScriptId, new ReleaseScriptData(releaseScriptId));
 
-                rsds = m_oJob.Profile.ReleaseScriptDataList[releaseScriptId];
+                releaseScriptData = m_oJob.Profile.ReleaseScriptDataList[releaseScriptId];
             }
 
-            return rsds;
+            return releaseScriptData;
         }
 
         private void PopulateReleaseSetupDataAdapter()
         {
-            ReleaseScriptData rsds = GetReleaseScriptData();
+            ReleaseScriptData releaseScriptData = GetReleaseScriptData();
 
-            // rsds is not null here because the constructor already requires a registered, and so
-            // non-empty, connector id.
-            m_comSetupDataAdapter.DeserializeSettings(rsds.Settings);
+            // releaseScriptData is not null here because the constructor already requires a
+            // registered, and so non-empty, connector id.
+            m_comSetupDataAdapter.DeserializeSettings(releaseScriptData.Settings);
 
             m_comSetupDataAdapter.ProgID = m_oConnector.SetupProgID;
             m_comSetupDataAdapter.ServicePackVersion = Toolkit.Utils.ServicePackNumber;
@@ -417,8 +417,8 @@ namespace Galtarix.Eclipse.JobsManagement.KCECRelease
 
         private void SaveReleaseSetupDataAdapter()
         {
-            ReleaseScriptData rsds = GetReleaseScriptData();
-            rsds.Settings = m_comSetupDataAdapter.SerializeSettings();
+            ReleaseScriptData releaseScriptData = GetReleaseScriptData();
+            releaseScriptData.Settings = m_comSetupDataAdapter.SerializeSettings();
             // SkipFirstPage is two-way: it is loaded from the profile and written back each time
             // the dialog applies its data.
             m_oJob.Profile.DeleteFirstPageWhenReleasing = m_comSetupDataAdapter.SkipFirstPage;
