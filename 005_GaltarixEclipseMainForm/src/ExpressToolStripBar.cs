@@ -73,14 +73,14 @@ namespace Galtarix.Eclipse.MainForm
 			// These captions come from MainForm's resource set, looked up in MainForm's assembly,
 			// not from this control's own resources. The keys are item name plus ".Caption" or
 			// ".Description".
-			System.Resources.ResourceManager ToolbarResources =
+			System.Resources.ResourceManager mainFormResources =
 				new System.Resources.ResourceManager("Galtarix.Eclipse.MainForm.MainForm",
 				typeof(MainForm).Assembly);
 
 			String sBarItemProperty;
 
 			// barStaticItemScannerName
-			sBarItemProperty = ToolbarResources.GetString("barStaticItemScannerName.Caption");
+			sBarItemProperty = mainFormResources.GetString("barStaticItemScannerName.Caption");
 			// GetString returns null for a missing key, and empty strings are skipped as well, so
 			// either case keeps the text already on the item. This same rule applies to every
 			// lookup below.
@@ -89,163 +89,163 @@ namespace Galtarix.Eclipse.MainForm
 				this.barStaticItemScannerName.Caption = sBarItemProperty;
 			}
 
-			sBarItemProperty = ToolbarResources.GetString("barStaticItemScannerName.Description");
+			sBarItemProperty = mainFormResources.GetString("barStaticItemScannerName.Description");
 			if (!String.IsNullOrEmpty(sBarItemProperty))
 			{
 				this.barStaticItemScannerName.Description = sBarItemProperty;
 			}
 
 			// barButtonItemScannerDriverSetup
-			sBarItemProperty = ToolbarResources.GetString("barButtonItemScannerDriverSetup.Caption");
+			sBarItemProperty = mainFormResources.GetString("barButtonItemScannerDriverSetup.Caption");
 			if (!String.IsNullOrEmpty(sBarItemProperty))
 			{
 				this.barButtonItemScannerDriverSetup.Caption = sBarItemProperty;
 			}
 
-			sBarItemProperty = ToolbarResources.GetString("barButtonItemScannerDriverSetup.Description");
+			sBarItemProperty = mainFormResources.GetString("barButtonItemScannerDriverSetup.Description");
 			if (!String.IsNullOrEmpty(sBarItemProperty))
 			{
 				this.barButtonItemScannerDriverSetup.Description = sBarItemProperty;
 			}
 
 			// barEditItemCurrentScanProfile
-			sBarItemProperty = ToolbarResources.GetString("barEditItemCurrentScanProfile.Caption");
+			sBarItemProperty = mainFormResources.GetString("barEditItemCurrentScanProfile.Caption");
 			if (!String.IsNullOrEmpty(sBarItemProperty))
 			{
 				this.barEditItemCurrentScanProfile.Caption = sBarItemProperty;
 			}
 
-			sBarItemProperty = ToolbarResources.GetString("barEditItemCurrentScanProfile.Description");
+			sBarItemProperty = mainFormResources.GetString("barEditItemCurrentScanProfile.Description");
 			if (!String.IsNullOrEmpty(sBarItemProperty))
 			{
 				this.barEditItemCurrentScanProfile.Description = sBarItemProperty;
 			}
 
 			// barButtonItemNewScanProfile
-			sBarItemProperty = ToolbarResources.GetString("barButtonItemNewScanProfile.Caption");
+			sBarItemProperty = mainFormResources.GetString("barButtonItemNewScanProfile.Caption");
 			if (!String.IsNullOrEmpty(sBarItemProperty))
 			{
 				this.barToolsButtonItemNewScanProfile.Caption = sBarItemProperty;
 			}
 
-			sBarItemProperty = ToolbarResources.GetString("barButtonItemNewScanProfile.Description");
+			sBarItemProperty = mainFormResources.GetString("barButtonItemNewScanProfile.Description");
 			if (!String.IsNullOrEmpty(sBarItemProperty))
 			{
 				this.barToolsButtonItemNewScanProfile.Description = sBarItemProperty;
 			}
 
 			// barButtonItemSaveScanProfile
-			sBarItemProperty = ToolbarResources.GetString("barButtonItemSaveScanProfile.Caption");
+			sBarItemProperty = mainFormResources.GetString("barButtonItemSaveScanProfile.Caption");
 			if (!String.IsNullOrEmpty(sBarItemProperty))
 			{
 				this.barToolsButtonItemSaveScanProfile.Caption = sBarItemProperty;
 			}
 
-			sBarItemProperty = ToolbarResources.GetString("barButtonItemSaveScanProfile.Description");
+			sBarItemProperty = mainFormResources.GetString("barButtonItemSaveScanProfile.Description");
 			if (!String.IsNullOrEmpty(sBarItemProperty))
 			{
 				this.barToolsButtonItemSaveScanProfile.Description = sBarItemProperty;
 			}
 
 			// barButtonItemSaveScanProfileAs
-			sBarItemProperty = ToolbarResources.GetString("barButtonItemSaveScanProfileAs.Caption");
+			sBarItemProperty = mainFormResources.GetString("barButtonItemSaveScanProfileAs.Caption");
 			if (!String.IsNullOrEmpty(sBarItemProperty))
 			{
 				this.barToolsButtonItemSaveScanProfileAs.Caption = sBarItemProperty;
 			}
 
-			sBarItemProperty = ToolbarResources.GetString("barButtonItemSaveScanProfileAs.Description");
+			sBarItemProperty = mainFormResources.GetString("barButtonItemSaveScanProfileAs.Description");
 			if (!String.IsNullOrEmpty(sBarItemProperty))
 			{
 				this.barToolsButtonItemSaveScanProfileAs.Description = sBarItemProperty;
 			}
 
 			// barButtonItemRenameScanProfile
-			sBarItemProperty = ToolbarResources.GetString("barButtonItemRenameScanProfile.Caption");
+			sBarItemProperty = mainFormResources.GetString("barButtonItemRenameScanProfile.Caption");
 			if (!String.IsNullOrEmpty(sBarItemProperty))
 			{
 				this.barButtonItemRenameScanProfile.Caption = sBarItemProperty;
 			}
 
-			sBarItemProperty = ToolbarResources.GetString("barButtonItemRenameScanProfile.Description");
+			sBarItemProperty = mainFormResources.GetString("barButtonItemRenameScanProfile.Description");
 			if (!String.IsNullOrEmpty(sBarItemProperty))
 			{
 				this.barButtonItemRenameScanProfile.Description = sBarItemProperty;
 			}
 
 			// barButtonItemDeleteScanProfile
-			sBarItemProperty = ToolbarResources.GetString("barButtonItemDeleteScanProfile.Caption");
+			sBarItemProperty = mainFormResources.GetString("barButtonItemDeleteScanProfile.Caption");
 			if (!String.IsNullOrEmpty(sBarItemProperty))
 			{
 				this.barButtonItemDeleteScanProfile.Caption = sBarItemProperty;
 			}
 
-			sBarItemProperty = ToolbarResources.GetString("barButtonItemDeleteScanProfile.Description");
+			sBarItemProperty = mainFormResources.GetString("barButtonItemDeleteScanProfile.Description");
 			if (!String.IsNullOrEmpty(sBarItemProperty))
 			{
 				this.barButtonItemDeleteScanProfile.Description = sBarItemProperty;
 			}
 
 			// barButtonItemPublishScanProfile
-			sBarItemProperty = ToolbarResources.GetString("barButtonItemPublishScanProfile.Caption");
+			sBarItemProperty = mainFormResources.GetString("barButtonItemPublishScanProfile.Caption");
 			if (!String.IsNullOrEmpty(sBarItemProperty))
 			{
 				this.barButtonItemPublishScanProfile.Caption = sBarItemProperty;
 			}
 
-			sBarItemProperty = ToolbarResources.GetString("barButtonItemPublishScanProfile.Description");
+			sBarItemProperty = mainFormResources.GetString("barButtonItemPublishScanProfile.Description");
 			if (!String.IsNullOrEmpty(sBarItemProperty))
 			{
 				this.barButtonItemPublishScanProfile.Description = sBarItemProperty;
 			}
 
 			// barButtonItemKFIFirstDocument
-			sBarItemProperty = ToolbarResources.GetString("barButtonItemKFIFirstDocument.Caption");
+			sBarItemProperty = mainFormResources.GetString("barButtonItemKFIFirstDocument.Caption");
 			if (!String.IsNullOrEmpty(sBarItemProperty))
 			{
 				this.barButtonItemKFIFirstDocument.Caption = sBarItemProperty;
 			}
 
-			sBarItemProperty = ToolbarResources.GetString("barButtonItemKFIFirstDocument.Description");
+			sBarItemProperty = mainFormResources.GetString("barButtonItemKFIFirstDocument.Description");
 			if (!String.IsNullOrEmpty(sBarItemProperty))
 			{
 				this.barButtonItemKFIFirstDocument.Description = sBarItemProperty;
 			}
 
 			// barButtonItemKFIPreviousDocument
-			sBarItemProperty = ToolbarResources.GetString("barButtonItemKFIPreviousDocument.Caption");
+			sBarItemProperty = mainFormResources.GetString("barButtonItemKFIPreviousDocument.Caption");
 			if (!String.IsNullOrEmpty(sBarItemProperty))
 			{
 				this.barButtonItemKFIPreviousDocument.Caption = sBarItemProperty;
 			}
 
-			sBarItemProperty = ToolbarResources.GetString("barButtonItemKFIPreviousDocument.Description");
+			sBarItemProperty = mainFormResources.GetString("barButtonItemKFIPreviousDocument.Description");
 			if (!String.IsNullOrEmpty(sBarItemProperty))
 			{
 				this.barButtonItemKFIPreviousDocument.Description = sBarItemProperty;
 			}
 
 			// barButtonItemKFINextDocument
-			sBarItemProperty = ToolbarResources.GetString("barButtonItemKFINextDocument.Caption");
+			sBarItemProperty = mainFormResources.GetString("barButtonItemKFINextDocument.Caption");
 			if (!String.IsNullOrEmpty(sBarItemProperty))
 			{
 				this.barButtonItemKFINextDocument.Caption = sBarItemProperty;
 			}
 
-			sBarItemProperty = ToolbarResources.GetString("barButtonItemKFINextDocument.Description");
+			sBarItemProperty = mainFormResources.GetString("barButtonItemKFINextDocument.Description");
 			if (!String.IsNullOrEmpty(sBarItemProperty))
 			{
 				this.barButtonItemKFINextDocument.Description = sBarItemProperty;
 			}
 
 			// barButtonItemKFILastDocument
-			sBarItemProperty = ToolbarResources.GetString("barButtonItemKFILastDocument.Caption");
+			sBarItemProperty = mainFormResources.GetString("barButtonItemKFILastDocument.Caption");
 			if (!String.IsNullOrEmpty(sBarItemProperty))
 			{
 				this.barButtonItemKFILastDocument.Caption = sBarItemProperty;
 			}
 
-			sBarItemProperty = ToolbarResources.GetString("barButtonItemKFILastDocument.Description");
+			sBarItemProperty = mainFormResources.GetString("barButtonItemKFILastDocument.Description");
 			if (!String.IsNullOrEmpty(sBarItemProperty))
 			{
 				this.barButtonItemKFILastDocument.Description = sBarItemProperty;

@@ -44,7 +44,7 @@ namespace Galtarix.Eclipse.MainForm {
 		private bool CloseApplicationAfterScan;
 		private bool SaveMainFormSettings;
 		private EclipseRibbonTabID SelectedRibbonTabID;
-		private string lastestNormalThemeName;
+		private string lastNormalThemeName;
 		private ClipboardChange clipChange;
 
 		/// <summary>
@@ -159,7 +159,7 @@ namespace Galtarix.Eclipse.MainForm {
 			}
 			Initialize_OneItemConstraintRibbonItems();
 			foreach (EclipseRibbonItemID ribbonItemID in Enum.GetValues(typeof(EclipseRibbonItemID))) {
-				Initalize_SuperTip(ribbonItemID);
+				Initialize_SuperTip(ribbonItemID);
 			}
 
 			ThemesManager.ThemeChanged += ThemesManager_ThemeChanged;
@@ -220,7 +220,7 @@ namespace Galtarix.Eclipse.MainForm {
 
 		private void ThemesManager_ThemeChanged(object sender, EventArgs e) {
 			if (!SystemInformation.HighContrast) {
-				lastestNormalThemeName = ThemesManager.CurrentTheme.Name;
+				lastNormalThemeName = ThemesManager.CurrentTheme.Name;
 			}
 			expressScanProfileToolbar.UpdateLookAndFeel();
 		}

@@ -30,11 +30,11 @@ namespace Galtarix.Eclipse.MainForm {
 
 			int iArgNumber = 0;
 			string[] args = Environment.GetCommandLineArgs();
-			foreach (string cmdLine in args) {
+			foreach (string arg in args) {
 				// Entry 0 is the executable path, and blank entries carry no switch, so both are
 				// skipped. iArgNumber only rises in this branch, and it is 1 once the first entry
 				// has been passed.
-				if (iArgNumber == 0 || cmdLine.Trim() == "") {
+				if (iArgNumber == 0 || arg.Trim() == "") {
 					// Skip command.
 					++iArgNumber;
 					continue;
@@ -43,10 +43,10 @@ namespace Galtarix.Eclipse.MainForm {
 				// Switches are matched as case-insensitive prefixes (IndexOf == 0), and the value
 				// is whatever follows the prefix. Both create-batch switches share one duplicate
 				// flag, so giving both counts as a duplicate.
-				if ((cmdLine.IndexOf(CREATE_BATCH_AFTER_RELEASE, StringComparison.CurrentCultureIgnoreCase) == 0) ||
-					(cmdLine.IndexOf(CREATE_BATCH_AFTER_EXPORT, StringComparison.CurrentCultureIgnoreCase) == 0)) {
+				if ((arg.IndexOf(CREATE_BATCH_AFTER_RELEASE, StringComparison.CurrentCultureIgnoreCase) == 0) ||
+					(arg.IndexOf(CREATE_BATCH_AFTER_EXPORT, StringComparison.CurrentCultureIgnoreCase) == 0)) {
 
-					bool IsCreateBatchAfterExport = cmdLine.IndexOf(CREATE_BATCH_AFTER_EXPORT, StringComparison.CurrentCultureIgnoreCase) == 0;
+					bool IsCreateBatchAfterExport = arg.IndexOf(CREATE_BATCH_AFTER_EXPORT, StringComparison.CurrentCultureIgnoreCase) == 0;
 
 					// In Standalone mode a create-batch switch is only accepted on an
 					// ExportScanningStation. Otherwise the whole command line is marked invalid
@@ -55,22 +55,22 @@ namespace Galtarix.Eclipse.MainForm {
 						IsCommandStringValid = false;
 
 						EclipseMessageBox.ShowMessage(ResourcesGeneral.MainForm_Invalid_Command
-							+ " " + cmdLine);
+							+ " " + arg);
 						break;
 					}
 
 					if (bDuplicateCommandLineWasFound) {
 						IsCommandStringValid = false;
 
-						string strError = IsCreateBatchAfterExport ? CREATE_BATCH_AFTER_EXPORT.Replace("=", "")
+						string switchName = IsCreateBatchAfterExport ? CREATE_BATCH_AFTER_EXPORT.Replace("=", "")
 							: CREATE_BATCH_AFTER_RELEASE.Replace("=", "");
 						EclipseMessageBox.ShowMessage(ResourcesGeneral.MainForm_Duplicate_Warning
-							+ " " + strError);
+							+ " " + switchName);
 						break;
 					}
 					else {
 						bSetCreateBatch = true;
-						string strArg = IsCreateBatchAfterExport ? cmdLine.Remove(0, CREATE_BATCH_AFTER_EXPORT.Length) : cmdLine.Remove(0, CREATE_BATCH_AFTER_RELEASE.Length);
+						string strArg = IsCreateBatchAfterExport ? arg.Remove(0, CREATE_BATCH_AFTER_EXPORT.Length) : arg.Remove(0, CREATE_BATCH_AFTER_RELEASE.Length);
 
 						// Only "0" and "1" change the flag. Any other value leaves bCreateBatch at
 						// its default of true, yet bSetCreateBatch is still set, so the job gets
@@ -85,7 +85,7 @@ namespace Galtarix.Eclipse.MainForm {
 						bDuplicateCommandLineWasFound = true;
 					}
 				}
-				else if (cmdLine.IndexOf(JOB, StringComparison.CurrentCultureIgnoreCase) == 0) {
+				else if (arg.IndexOf(JOB, StringComparison.CurrentCultureIgnoreCase) == 0) {
 					if (jobToLoad != null) {
 						IsCommandStringValid = false;
 
@@ -97,7 +97,7 @@ namespace Galtarix.Eclipse.MainForm {
 						// Get job name with correct case.
 						jobToLoad = string.Empty;
 
-						string jobToLoadCmd = cmdLine.Remove(0, JOB.Length);
+						string jobToLoadCmd = arg.Remove(0, JOB.Length);
 
 						if (JobsManager.JobsList != null) {
 
@@ -114,7 +114,7 @@ namespace Galtarix.Eclipse.MainForm {
 						}
 					}
 				}
-				else if (cmdLine.IndexOf(BATCH, StringComparison.CurrentCultureIgnoreCase) == 0) {
+				else if (arg.IndexOf(BATCH, StringComparison.CurrentCultureIgnoreCase) == 0) {
 					// Unlike the other duplicate checks, this one does not stop the loop, so the
 					// remaining switches are still parsed.
 					if (batchToLoad != null) {
@@ -123,26 +123,26 @@ namespace Galtarix.Eclipse.MainForm {
 							+ " " + BATCH.Replace("=", ""));
 					}
 					else {
-						string strBatchToOpen = cmdLine.Remove(0, BATCH.Length);
+						string strBatchToOpen = arg.Remove(0, BATCH.Length);
 						batchToLoad = strBatchToOpen.Trim();
 					}
 				}
-				else if (CommandLineArgs.GetDisableExportConfirmationByArgument(new string[] { cmdLine }) != EnumDisableExportConfirmation.Disable &&
-					CommandLineArgs.GetDisableExportConfirmationByArgument(new string[] { cmdLine }) != EnumDisableExportConfirmation.ResetDisableOption) {
-					if (AppRole.GetRoleTypeByArgument(new string[] { cmdLine }) != RoleType.EXPORT_MANAGER_RESOURCE_MANAGER &&
-						AppRole.GetRoleTypeByArgument(new string[] { cmdLine }) != RoleType.EXPORT_MANAGER_TASKS_ROUTING_BY_FILTER) {
+				else if (CommandLineArgs.GetDisableExportConfirmationByArgument(new string[] { arg }) != EnumDisableExportConfirmation.Disable &&
+					CommandLineArgs.GetDisableExportConfirmationByArgument(new string[] { arg }) != EnumDisableExportConfirmation.ResetDisableOption) {
+					if (AppRole.GetRoleTypeByArgument(new string[] { arg }) != RoleType.EXPORT_MANAGER_RESOURCE_MANAGER &&
+						AppRole.GetRoleTypeByArgument(new string[] { arg }) != RoleType.EXPORT_MANAGER_TASKS_ROUTING_BY_FILTER) {
 						if (Storage.AppMode == AppMode.KCNetwork) {
 							IsCommandStringValid = false;
 
-							RoleType iWrongRole = AppRole.GetRoleTypeByArgument(new string[] { cmdLine });
-							if (iWrongRole != RoleType.OBSOLETE_VALUE)
-								EclipseMessageBox.ShowMessage(string.Format(ResourcesGeneral.MainForm_Command_InWrongMode, AppRole.GetRoleName(iWrongRole)));
+							RoleType wrongRole = AppRole.GetRoleTypeByArgument(new string[] { arg });
+							if (wrongRole != RoleType.OBSOLETE_VALUE)
+								EclipseMessageBox.ShowMessage(string.Format(ResourcesGeneral.MainForm_Command_InWrongMode, AppRole.GetRoleName(wrongRole)));
 						}
 					}
 					else {
 						IsCommandStringValid = false;
 						EclipseMessageBox.ShowMessage(ResourcesGeneral.MainForm_Invalid_Command
-							+ " " + cmdLine);
+							+ " " + arg);
 					}
 				}
 			}
@@ -345,12 +345,12 @@ namespace Galtarix.Eclipse.MainForm {
 			return ribbonControlMain.Minimized;
 		}
 
-		private delegate void SetSetSelectedRibbonTabCallback(EclipseRibbonTabID ribbonPageID);
+		private delegate void SetSelectedRibbonTabCallback(EclipseRibbonTabID ribbonPageID);
 		public void SetSelectedRibbonTab(EclipseRibbonTabID ribbonPageID) {
 			// Calls from other threads are queued to the UI thread with BeginInvoke and return at
 			// once, before the tab has changed. The same pattern is used by the setters below.
 			if (this.InvokeRequired) {
-				SetSetSelectedRibbonTabCallback d = new SetSetSelectedRibbonTabCallback(SetSelectedRibbonTab);
+				SetSelectedRibbonTabCallback d = new SetSelectedRibbonTabCallback(SetSelectedRibbonTab);
 				this.BeginInvoke(d, new object[] { ribbonPageID });
 			}
 			else {
@@ -409,8 +409,8 @@ namespace Galtarix.Eclipse.MainForm {
 				if (null != barItem) {
 					// A mirror item ignores the requested value and takes its key's visibility.
 					if (OneItemConstraintList.ContainsValue(ribbonItemID)) {
-						EclipseRibbonItemID originalRIbbonItemID = OneItemConstraintList.Keys[OneItemConstraintList.IndexOfValue(ribbonItemID)];
-						bVisible = IsVisible(originalRIbbonItemID);
+						EclipseRibbonItemID originalRibbonItemID = OneItemConstraintList.Keys[OneItemConstraintList.IndexOfValue(ribbonItemID)];
+						bVisible = IsVisible(originalRibbonItemID);
 					}
 
 					// Apply AppSettingsManager visibility configuration.
@@ -491,8 +491,8 @@ namespace Galtarix.Eclipse.MainForm {
 				if (null != barItem) {
 					// A mirror item ignores the requested value and takes its key's enabled state.
 					if (OneItemConstraintList.ContainsValue(ribbonItemID)) {
-						EclipseRibbonItemID originalRIbbonItemID = OneItemConstraintList.Keys[OneItemConstraintList.IndexOfValue(ribbonItemID)];
-						bEnable = IsEnable(originalRIbbonItemID);
+						EclipseRibbonItemID originalRibbonItemID = OneItemConstraintList.Keys[OneItemConstraintList.IndexOfValue(ribbonItemID)];
+						bEnable = IsEnable(originalRibbonItemID);
 					}
 
 					SetEnable(barItem, bEnable);

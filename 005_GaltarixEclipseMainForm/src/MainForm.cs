@@ -33,7 +33,7 @@ namespace Galtarix.Eclipse.MainForm {
         /// Initialize supertips.
         /// </summary>
         /// <param name="ribbonItemID">Ribbon item ID.</param>
-        public void Initalize_SuperTip(EclipseRibbonItemID ribbonItemID) {
+        public void Initialize_SuperTip(EclipseRibbonItemID ribbonItemID) {
             // Ribbon IDs from EMC_PageThumbnailStamp through EMC_DocThumbnailSaveAsIndexed get no
             // supertip here and are left as they are. EMC_DocThumbnailRevisions is the one
             // exception; it falls through to the copy/move case below. This check relies on the
@@ -359,49 +359,49 @@ namespace Galtarix.Eclipse.MainForm {
             string skinName = DevExpress.LookAndFeel.UserLookAndFeel.Default.ActiveSkinName;
 
             // Images updated for LargeSplitButton2
-            SkinElement elem = SkinManager.GetSkinElement(SkinProductId.Ribbon, DevExpress.LookAndFeel.UserLookAndFeel.Default, "LargeSplitButton2");
-            SkinElement destElem = SkinManager.GetSkinElement(SkinProductId.Ribbon, DevExpress.LookAndFeel.UserLookAndFeel.Default, "LargeButton");
+            SkinElement splitButtonElem = SkinManager.GetSkinElement(SkinProductId.Ribbon, DevExpress.LookAndFeel.UserLookAndFeel.Default, "LargeSplitButton2");
+            SkinElement largeButtonElem = SkinManager.GetSkinElement(SkinProductId.Ribbon, DevExpress.LookAndFeel.UserLookAndFeel.Default, "LargeButton");
             // The source strip is the LargeButton skin image split into its states. The split
             // button images are overwritten from it.
-            DevExpress.Utils.Images src = destElem.Image.GetImages().Images;
+            DevExpress.Utils.Images largeButtonFrames = largeButtonElem.Image.GetImages().Images;
             // Frame 4 of LargeButton is copied over frame 2 of each split button strip. The frames
             // are stacked vertically, so frame 2 starts at 2 × frame height; for a 22 px frame
             // that is y = 44.
-            int destState = 4;
-            int srcState = 2;
-            Image singleButtonResource = src[destState];
+            int sourceFrame = 4;
+            int targetFrame = 2;
+            Image singleButtonResource = largeButtonFrames[sourceFrame];
 
             // The main image consists of 5 states stacked on top of each other.
             int height = singleButtonResource.Size.Height;
 
             // This draws straight into the skin element's shared image, so the change affects
             // every control using that element.
-            using (Graphics g = Graphics.FromImage(elem.Image.Image)) {
+            using (Graphics g = Graphics.FromImage(splitButtonElem.Image.Image)) {
                 // This will replace the contents of the destination rectangle,
                 // preserving the alpha channel.
                 g.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
-                // Only the frame at srcState is overwritten. The other frames of the strip are
-                // left unchanged.
-                g.DrawImage(singleButtonResource, new Point(0, (srcState * height)));
+                // Only the frame at targetFrame is overwritten. The other frames of the strip
+                // are left unchanged.
+                g.DrawImage(singleButtonResource, new Point(0, (targetFrame * height)));
                 // Solid-colour rendering is switched off so the patched bitmap is used for
                 // painting.
-                elem.ActualInfo.UseSolidColors = false;
+                splitButtonElem.ActualInfo.UseSolidColors = false;
             }
 
             // Images updated for LargeSplitButton
-            elem = SkinManager.GetSkinElement(SkinProductId.Ribbon, DevExpress.LookAndFeel.UserLookAndFeel.Default, "LargeSplitButton");
-            // destElem is unchanged, so this reads the same LargeButton frame again for the second
-            // split button.
-            src = destElem.Image.GetImages().Images;
-            singleButtonResource = src[destState];
+            splitButtonElem = SkinManager.GetSkinElement(SkinProductId.Ribbon, DevExpress.LookAndFeel.UserLookAndFeel.Default, "LargeSplitButton");
+            // largeButtonElem is unchanged, so this reads the same LargeButton frame again for the
+            // second split button.
+            largeButtonFrames = largeButtonElem.Image.GetImages().Images;
+            singleButtonResource = largeButtonFrames[sourceFrame];
             height = singleButtonResource.Size.Height;
 
-            using (Graphics g = Graphics.FromImage(elem.Image.Image)) {
+            using (Graphics g = Graphics.FromImage(splitButtonElem.Image.Image)) {
                 // This will replace the contents of the destination rectangle,
                 // preserving the alpha channel.
                 g.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
-                g.DrawImage(singleButtonResource, new Point(0, (srcState * height)));
-                elem.ActualInfo.UseSolidColors = false;
+                g.DrawImage(singleButtonResource, new Point(0, (targetFrame * height)));
+                splitButtonElem.ActualInfo.UseSolidColors = false;
             }
 
             // Force a style change event to make components refresh themselves immediately
@@ -554,7 +554,7 @@ namespace Galtarix.Eclipse.MainForm {
         private void MainForm_SystemColorsChanged(object sender, EventArgs e) {
             // A theme remembered from before high contrast is preferred over the saved setting, so
             // leaving high contrast restores it.
-            string currentTheme = string.IsNullOrEmpty(this.lastestNormalThemeName) ? AppSettingsManager.ThemeName : lastestNormalThemeName;
+            string currentTheme = string.IsNullOrEmpty(this.lastNormalThemeName) ? AppSettingsManager.ThemeName : lastNormalThemeName;
 
             // This applies the same high-contrast rule as at startup, re-run on every system
             // colour change.
