@@ -1711,9 +1711,9 @@ namespace Galtarix.Eclipse.JobsManagement
                             swappedPageNumbers.Add(firstPage.Number);
 
                             currentProcessingInfo.CurrentItemName = String.Format(Properties.Resources.Waiting_PageItem, sheetNumber);
-                            // The integer division runs before the cast, so this counts completed
-                            // swaps. After 3 swaps it holds 6 entries, which gives 3.
-                            currentProcessingInfo.TotalItemsProcessedOfCurrentTask = (int)Math.Round((decimal)(swappedPageNumbers.Count / 2));
+                            // Each swap adds two page numbers, so this counts completed swaps.
+                            // After 3 swaps it holds 6 entries, which gives 3.
+                            currentProcessingInfo.TotalItemsProcessedOfCurrentTask = swappedPageNumbers.Count / 2;
                             currentProcessingInfo.CurrentTaskName = String.Format(Properties.Resources.Waiting_DocumentTask, secondPage.OfDocument.Number);
                             currentProcessingInfo.TotalItemsOfCurrentTask = secondPage.OfDocument.SelectedPages().Count;
 

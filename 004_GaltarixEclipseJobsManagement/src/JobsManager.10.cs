@@ -593,7 +593,7 @@ namespace Galtarix.Eclipse.JobsManagement
 
                 // if the viewer isn't in the proper location we need to move it there
                 EclipseWorkingMode workingMode = 
-                    ((action as UndoableBatchAction).ViewerState.WorkingMode);
+                    uba.ViewerState.WorkingMode;
                 // The working mode is switched first. The tab and image viewer are restored only
                 // when the saved mode is not NONE.
                 if (_viewersManager.WorkingMode != workingMode && workingMode != EclipseWorkingMode.NONE)
@@ -603,7 +603,7 @@ namespace Galtarix.Eclipse.JobsManagement
 
                 // if the viewer isn't in the proper location we need to move it there
                 EclipseRibbonTabID tabId = 
-                    ((action as UndoableBatchAction).ViewerState.SelectedTab);
+                    uba.ViewerState.SelectedTab;
                 if(_viewersManager.CurrentRibbonTabID != tabId && workingMode != EclipseWorkingMode.NONE)
                 {
                     _viewersManager.SetCurrentRibbonTab(tabId);
@@ -611,7 +611,7 @@ namespace Galtarix.Eclipse.JobsManagement
 
                 // if the viewer isn't in the proper location we need to move it there
                 EclipseImageViewerID imageViewerId = 
-                    ((action as UndoableBatchAction).ViewerState.SelectedImageViewer);
+                    uba.ViewerState.SelectedImageViewer;
                 if (_viewersManager.CurrentImageViewerID != imageViewerId && workingMode != EclipseWorkingMode.NONE)
                 {
                     _viewersManager.SetCurrentImageViewer(imageViewerId);

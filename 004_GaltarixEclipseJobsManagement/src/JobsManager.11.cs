@@ -39,19 +39,19 @@ namespace Galtarix.Eclipse.JobsManagement
                     RestoreBatchState(undoableBatchAction.BatchState);
 
                 // Restore current working Mode
-                EclipseTools.EclipseWorkingMode workingMode = (action as UndoableBatchAction).ViewerState.WorkingMode;
+                EclipseTools.EclipseWorkingMode workingMode = undoableBatchAction.ViewerState.WorkingMode;
                 // A stored mode of None means no viewer state was recorded. The mode, tab and
                 // viewer checks below all test the mode for this reason.
                 if (_viewersManager.WorkingMode != workingMode && workingMode != EclipseTools.EclipseWorkingMode.NONE)
                     _viewersManager.SetCurrentWorkingMode(workingMode);
 
                 // Restore selected ribbon tab
-                EclipseTools.EclipseRibbonTabID ribbonTabID = (action as UndoableBatchAction).ViewerState.SelectedTab;
+                EclipseTools.EclipseRibbonTabID ribbonTabID = undoableBatchAction.ViewerState.SelectedTab;
                 if (_viewersManager.CurrentRibbonTabID != ribbonTabID && workingMode != EclipseTools.EclipseWorkingMode.NONE)
                     _viewersManager.SetCurrentRibbonTab(ribbonTabID);
 
                 // Restore selected image viewer
-                EclipseTools.EclipseImageViewerID imageViewerID = (action as UndoableBatchAction).ViewerState.SelectedImageViewer;
+                EclipseTools.EclipseImageViewerID imageViewerID = undoableBatchAction.ViewerState.SelectedImageViewer;
                 if (_viewersManager.CurrentImageViewerID != imageViewerID && workingMode != EclipseTools.EclipseWorkingMode.NONE)
                     _viewersManager.SetCurrentImageViewer(imageViewerID);
 
@@ -587,9 +587,7 @@ namespace Galtarix.Eclipse.JobsManagement
             //This regex will find charcters that are neither letters nor digitis.
             System.Text.RegularExpressions.Regex theRegex = new System.Text.RegularExpressions.Regex(@"\W");
             //replace characters matched by regex with "_". 
-            string strRetVal = theRegex.Replace(strSource, "_");
-
-            return strRetVal;
+            return theRegex.Replace(strSource, "_");
         }
 
 

@@ -408,8 +408,7 @@ namespace Galtarix.Eclipse.JobsManagement
         {
             // The rectangle is sent to the native converter as "Crop,left,top,width,height" in
             // pixels, e.g. {10,20,300,400} gives "Crop,10,20,300,400".
-            string cropOpstr = string.Format("Crop,{0},{1},{2},{3}", rc.Left, rc.Top, rc.Width, rc.Height);
-            return cropOpstr;
+            return string.Format("Crop,{0},{1},{2},{3}", rc.Left, rc.Top, rc.Width, rc.Height);
         }
 
         /// <summary>
@@ -941,8 +940,7 @@ namespace Galtarix.Eclipse.JobsManagement
             get
             {
                 // Ids are compared as strings.
-                IExporter exporter = _exporters.Find(exp => exp.Id.ToString() == KCECSetupManager.PDF_EXPORTER_ID.ToString());
-                return exporter;
+                return _exporters.Find(exp => exp.Id.ToString() == KCECSetupManager.PDF_EXPORTER_ID.ToString());
             }
         }
 
@@ -950,8 +948,7 @@ namespace Galtarix.Eclipse.JobsManagement
         {
             get
             {
-                IExporter exporter = _exporters.Find(exp => exp.Id.ToString() == KCECSetupManager.PDFA_EXPORTER_ID.ToString());
-                return exporter;
+                return _exporters.Find(exp => exp.Id.ToString() == KCECSetupManager.PDFA_EXPORTER_ID.ToString());
             }
         }
 
