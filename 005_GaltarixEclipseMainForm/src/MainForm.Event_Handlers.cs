@@ -521,8 +521,7 @@ namespace Galtarix.Eclipse.MainForm {
 
 		public bool IsEnable(EclipseRibbonItemID ribbonItemID) {
 			BarItem barItem = GetRibbonItem(ribbonItemID);
-			bool bEnable = IsEnable(barItem);
-			return bEnable;
+			return IsEnable(barItem);
 		}
 
 		private delegate void SetTextCallback(EclipseRibbonItemID ribbonItemID, string strText);

@@ -208,12 +208,12 @@ namespace Galtarix.Eclipse.MainForm {
                 }
 
                 if (this.SingleImageViewerManager != null) {
-                    ((EclipseImageViewersManager)this.SingleImageViewerManager).Exit();
+                    this.SingleImageViewerManager.Exit();
                     this.SingleImageViewerManager = null;
                 }
 
                 if (this.BatchThumbnailViewerManager != null) {
-                    ((EclipseImageViewersManager)this.BatchThumbnailViewerManager).Exit();
+                    this.BatchThumbnailViewerManager.Exit();
                     this.BatchThumbnailViewerManager = null;
                 }
 
