@@ -805,23 +805,24 @@ namespace Galtarix.Eclipse.JobsManagement
                     ImportedImages[] importedImages;
                     int result = ImageImport.ImportImage2SingleTif(strFiles, desDir, out importedImages);
 
-                    // -1001 means the output folder could not be created, so nothing was imported.
-                    // 0, -1 and -1002 still go on to insert whatever was imported. Any other code
-                    // turns into a single wrapped error that is thrown after cleanup.
-                    if (result == -1001)
+                    // StatusCannotCreateFolder means nothing was imported. StatusOK,
+                    // StatusSomeFilesFailed and StatusAllFilesFailed still go on to insert whatever
+                    // was imported. Any other code turns into a single wrapped error that is
+                    // thrown after cleanup.
+                    if (result == ImageImport.StatusCannotCreateFolder)
                     {
                         EclipseMessageBox.ShowMessage(string.Format(Resources.JobsManager_CannotCreateSubDir, desDir));
                     }
                     else
                     {
-                        if (result == 0
-                            || result == -1
-                            || result == -1002
+                        if (result == ImageImport.StatusOK
+                            || result == ImageImport.StatusSomeFilesFailed
+                            || result == ImageImport.StatusAllFilesFailed
                             )
                         {
                             foreach (ImportedImages importedImage in importedImages)
                             {
-                                if (importedImage.Status == 0)
+                                if (importedImage.Status == ImageImport.StatusOK)
                                 {
                                     foreach (Sheet sheet in importedImage.OutputSheets)
                                     {
@@ -848,7 +849,7 @@ namespace Galtarix.Eclipse.JobsManagement
                                                 _insertScanPosition--;
                                             }
                                             // paste fail caused by unknown reason, we need to report
-                                            importedImage.Status = -136;
+                                            importedImage.Status = ImageImport.StatusInsertFailed;
                                         }
                                     }
                                 }
@@ -891,7 +892,7 @@ namespace Galtarix.Eclipse.JobsManagement
                             int fileIndex = 0;
                             foreach (ImportedImages importedImage in importedImages)
                             {
-                                if (importedImage.Status == 0)
+                                if (importedImage.Status == ImageImport.StatusOK)
                                 {
                                     // Source files are deleted only for a cut, and only for files
                                     // that imported successfully. Failed files are reported and
