@@ -678,11 +678,11 @@ namespace Galtarix.Eclipse.MainForm {
 			// get the current value of key shortcut
 			EclipseKeysPair kp = ShortcutKeysManager.GetShortcut(useScope, useAction);
 			String text = "";
-			// A value of 0 means the shortcut slot is unset. When both slots are set, their texts
+			// Keys.None means the shortcut slot is unset. When both slots are set, their texts
 			// are concatenated with no separator.
-			if (kp.Keys != 0)
+			if (kp.Keys != Keys.None)
 				text += ShortcutKeysManager.ConvertKeys2String(kp.Keys);
-			if (kp.Keys2 != 0)
+			if (kp.Keys2 != Keys.None)
 				text += ShortcutKeysManager.ConvertKeys2String(kp.Keys2);
 
 			// set the SuprTipContent
