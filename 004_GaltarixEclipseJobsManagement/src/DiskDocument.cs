@@ -457,7 +457,9 @@ namespace Galtarix.Eclipse.JobsManagement
         }
 
         /// <summary>
-        /// KCAS-11436 Performance Improvement of document batch class
+        /// Returns the id of the first index field (read-only ones skipped) whose value fails its
+        /// check or has an error message. Otherwise, when the document has an error message,
+        /// returns the field it names, or the first field; else Guid.Empty.
         /// </summary>
         public Guid GetFirstIndexingFailureId(bool allowNull)
         {
@@ -498,7 +500,8 @@ namespace Galtarix.Eclipse.JobsManagement
         }
 
         /// <summary>
-        /// KCAS-11436 Performance Improvement of document batch class
+        /// Returns the first failing field as GetFirstIndexingFailureId does, but checks for
+        /// export: read-only fields are not skipped, and a required field without a value fails.
         /// </summary>
         public Guid GetFirstIndexingFailureIdForExport(bool allowNull)
         {

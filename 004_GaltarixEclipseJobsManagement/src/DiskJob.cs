@@ -502,7 +502,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 Session.SingleImageViewer_ZoomMode = EclipseZoomMode.Normal;
                 Session.SingleImageViewer_ZoomScale = 100;
             }
-            // EXT-2999, EXT-3004, EXT-3005, EXT-3007
+            // Scan settings come from the current scanner
             Init_JobsScanSettings();
 
             if (Storage.GetJob(StorageMode.Disk).JobExists(jobName, isTemplate))
@@ -513,7 +513,8 @@ namespace Galtarix.Eclipse.JobsManagement
             Save();
         }
 
-        // PCRSCAN-JobsSettings, EXT-3004
+        // Creates the job's scan settings. Without a reserved scanner, a failed scanner query
+        // throws.
         public void Init_JobsScanSettings()
         {
             ScanStatus scanStatus;
@@ -531,7 +532,6 @@ namespace Galtarix.Eclipse.JobsManagement
                         JobExceptionEnum.ScanStatusFailure);
             }
 
-            // EXT-3007
             Settings.ScanSettings = scanSettings;
         }
 
@@ -683,7 +683,8 @@ namespace Galtarix.Eclipse.JobsManagement
             }
         }
 
-        //PCRSCAN-13646
+        // Unpacks the job's validation script into the scripts folder when the local copy is out
+        // of date
         internal void UpdateValidationScript(string scriptID, Stream scriptStream, JobMetaDataArgs args, bool ignoreShowError)
         {
             if (scriptStream == null)
@@ -781,7 +782,6 @@ namespace Galtarix.Eclipse.JobsManagement
             if (Profile.OCRSettings != null && Profile.OCRSettings.TemplateZones)
                 useZonalSample = true;
 
-            // PCRSCAN-13966 The Zonal Images are lost.
             if (useZonalSample == false)
                 return;
 
@@ -858,7 +858,6 @@ namespace Galtarix.Eclipse.JobsManagement
             if (Profile.OCRSettings != null && Profile.OCRSettings.TemplateZones)
                 useZonalSample = true;
 
-            // PCRSCAN-13966 The Zonal Images are lost.
             if (useZonalSample == false)
                 return;
 
@@ -1137,7 +1136,6 @@ namespace Galtarix.Eclipse.JobsManagement
             IsOpened = true;
             UserName = userName;
 
-            //EXT-2642
             //In this case Local Scanners Settings ( m_LocalScannersSettings ) are prior to Shared Local Scanners Settings ( m_SharedLocalScannersSettings )
             //  since they contain last user settings
             //If there is no user settings then we'll use shared settings
@@ -1354,7 +1352,8 @@ namespace Galtarix.Eclipse.JobsManagement
                 if (Profile.ValidationScripts.Count > 0 &&
                     Profile.ValidationScripts[0].IsChanged)
                 {
-                    // PCRSCAN-10126 fixed
+                    // The changed script takes the job's new write time, in the profile and in
+                    // the session.
                     if (Profile.ValidationScripts.Count > 0)
                         Profile.ValidationScripts[0].LastWriteTime = LastWriteTime;
                     if (Session.ValidationScripts.Count > 0)

@@ -548,7 +548,7 @@ namespace Galtarix.Eclipse.JobsManagement
                     // The flag is reset only after OnCurrentJobChanged, and inside finally, so the
                     // loading and batch-opening steps above never leave the newly opened job
                     // marked as changed, even when opening a batch throws.
-                    OnCurrentJobChanged(true); // HACK: Always refresh views with this option, prevents bug 65188.
+                    OnCurrentJobChanged(true); // HACK: Always refresh views with this option.
                     _currentJob.IsChanged = false;
                 }
             }
@@ -569,7 +569,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 _currentJob.InitODBCDefaultValues(ignoreShowError);
 
                 UpdateCurrentJobSettings();
-                OnCurrentJobChanged(true); // HACK: Always refresh views with this option, prevents bug 65188.
+                OnCurrentJobChanged(true); // HACK: Always refresh views with this option.
                 _currentJob.IsChanged = false;
             }
             else
@@ -584,7 +584,7 @@ namespace Galtarix.Eclipse.JobsManagement
                             EScanSettingsManager.CurrentScannerName);
                     }
 
-                    OnCurrentJobChanged(true); // HACK: Always refresh views with this option, prevents bug 65188.
+                    OnCurrentJobChanged(true); // HACK: Always refresh views with this option.
                     _currentJob.IsChanged = false;
                 }
             }
@@ -727,7 +727,7 @@ namespace Galtarix.Eclipse.JobsManagement
 
                 if (sendUpdates)
                 {
-                    OnCurrentJobChanged(true); // HACK: Always refresh views with this option, prevents bug 65188.
+                    OnCurrentJobChanged(true); // HACK: Always refresh views with this option.
                 }
 
                 //Clear out the undo redo buffer

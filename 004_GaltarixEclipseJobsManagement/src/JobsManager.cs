@@ -1007,7 +1007,7 @@ namespace Galtarix.Eclipse.JobsManagement
 		/// <param name="autoName">Auto naming based on user script</param>
 		public void SetNextBatch(string batchName, bool autoName)
 		{
-			// If there's no job opened,skip calling. Fix for MBS streaming job issue.
+			// If there's no job opened, skip calling.
 			if (CurrentJob == null)
 				return;
 

@@ -48,7 +48,7 @@ namespace Galtarix.Eclipse.MainForm
 		public ExpressToolStripBar()
 		{
 			InitializeComponent();
-			// The banner in the Scan module ToolbarBar just says "Scanner"	Bug 3621
+			// The banner in the Scan module ToolbarBar just says "Scanner"
 
 			this.barStaticItemScannerName.Caption = "";
 
@@ -56,7 +56,7 @@ namespace Galtarix.Eclipse.MainForm
 			// PerformLayout, and not after every caption.
 			this.SuspendLayout();
 
-			//	Bug 31181 - Right-to-Left issues for Death Star and 2017.2
+			// Right-to-left layout when the global setting asks for it
 			if (DevExpress.XtraEditors.WindowsFormsSettings.RightToLeftLayout ==
 				DevExpress.Utils.DefaultBoolean.True)
 			{
