@@ -113,7 +113,7 @@ namespace CreateInstaller
 
             chkListPublishableOnly.Checked = m_ListPublishableOnly;
             m_HandlePublishableCheckedChanged = true;
-            EnableMastUserOptions();
+            EnableMasterUserOptions();
             ShowProfile(null);
 
             // The profiles load once the window shows.
@@ -180,7 +180,7 @@ namespace CreateInstaller
             m_Settings.SplitterPosition = splitProfile.SplitterPosition;
         }
 
-        private void EnableMastUserOptions()
+        private void EnableMasterUserOptions()
         {
             btnMaster.Visible = btnMaster.Enabled = MasterUser;
             chkPack.Visible = chkPack.Enabled = tipPack.Visible = MasterUser;

@@ -506,7 +506,7 @@ namespace CreateInstaller
                 {
                     m_Settings = setupDialog.AppSettings;
                     SaveAppSettings();
-                    EnableMastUserOptions();
+                    EnableMasterUserOptions();
                     if (MasterUser != wasMasterUser && m_ListPublishableOnly)
                         ReloadProfiles(null);
                 }

@@ -149,7 +149,7 @@ namespace CreateInstaller.Tests
                 var createInstaller = window.Field<BarButtonItem>("btnCreateInstaller");
                 Action popups = () =>
                 {
-                    window.Call("EnableMastUserOptions");
+                    window.Call("EnableMasterUserOptions");
                     window.Call("popupMenuProfile_BeforePopup", null, new CancelEventArgs());
                     window.Call("popupMenuAdd_BeforePopup", null, new CancelEventArgs());
                 };
