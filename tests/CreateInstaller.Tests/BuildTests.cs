@@ -105,7 +105,10 @@ namespace CreateInstaller.Tests
         [Fact]
         public void BuildBaseInstallerBuildsOnlyTheProductAtTheProductsVersion()
         {
-            Installed(OperatorClient, "MetaServer - Operator Client", Product("Validate.exe"));
+            var validate = Product("Validate.exe");
+            // The installed program's own uninstaller is not shipped.
+            File.WriteAllText(Path.Combine(Path.GetDirectoryName(validate), "uninstaller.exe"), "");
+            Installed(OperatorClient, "MetaServer - Operator Client", validate);
             using (var window = Open("bld Base", "MetaServer - Operator Client", "2.0", false, true, Files(), new WinMetaServerValidate()))
             {
                 window.Call("popupMenuMaster_BeforePopup", null, new CancelEventArgs());
@@ -120,6 +123,7 @@ namespace CreateInstaller.Tests
                 var names = FileNames(window);
                 Assert.Equal("DorreNia_MetaServer_-_Operator_Client_Base_1.0.exe", Path.GetFileName(names[2]));
                 Assert.True(File.Exists(names[2]));
+                Assert.DoesNotContain(Base64("uninstaller.exe"), Encoding.ASCII.GetString(Resource(names[2], 102)));
                 Assert.False(File.Exists(names[1]));
                 var settings = TextDeserializer.FromFile<BuildFile>(Path.Combine(Window.ProfilesFolder, "bld Base_Base.CBCIBuild"));
                 Assert.IsType<WinMetaServerValidate>(Assert.Single(settings.Modules));

@@ -161,8 +161,8 @@ namespace CI_Build.Modules.WindowsMetaServer
             var commonFolder = Path.Combine(Path.GetDirectoryName(folder), "MC");
             Utilities.CreateDirectory(adminFolder);
             // Shares the "MC" folder beside folder with the server module.
-            Utilities.MoveToCommonDirectory(adminFolder, commonFolder);
             Utilities.DeleteFile(Path.Combine(adminFolder, "uninstaller.exe"), false);
+            Utilities.MoveToCommonDirectory(adminFolder, commonFolder);
 
             // actions
             var actionsFolder = Path.Combine(folder, "AC");

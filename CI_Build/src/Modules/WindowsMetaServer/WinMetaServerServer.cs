@@ -271,10 +271,10 @@ namespace CI_Build.Modules.WindowsMetaServer
                 // common files
                 var commonFolder = Path.Combine(Path.GetDirectoryName(folder), "MC");
                 Utilities.CreateDirectory(metaFolder);
+                Utilities.DeleteFile(Path.Combine(metaFolder, "uninstaller.exe"), false);
                 // Signing comes before this move, so any signed file moved into the common folder
                 // stays signed.
                 Utilities.MoveToCommonDirectory(metaFolder, commonFolder);
-                Utilities.DeleteFile(Path.Combine(metaFolder, "uninstaller.exe"), false);
 
                 // actions
                 var actionsFolder = Path.Combine(folder, "AC");

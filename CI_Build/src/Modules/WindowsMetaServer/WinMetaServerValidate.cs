@@ -247,11 +247,11 @@ namespace CI_Build.Modules.WindowsMetaServer
         // Move files into common directory.
         var mcFolder = Path.Combine(Path.GetDirectoryName(folder), "MC");
         Utilities.CreateDirectory(mcFolder);
-        // This runs after signing, so any executable moved out of the folder is already signed.
-        Utilities.MoveToCommonDirectory(mvFolder, mcFolder);
-
         // Delete uninstaller.
         Utilities.DeleteFile(Path.Combine(mvFolder, "uninstaller.exe"), false);
+
+        // This runs after signing, so any executable moved out of the folder is already signed.
+        Utilities.MoveToCommonDirectory(mvFolder, mcFolder);
       }
 
       // This terminator ends the section loop in Deserialize.

@@ -240,9 +240,9 @@ namespace CreateInstaller.Modules.WindowsMetaServer
             var commonAdminFolder = Path.Combine(Path.GetDirectoryName(folder), @"MC"); //this has to match the software package
             // Ensures the source folder exists before it is moved into the shared "MC" folder.
             Utilities.CreateDirectory(adminFolder);
-            Utilities.MoveToCommonDirectory(adminFolder, commonAdminFolder);
-            // Deleted after the move, so it only catches an uninstaller left behind in "MA".
+            // Deleted before the move, so it is shipped in neither "MA" nor "MC".
             Utilities.DeleteFile(Path.Combine(adminFolder, @"uninstaller.exe"), false);
+            Utilities.MoveToCommonDirectory(adminFolder, commonAdminFolder);
 
             // Copy data folders from Admin folder
             adminFolder = Path.Combine(folder, @"AC");

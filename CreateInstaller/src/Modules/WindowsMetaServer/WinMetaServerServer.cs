@@ -445,11 +445,11 @@ namespace CreateInstaller.Modules.WindowsMetaServer
                 }
 
                 string folderServerCommon = Path.Combine(Path.GetDirectoryName(folder), "MC");
-                // The files shared with other modules are moved into the sibling "MC" folder. The
-                // uninstaller is then removed so it is not shipped in the module folder.
+                // The uninstaller is removed so it is not shipped, then the files shared with
+                // other modules are moved into the sibling "MC" folder.
                 Utilities.CreateDirectory(folderServer);
-                Utilities.MoveToCommonDirectory(folderServer, folderServerCommon);
                 Utilities.DeleteFile(Path.Combine(folderServer, "uninstaller.exe"), false);
+                Utilities.MoveToCommonDirectory(folderServer, folderServerCommon);
 
                 folderServerCommon = Path.Combine(folder, "AC");
                 Utilities.CreateDirectory(folderServerCommon);

@@ -273,8 +273,8 @@ namespace CreateInstaller.Modules.WindowsMetaServer
             // Shared files go to the sibling "MC" folder, the same one the server module uses, so
             // identical files are stored once.
             Utilities.CreateDirectory(folderWip);
-            Utilities.MoveToCommonDirectory(folderWip, folderCommon);
             Utilities.DeleteFile(Path.Combine(folderWip, "uninstaller.exe"), false);
+            Utilities.MoveToCommonDirectory(folderWip, folderCommon);
 
             writer.Write("XX");
 
