@@ -244,7 +244,7 @@ namespace CreateInstaller.Modules.ExpressConnectors
             // 
             colSelected.Caption = "Selected";
             colSelected.ColumnEdit = chkSelect;
-            colSelected.FieldName = "Name";
+            colSelected.FieldName = "Selected";
             colSelected.Name = "colSelected";
             colSelected.OptionsColumn.AllowSort = false;
             colSelected.OptionsColumn.FixedWidth = true;

@@ -110,7 +110,7 @@ namespace CreateInstaller.Modules.ExpressScannerProfiles
             // 
             this.colSelected.Caption = "Selected";
             this.colSelected.ColumnEdit = this.chkSelect;
-            this.colSelected.FieldName = "Name";
+            this.colSelected.FieldName = "Selected";
             this.colSelected.Name = "colSelected";
             this.colSelected.OptionsColumn.AllowSort = false;
             this.colSelected.OptionsColumn.FixedWidth = true;
