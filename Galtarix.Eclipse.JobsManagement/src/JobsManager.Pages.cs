@@ -582,6 +582,11 @@ namespace Galtarix.Eclipse.JobsManagement
 			}
 
 			DiskBatch batch = CurrentBatch;
+			if (batch == null)
+			{
+				return false;
+			}
+
 			SortedList<int, List<int>> selSheets = batch.SelectedSheets();
 
 			foreach (KeyValuePair<int, List<int>> kvp in selSheets)
@@ -888,7 +893,7 @@ namespace Galtarix.Eclipse.JobsManagement
 				throw new ArgumentException();
 			}
 
-            if (batchPage != null && CurrentBatch != null)
+            if (batchPage != null && batchPage.MasterImage != null && CurrentBatch != null)
             {
                 lock (diskPage.SyncRoot)
                 {
@@ -979,7 +984,7 @@ namespace Galtarix.Eclipse.JobsManagement
 				throw new ArgumentException();
 			}
 
-            if (batchPage != null && CurrentBatch != null)
+            if (batchPage != null && batchPage.MasterImage != null && CurrentBatch != null)
             {
                 lock (diskPage.SyncRoot)
                 {
@@ -1052,7 +1057,7 @@ namespace Galtarix.Eclipse.JobsManagement
 				throw new ArgumentException();
 			}
 
-            if (batchPage != null && CurrentBatch != null)
+            if (batchPage != null && batchPage.MasterImage != null && CurrentBatch != null)
             {
                 lock (diskPage.SyncRoot)
                 {

@@ -131,6 +131,7 @@ namespace Eclipse.Tests
             Assert.Equal(new Size(100, 50), ImageSize(1));
             Assert.Equal(ColorMode.Bw, Jobs.CurrentBatch.GetPage(1, 1).OutputImageColorMode);
             Jobs.CloseJob();
+            Assert.False(Jobs.CanSwap());
         }
 
         [Fact]
