@@ -160,8 +160,8 @@ namespace CI_Build.Modules.WindowsMetaServer
             // common files
             var commonFolder = Path.Combine(Path.GetDirectoryName(folder), "MC");
             Utilities.CreateDirectory(adminFolder);
-            // Shares the "MC" folder beside folder with the server module.
             Utilities.DeleteFile(Path.Combine(adminFolder, "uninstaller.exe"), false);
+            // Shares the "MC" folder beside folder with the server module.
             Utilities.MoveToCommonDirectory(adminFolder, commonFolder);
 
             // actions
